@@ -448,7 +448,7 @@ namespace ELBETO.RibbonApp
 
         protected void CloseAllApplets()
         {
-            foreach (IRibbonApplet app in OpenedApplets)
+            foreach (IRibbonApplet app in OpenedApplets.ToArray())
                 CloseApplet(app);
             _picBackground.Show();
             _picBackground.BringToFront();
@@ -456,11 +456,19 @@ namespace ELBETO.RibbonApp
 
         protected void CloseApplet(IRibbonApplet applet)
         {
-            // Layout is suspended while the applet is disposed and resumed afterwards.
+            // Layout is suspended while the applet is taken out and resumed afterwards. The applet
+            // is kept (not disposed), so it can be selected again.
             base.SuspendLayout();
 
-            applet.Dispose();
-            applet = null;
+            if (applet == CurrentApplet)
+            {
+                this.Ribbon.UnMergeRibbon();
+                this.StatusBar.UnMergeStatusBar();
+                applet.AppletSelectionNotification(false);
+                CurrentApplet = null;
+            }
+            this.appletPanel.Controls.Remove(applet.AppletControl);
+            OpenedApplets.Remove(applet);
 
             if (OpenedApplets.Count == 0)
             {

@@ -1,0 +1,37 @@
+#!/bin/bash
+# Stand-in host (see README): installs and starts what the Workbench needs on a Debian machine in place of Windows:
+# Mono with Windows Forms, libgdiplus, an X display (Xvfb), ImageMagick for screenshots, and the printing services.
+# Run as root (or with sudo available). Idempotent: installs only what is missing, starts only what is not running.
+# DISPLAY number: $WORKBENCH_DISPLAY (default :99).
+set -euo pipefail
+
+SUDO=""
+if [ "$(id -u)" != 0 ]; then SUDO="sudo"; fi
+
+PACKAGES="mono-complete libgdiplus xvfb xauth x11-utils imagemagick gcc libc6-dev"
+# --- printing (CUPS, cups-pdf): packages added by the printer part ---
+PACKAGES="$PACKAGES"
+
+missing=""
+for p in $PACKAGES; do
+  dpkg-query -W -f='${Status}' "$p" 2>/dev/null | grep -q "install ok installed" || missing="$missing $p"
+done
+if [ -n "$missing" ]; then
+  echo "host.sh: installing$missing"
+  export DEBIAN_FRONTEND=noninteractive
+  $SUDO apt-get update -qq
+  $SUDO apt-get install -y -qq --no-install-recommends $missing >/dev/null
+fi
+
+# --- printing (CUPS, cups-pdf): services and one queue per simulated printer, started by the printer part ---
+
+display="${WORKBENCH_DISPLAY:-:99}"
+if ! xdpyinfo -display "$display" >/dev/null 2>&1; then
+  nohup Xvfb "$display" -screen 0 1280x1024x24 -nolisten tcp >/tmp/xvfb${display#:}.log 2>&1 &
+  for _ in $(seq 1 50); do
+    xdpyinfo -display "$display" >/dev/null 2>&1 && break
+    sleep 0.2
+  done
+  xdpyinfo -display "$display" >/dev/null 2>&1 || { echo "host.sh: Xvfb did not start on $display" >&2; exit 1; }
+fi
+echo "host.sh: ready (DISPLAY=$display)"
