@@ -1,0 +1,295 @@
+// Stand-in (see README): DevExpress.XtraBars items, links and containers on plain WinForms (not the vendor's library).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors;
+
+namespace DevExpress.XtraBars
+{
+    public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
+
+    /// <summary>A command (button, static text) that links show in a ribbon, status bar or menu.</summary>
+    public abstract partial class BarItem : Component
+    {
+        private string caption = string.Empty, hint;
+        private Image glyph, largeGlyph, largeGlyphDisabled;
+        private bool enabled = true;
+        private BarItemVisibility visibility;
+
+        /// <summary>Raised when anything shown of the item changes, so the places showing it redraw.</summary>
+        internal event EventHandler Changed;
+        public event ItemClickEventHandler ItemClick;
+
+        public string Caption { get { return caption; } set { caption = value ?? string.Empty; OnChanged(); } }
+        public string Hint { get { return hint; } set { hint = value; OnChanged(); } }
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public object Tag { get; set; }
+        public Image Glyph { get { return glyph; } set { glyph = value; OnChanged(); } }
+        public Image LargeGlyph { get { return largeGlyph; } set { largeGlyph = value; OnChanged(); } }
+        public Image LargeGlyphDisabled { get { return largeGlyphDisabled; } set { largeGlyphDisabled = value; OnChanged(); } }
+        public bool Enabled { get { return enabled; } set { enabled = value; OnChanged(); } }
+        public BarItemVisibility Visibility { get { return visibility; } set { visibility = value; OnChanged(); } }
+
+        /// <summary>The manager of the ribbon whose Items hold this item.</summary>
+        public BarManager Manager { get; internal set; }
+
+        protected void OnChanged()
+        {
+            if (Changed != null)
+                Changed(this, EventArgs.Empty);
+        }
+
+        /// <summary>Runs the item's command as a click on <paramref name="link"/> would.</summary>
+        public void PerformClick(BarItemLink link)
+        {
+            if (enabled && ItemClick != null)
+                ItemClick(this, new ItemClickEventArgs(this, link));
+        }
+
+        public void PerformClick() { PerformClick(null); }
+    }
+
+    public partial class BarButtonItem : BarItem
+    {
+        public BarButtonItem() { }
+        public BarButtonItem(BarManager manager, string caption) { Manager = manager; Caption = caption; }
+    }
+
+    public partial class BarStaticItem : BarItem
+    {
+        private StringAlignment textAlignment;
+        public StringAlignment TextAlignment { get { return textAlignment; } set { textAlignment = value; OnChanged(); } }
+    }
+
+    public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
+
+    public partial class ItemClickEventArgs : EventArgs
+    {
+        public ItemClickEventArgs(BarItem item, BarItemLink link) { Item = item; Link = link; }
+        public BarItem Item { get; private set; }
+        public BarItemLink Link { get; private set; }
+    }
+
+    /// <summary>One place where an item is shown.</summary>
+    public partial class BarItemLink
+    {
+        internal BarItemLink(BarItem item) { Item = item; }
+        public BarItem Item { get; private set; }
+        public BarManager Manager { get { return Item.Manager; } }
+        public string Caption { get { return Item.Caption; } }
+    }
+
+    /// <summary>Links of a ribbon page header, status bar or menu; any change redraws the owner.</summary>
+    public partial class BarItemLinkCollection : IEnumerable
+    {
+        private readonly List<BarItemLink> links = new List<BarItemLink>();
+        internal event EventHandler Changed;
+
+        public int Count { get { return links.Count; } }
+        public BarItemLink this[int index] { get { return links[index]; } }
+
+        public BarItemLink Add(BarItem item) { return Insert(links.Count, item); }
+
+        public BarItemLink Insert(int index, BarItem item)
+        {
+            BarItemLink link = new BarItemLink(item);
+            links.Insert(index, link);
+            item.Changed += OnItemChanged;
+            OnChanged();
+            return link;
+        }
+
+        public void Remove(BarItemLink link) { int i = links.IndexOf(link); if (i >= 0) RemoveAt(i); }
+
+        public void RemoveAt(int index)
+        {
+            links[index].Item.Changed -= OnItemChanged;
+            links.RemoveAt(index);
+            OnChanged();
+        }
+
+        public void Clear() { while (links.Count > 0) RemoveAt(links.Count - 1); }
+        public int IndexOf(BarItemLink link) { return links.IndexOf(link); }
+        public IEnumerator GetEnumerator() { return links.ToArray().GetEnumerator(); }
+
+        private void OnItemChanged(object sender, EventArgs e) { OnChanged(); }
+
+        private void OnChanged()
+        {
+            if (Changed != null)
+                Changed(this, EventArgs.Empty);
+        }
+    }
+
+    /// <summary>The manager of one ribbon's items: it closes the ribbon's open menus.</summary>
+    public partial class BarManager : Component
+    {
+        internal event EventHandler CloseMenusRequested;
+        public void CloseMenus()
+        {
+            if (CloseMenusRequested != null)
+                CloseMenusRequested(this, EventArgs.Empty);
+        }
+    }
+
+    /// <summary>A panel shown inside a popup (e.g. the bottom pane of an application menu).</summary>
+    public partial class PopupControlContainer : PanelControl
+    {
+        public PopupControlContainer() { }
+        public PopupControlContainer(IContainer container) : this() { if (container != null) container.Add(this); }
+        public DevExpress.XtraBars.Ribbon.RibbonControl Ribbon { get; set; }
+        public BarManager Manager { get; set; }
+    }
+
+    public partial class BarAndDockingControllerPropertiesBar
+    {
+        public bool AllowLinkLighting { get; set; }
+    }
+
+    /// <summary>Shared look settings of bars and dock panels (kept).</summary>
+    public partial class BarAndDockingController : Component, ISupportInitialize
+    {
+        private readonly BarAndDockingControllerPropertiesBar propertiesBar = new BarAndDockingControllerPropertiesBar();
+        public BarAndDockingController() { }
+        public BarAndDockingController(IContainer container) { if (container != null) container.Add(this); }
+        public BarAndDockingControllerPropertiesBar PropertiesBar { get { return propertiesBar; } }
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    /// <summary>Builds WinForms menu items for links; shared by the application menu and popup menus.</summary>
+    internal static class LinkMenu
+    {
+        internal static ToolStripItem CreateItem(BarItemLink link, Action beforeClick)
+        {
+            BarItem item = link.Item;
+            ToolStripMenuItem mi = new ToolStripMenuItem(item.Caption, item.Glyph ?? item.LargeGlyph);
+            mi.Enabled = item.Enabled;
+            mi.ToolTipText = item.Hint;
+            mi.ImageScaling = ToolStripItemImageScaling.None;
+            mi.Click += delegate
+            {
+                if (beforeClick != null)
+                    beforeClick();
+                item.PerformClick(link);
+            };
+            return mi;
+        }
+    }
+}
+
+namespace DevExpress.XtraBars.ViewInfo
+{
+    internal static class NamespaceAnchor { }
+}
+
+namespace DevExpress.XtraBars.Docking
+{
+    public enum DockingStyle { Float, Top, Bottom, Left, Right, Fill }
+
+    public partial class DockingOptions
+    {
+        public bool FloatOnDblClick { get; set; }
+        public bool HideImmediatelyOnAutoHide { get; set; }
+        public bool ShowCloseButton { get; set; }
+        public bool ShowMaximizeButton { get; set; }
+    }
+
+    /// <summary>Keeps the dock panels of a form (they dock as plain WinForms controls).</summary>
+    public partial class DockManager : Component, ISupportInitialize
+    {
+        private readonly DockingOptions dockingOptions = new DockingOptions();
+        private readonly List<DockPanel> rootPanels = new List<DockPanel>();
+        private readonly List<string> topZIndexControls = new List<string>();
+
+        public DockManager() { }
+        public DockManager(IContainer container) { if (container != null) container.Add(this); }
+
+        public BarAndDockingController Controller { get; set; }
+        public DockingOptions DockingOptions { get { return dockingOptions; } }
+        public ContainerControl Form { get; set; }
+        public List<DockPanel> RootPanels { get { return rootPanels; } }
+        public List<string> TopZIndexControls { get { return topZIndexControls; } }
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    public partial class DockPanelOptions
+    {
+        public bool AllowDockBottom { get; set; }
+        public bool AllowDockFill { get; set; }
+        public bool AllowDockLeft { get; set; }
+        public bool AllowDockRight { get; set; }
+        public bool AllowDockTop { get; set; }
+        public bool AllowFloating { get; set; }
+        public bool FloatOnDblClick { get; set; }
+        public bool ShowCloseButton { get; set; }
+        public bool ShowMaximizeButton { get; set; }
+    }
+
+    /// <summary>A docked panel with its caption (Text) drawn in a header bar.</summary>
+    public partial class DockPanel : Panel
+    {
+        private const int HeaderHeight = 22;
+        private readonly DockPanelOptions options = new DockPanelOptions();
+        private DockingStyle dock = DockingStyle.Float;
+
+        public DockPanel()
+        {
+            Padding = new Padding(0, HeaderHeight, 0, 0);
+            Width = 200;
+            SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
+            DevExpress.LookAndFeel.UserLookAndFeel.Default.StyleChanged += delegate { Invalidate(); };
+        }
+
+        public DockPanelOptions Options { get { return options; } }
+        public Guid ID { get; set; }
+
+        public new DockingStyle Dock
+        {
+            get { return dock; }
+            set
+            {
+                dock = value;
+                switch (value)
+                {
+                    case DockingStyle.Top: base.Dock = DockStyle.Top; break;
+                    case DockingStyle.Bottom: base.Dock = DockStyle.Bottom; break;
+                    case DockingStyle.Left: base.Dock = DockStyle.Left; break;
+                    case DockingStyle.Right: base.Dock = DockStyle.Right; break;
+                    case DockingStyle.Fill: base.Dock = DockStyle.Fill; break;
+                    default: base.Dock = DockStyle.None; break;
+                }
+            }
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            Invalidate();
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            Rectangle header = new Rectangle(0, 0, Width, HeaderHeight);
+            DevExpress.LookAndFeel.UserLookAndFeel laf = DevExpress.LookAndFeel.UserLookAndFeel.Default;
+            using (Brush b = new SolidBrush(laf.SkinColor))
+                e.Graphics.FillRectangle(b, header);
+            using (Font f = new Font(Font, FontStyle.Bold))
+                TextRenderer.DrawText(e.Graphics, Text, f, new Rectangle(6, 0, Width - 6, HeaderHeight), laf.SkinTextColor,
+                    TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
+        }
+    }
+
+    /// <summary>The client area of a dock panel.</summary>
+    public partial class ControlContainer : Panel
+    {
+        public ControlContainer() { Dock = DockStyle.Fill; }
+    }
+}

@@ -1,0 +1,646 @@
+// Stand-in (see README): DevExpress.XtraBars.Ribbon (ribbon, status bar, application menu) drawn with GDI+ on plain WinForms (not the vendor's library).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.LookAndFeel;
+using DevExpress.XtraEditors;
+
+namespace DevExpress.XtraBars.Ribbon
+{
+    public enum RibbonMdiMergeStyle { Default, Always, OnlyWhenMaximized, Never }
+
+    /// <summary>A form with a ribbon and a status bar.</summary>
+    public partial class RibbonForm : XtraForm
+    {
+        public RibbonControl Ribbon { get; set; }
+        public RibbonStatusBar StatusBar { get; set; }
+    }
+
+    public partial class RibbonPage : Component
+    {
+        private string text;
+        private bool visible = true;
+        internal event EventHandler Changed;
+
+        public RibbonPage() { }
+        public RibbonPage(string text) { this.text = text; }
+
+        public string Text { get { return text; } set { text = value; OnChanged(); } }
+        public bool Visible { get { return visible; } set { visible = value; OnChanged(); } }
+        public string Name { get; set; }
+
+        private void OnChanged()
+        {
+            if (Changed != null)
+                Changed(this, EventArgs.Empty);
+        }
+    }
+
+    public partial class RibbonPageCollection : CollectionBase
+    {
+        internal event EventHandler Changed;
+        public RibbonPage this[int index] { get { return (RibbonPage)List[index]; } }
+        public RibbonPage Add(RibbonPage page) { List.Add(page); return page; }
+        public void Remove(RibbonPage page) { List.Remove(page); }
+        public bool Contains(RibbonPage page) { return List.Contains(page); }
+        protected override void OnInsertComplete(int index, object value) { ((RibbonPage)value).Changed += OnPageChanged; OnPageChanged(this, EventArgs.Empty); }
+        protected override void OnRemoveComplete(int index, object value) { ((RibbonPage)value).Changed -= OnPageChanged; OnPageChanged(this, EventArgs.Empty); }
+        protected override void OnClearComplete() { OnPageChanged(this, EventArgs.Empty); }
+        private void OnPageChanged(object sender, EventArgs e) { if (Changed != null) Changed(this, e); }
+    }
+
+    /// <summary>All items of a ribbon; adding one gives it the ribbon's manager.</summary>
+    public partial class RibbonBarItems : IEnumerable
+    {
+        private readonly RibbonControl ribbon;
+        private readonly List<BarItem> items = new List<BarItem>();
+        internal RibbonBarItems(RibbonControl ribbon) { this.ribbon = ribbon; }
+
+        public int Count { get { return items.Count; } }
+        public BarItem this[int index] { get { return items[index]; } }
+
+        public void Add(BarItem item)
+        {
+            items.Add(item);
+            item.Manager = ribbon.Manager;
+            item.Changed += ribbon.OnContentChanged;
+            ribbon.OnContentChanged(this, EventArgs.Empty);
+        }
+
+        public void AddRange(BarItem[] newItems) { foreach (BarItem i in newItems) Add(i); }
+
+        public void Remove(BarItem item)
+        {
+            if (items.Remove(item))
+            {
+                item.Changed -= ribbon.OnContentChanged;
+                ribbon.OnContentChanged(this, EventArgs.Empty);
+            }
+        }
+
+        public bool Contains(BarItem item) { return items.Contains(item); }
+        public IEnumerator GetEnumerator() { return items.ToArray().GetEnumerator(); }
+    }
+
+    public partial class RibbonQuickAccessToolbar
+    {
+        public bool ShowCustomizeItem { get; set; }
+    }
+
+    public delegate void RibbonMergeEventHandler(object sender, RibbonMergeEventArgs e);
+
+    public partial class RibbonMergeEventArgs : EventArgs
+    {
+        public RibbonMergeEventArgs(RibbonControl mergedChild) { MergedChild = mergedChild; }
+        public RibbonControl MergedChild { get; private set; }
+    }
+
+    /// <summary>
+    /// The ribbon: a top row with the application button, the page tabs and the page-header links, and below it the
+    /// buttons of the ribbon's items (caption and glyph), in one group for the ribbon's own items and one for the items
+    /// of a merged child ribbon. MergeRibbon/UnMergeRibbon show and remove a child's pages and items.
+    /// </summary>
+    public partial class RibbonControl : Control, ISupportInitialize
+    {
+        private const int TopRowHeight = 28, AppButtonWidth = 56, GroupCaptionHeight = 16;
+
+        private readonly BarManager manager = new BarManager();
+        private readonly RibbonBarItems items;
+        private readonly RibbonPageCollection pages = new RibbonPageCollection();
+        private readonly BarItemLinkCollection pageHeaderItemLinks = new BarItemLinkCollection();
+        private readonly RibbonQuickAccessToolbar toolbar = new RibbonQuickAccessToolbar();
+        private readonly ToolTip toolTip = new ToolTip();
+        private readonly List<HitArea> areas = new List<HitArea>();
+        private RibbonControl mergedChild;
+        private RibbonPage selectedPage;
+        private HitArea hot;
+        private bool pressedAppButton;
+
+        private sealed class HitArea
+        {
+            public Rectangle Bounds;
+            public BarItem Item;
+            public RibbonPage Page;
+            public bool AppButton;
+            public bool Large;
+        }
+
+        internal event EventHandler Changed;
+
+        public event RibbonMergeEventHandler Merge;
+        public event RibbonMergeEventHandler UnMerge;
+        public event EventHandler ApplicationButtonClick;
+        public event EventHandler SelectedPageChanged;
+
+        public RibbonControl()
+        {
+            items = new RibbonBarItems(this);
+            SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint, true);
+            Dock = DockStyle.Top;
+            Height = 118;
+            pages.Changed += OnContentChanged;
+            pageHeaderItemLinks.Changed += OnContentChanged;
+            manager.CloseMenusRequested += delegate
+            {
+                ApplicationMenu menu = ApplicationButtonDropDownControl as ApplicationMenu;
+                if (menu != null)
+                    menu.HidePopup();
+            };
+            UserLookAndFeel.Default.StyleChanged += OnContentChanged;
+        }
+
+        public BarManager Manager { get { return manager; } }
+        public RibbonBarItems Items { get { return items; } }
+        public RibbonPageCollection Pages { get { return pages; } }
+        public BarItemLinkCollection PageHeaderItemLinks { get { return pageHeaderItemLinks; } }
+        public RibbonQuickAccessToolbar Toolbar { get { return toolbar; } }
+        public string ApplicationButtonKeyTip { get; set; }
+        public int ApplicationButtonAnimationLength { get; set; }
+        public object ApplicationButtonDropDownControl { get; set; }
+        public BarAndDockingController Controller { get; set; }
+        public int MaxItemId { get; set; }
+        public RibbonMdiMergeStyle MdiMergeStyle { get; set; }
+        public bool ShowToolbarCustomizeItem { get; set; }
+        public RibbonStatusBar StatusBar { get; set; }
+        public RibbonControl MergedRibbon { get { return mergedChild; } }
+
+        private Bitmap applicationIcon;
+        public Bitmap ApplicationIcon { get { return applicationIcon; } set { applicationIcon = value; Invalidate(); } }
+
+        public RibbonPage SelectedPage
+        {
+            get { return selectedPage; }
+            set
+            {
+                if (selectedPage == value)
+                    return;
+                selectedPage = value;
+                Invalidate();
+                if (SelectedPageChanged != null)
+                    SelectedPageChanged(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>Shows the child ribbon's pages and items in this one and raises Merge.</summary>
+        public void MergeRibbon(RibbonControl child)
+        {
+            if (child == null || child == this)
+                return;
+            if (mergedChild != null)
+                UnMergeRibbon();
+            mergedChild = child;
+            child.Changed += OnContentChanged;
+            OnContentChanged(this, EventArgs.Empty);
+            if (Merge != null)
+                Merge(this, new RibbonMergeEventArgs(child));
+        }
+
+        /// <summary>Removes the merged child's pages and items and raises UnMerge.</summary>
+        public void UnMergeRibbon()
+        {
+            RibbonControl child = mergedChild;
+            if (child == null)
+                return;
+            child.Changed -= OnContentChanged;
+            mergedChild = null;
+            if (selectedPage != null && !pages.Contains(selectedPage))
+                SelectedPage = null;
+            OnContentChanged(this, EventArgs.Empty);
+            if (UnMerge != null)
+                UnMerge(this, new RibbonMergeEventArgs(child));
+        }
+
+        internal void OnContentChanged(object sender, EventArgs e)
+        {
+            if (InvokeRequired)
+            {
+                if (IsHandleCreated)
+                    BeginInvoke(new EventHandler(OnContentChanged), sender, e);
+                return;
+            }
+            Invalidate();
+            if (Changed != null)
+                Changed(this, EventArgs.Empty);
+        }
+
+        public void BeginInit() { }
+        public void EndInit() { }
+
+        private List<RibbonPage> VisiblePages()
+        {
+            List<RibbonPage> list = new List<RibbonPage>();
+            foreach (RibbonPage p in pages)
+                if (p.Visible) list.Add(p);
+            if (mergedChild != null)
+                foreach (RibbonPage p in mergedChild.pages)
+                    if (p.Visible) list.Add(p);
+            return list;
+        }
+
+        /// <summary>The buttons shown in the page area: the ribbon's button items that are not page-header links.</summary>
+        private List<BarItem> PageItems(RibbonControl r)
+        {
+            List<BarItem> list = new List<BarItem>();
+            foreach (BarItem i in r.items)
+            {
+                if (!(i is BarButtonItem) || i.Visibility == BarItemVisibility.Never)
+                    continue;
+                bool header = false;
+                foreach (BarItemLink l in r.pageHeaderItemLinks)
+                    header |= l.Item == i;
+                if (!header)
+                    list.Add(i);
+            }
+            return list;
+        }
+
+        private void Layout(Graphics g, bool paint)
+        {
+            areas.Clear();
+            UserLookAndFeel laf = UserLookAndFeel.Default;
+            Color skin = laf.SkinColor;
+            Rectangle top = new Rectangle(0, 0, Width, TopRowHeight);
+            if (paint)
+            {
+                using (Brush b = new SolidBrush(ControlPaint.Light(skin)))
+                    g.FillRectangle(b, top);
+                using (Brush b = new System.Drawing.Drawing2D.LinearGradientBrush(new Rectangle(0, TopRowHeight - 1, Math.Max(1, Width), Math.Max(2, Height - TopRowHeight + 1)),
+                    ControlPaint.LightLight(skin), skin, System.Drawing.Drawing2D.LinearGradientMode.Vertical))
+                    g.FillRectangle(b, 0, TopRowHeight, Width, Height - TopRowHeight);
+            }
+
+            // application button
+            HitArea app = new HitArea { Bounds = new Rectangle(2, 2, AppButtonWidth, TopRowHeight - 4), AppButton = true };
+            areas.Add(app);
+            if (paint)
+            {
+                using (Brush b = new SolidBrush(pressedAppButton || hot == app ? Color.FromArgb(255, 189, 105) : ControlPaint.Dark(skin, 0.05f)))
+                    g.FillRectangle(b, app.Bounds);
+                g.DrawRectangle(SystemPens.ControlDark, app.Bounds);
+                int x = app.Bounds.X + 4;
+                if (applicationIcon != null)
+                {
+                    g.DrawImage(applicationIcon, new Rectangle(x, app.Bounds.Y + 2, app.Bounds.Height - 4, app.Bounds.Height - 4));
+                    x += app.Bounds.Height;
+                }
+                TextRenderer.DrawText(g, "\u25BC", Font, new Rectangle(x, app.Bounds.Y, app.Bounds.Right - x, app.Bounds.Height), laf.SkinTextColor, TextFormatFlags.VerticalCenter);
+            }
+
+            // page tabs
+            int tx = AppButtonWidth + 10;
+            foreach (RibbonPage p in VisiblePages())
+            {
+                Size s = TextRenderer.MeasureText(p.Text ?? string.Empty, Font);
+                HitArea a = new HitArea { Bounds = new Rectangle(tx, 4, s.Width + 16, TopRowHeight - 4), Page = p };
+                areas.Add(a);
+                if (paint)
+                {
+                    if (p == selectedPage)
+                    {
+                        using (Brush b = new SolidBrush(ControlPaint.LightLight(skin)))
+                            g.FillRectangle(b, a.Bounds);
+                        g.DrawRectangle(SystemPens.ControlDark, a.Bounds.X, a.Bounds.Y, a.Bounds.Width, a.Bounds.Height + 1);
+                    }
+                    else if (hot == a)
+                        g.DrawRectangle(SystemPens.ControlDark, a.Bounds);
+                    TextRenderer.DrawText(g, p.Text, Font, a.Bounds, Color.Black, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+                }
+                tx = a.Bounds.Right + 2;
+            }
+
+            // page-header links, right-aligned
+            int hx = Width - 4;
+            List<BarItemLink> headerLinks = new List<BarItemLink>();
+            foreach (BarItemLink l in pageHeaderItemLinks) headerLinks.Add(l);
+            if (mergedChild != null)
+                foreach (BarItemLink l in mergedChild.pageHeaderItemLinks) headerLinks.Add(l);
+            for (int i = headerLinks.Count - 1; i >= 0; i--)
+            {
+                BarItem item = headerLinks[i].Item;
+                if (item.Visibility == BarItemVisibility.Never)
+                    continue;
+                Image img = item.Glyph ?? item.LargeGlyph;
+                int w = img != null ? 24 : TextRenderer.MeasureText(item.Caption, Font).Width + 10;
+                hx -= w;
+                HitArea a = new HitArea { Bounds = new Rectangle(hx, 3, w, TopRowHeight - 6), Item = item };
+                areas.Add(a);
+                hx -= 2;
+                if (paint)
+                    DrawItem(g, a, false);
+            }
+
+            // page area: one group of buttons per ribbon (own, merged child)
+            int gx = 4;
+            RibbonControl[] sources = mergedChild != null ? new RibbonControl[] { this, mergedChild } : new RibbonControl[] { this };
+            foreach (RibbonControl r in sources)
+            {
+                List<BarItem> list = PageItems(r);
+                if (list.Count == 0)
+                    continue;
+                int startX = gx;
+                foreach (BarItem item in list)
+                {
+                    int w = Math.Max(48, TextRenderer.MeasureText(item.Caption, Font).Width + 10);
+                    HitArea a = new HitArea { Bounds = new Rectangle(gx, TopRowHeight + 4, w, Height - TopRowHeight - GroupCaptionHeight - 8), Item = item, Large = true };
+                    areas.Add(a);
+                    if (paint)
+                        DrawItem(g, a, true);
+                    gx += w + 2;
+                }
+                if (paint)
+                {
+                    string caption = r.selectedPage != null ? r.selectedPage.Text : (r.pages.Count > 0 ? r.pages[0].Text : null);
+                    if (r != this || caption == null)
+                    {
+                        Form f = r.FindForm();
+                        caption = f != null && !string.IsNullOrEmpty(f.Text) ? f.Text : (caption ?? r.Name);
+                    }
+                    Rectangle cap = new Rectangle(startX, Height - GroupCaptionHeight - 3, gx - startX, GroupCaptionHeight);
+                    TextRenderer.DrawText(g, caption, Font, cap, Color.DimGray, TextFormatFlags.HorizontalCenter | TextFormatFlags.EndEllipsis);
+                    g.DrawLine(SystemPens.ControlDark, gx + 1, TopRowHeight + 4, gx + 1, Height - 4);
+                }
+                gx += 6;
+            }
+            if (paint)
+                g.DrawLine(SystemPens.ControlDark, 0, Height - 1, Width, Height - 1);
+        }
+
+        private void DrawItem(Graphics g, HitArea a, bool large)
+        {
+            BarItem item = a.Item;
+            if (hot == a && item.Enabled)
+            {
+                using (Brush b = new SolidBrush(Color.FromArgb(255, 231, 162)))
+                    g.FillRectangle(b, a.Bounds);
+                g.DrawRectangle(Pens.Goldenrod, a.Bounds.X, a.Bounds.Y, a.Bounds.Width - 1, a.Bounds.Height - 1);
+            }
+            Color text = item.Enabled ? Color.Black : Color.Gray;
+            Image img = large ? (item.LargeGlyph ?? item.Glyph) : (item.Glyph ?? item.LargeGlyph);
+            if (!item.Enabled && large && item.LargeGlyphDisabled != null)
+                img = item.LargeGlyphDisabled;
+            if (large)
+            {
+                if (img != null)
+                {
+                    Rectangle ir = new Rectangle(a.Bounds.X + (a.Bounds.Width - 32) / 2, a.Bounds.Y + 4, 32, 32);
+                    if (item.Enabled) g.DrawImage(img, ir); else ControlPaint.DrawImageDisabled(g, new Bitmap(img, 32, 32), ir.X, ir.Y, Color.Transparent);
+                }
+                TextRenderer.DrawText(g, item.Caption, Font, new Rectangle(a.Bounds.X, a.Bounds.Y + 38, a.Bounds.Width, a.Bounds.Height - 38), text,
+                    TextFormatFlags.HorizontalCenter | TextFormatFlags.WordBreak);
+            }
+            else if (img != null)
+                g.DrawImage(img, new Rectangle(a.Bounds.X + (a.Bounds.Width - 16) / 2, a.Bounds.Y + (a.Bounds.Height - 16) / 2, 16, 16));
+            else
+                TextRenderer.DrawText(g, item.Caption, Font, a.Bounds, text, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            Layout(e.Graphics, true);
+        }
+
+        private HitArea HitTest(Point p)
+        {
+            foreach (HitArea a in areas)
+                if (a.Bounds.Contains(p))
+                    return a;
+            return null;
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            HitArea a = HitTest(e.Location);
+            if (a == hot)
+                return;
+            hot = a;
+            toolTip.SetToolTip(this, a != null && a.Item != null ? (a.Item.Hint ?? (a.Large ? null : a.Item.Caption)) : null);
+            Invalidate();
+        }
+
+        protected override void OnMouseLeave(EventArgs e)
+        {
+            base.OnMouseLeave(e);
+            hot = null;
+            Invalidate();
+        }
+
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            base.OnMouseClick(e);
+            if (e.Button != MouseButtons.Left)
+                return;
+            HitArea a = HitTest(e.Location);
+            if (a == null)
+                return;
+            if (a.AppButton)
+                ShowApplicationMenu();
+            else if (a.Page != null)
+                SelectedPage = a.Page;
+            else if (a.Item != null && a.Item.Enabled)
+                a.Item.PerformClick(new BarItemLink(a.Item));
+        }
+
+        /// <summary>Raises ApplicationButtonClick and opens the application menu under the application button.</summary>
+        public void ShowApplicationMenu()
+        {
+            if (ApplicationButtonClick != null)
+                ApplicationButtonClick(this, EventArgs.Empty);
+            ApplicationMenu menu = ApplicationButtonDropDownControl as ApplicationMenu;
+            if (menu == null)
+                return;
+            pressedAppButton = true;
+            Invalidate();
+            EventHandler closed = null;
+            closed = delegate { pressedAppButton = false; Invalidate(); menu.CloseUp -= closed; };
+            menu.CloseUp += closed;
+            menu.ShowPopup(PointToScreen(new Point(2, TopRowHeight)));
+        }
+    }
+
+    /// <summary>The status bar: shows its item links (static texts, buttons) and those of a merged child status bar.</summary>
+    public partial class RibbonStatusBar : StatusStrip
+    {
+        private readonly BarItemLinkCollection itemLinks = new BarItemLinkCollection();
+        private RibbonStatusBar mergedChild;
+
+        public RibbonStatusBar()
+        {
+            Dock = DockStyle.Bottom;
+            SizingGrip = false;
+            itemLinks.Changed += OnLinksChanged;
+            UserLookAndFeel.Default.StyleChanged += delegate { ApplySkin(); };
+            ApplySkin();
+        }
+
+        internal event EventHandler Changed;
+
+        public RibbonControl Ribbon { get; set; }
+        public BarItemLinkCollection ItemLinks { get { return itemLinks; } }
+        public RibbonStatusBar MergedStatusBar { get { return mergedChild; } }
+
+        public void MergeStatusBar(RibbonStatusBar child)
+        {
+            if (child == null || child == this)
+                return;
+            if (mergedChild != null)
+                UnMergeStatusBar();
+            mergedChild = child;
+            child.Changed += OnLinksChanged;
+            Rebuild();
+        }
+
+        public void UnMergeStatusBar()
+        {
+            if (mergedChild == null)
+                return;
+            mergedChild.Changed -= OnLinksChanged;
+            mergedChild = null;
+            Rebuild();
+        }
+
+        private void ApplySkin() { BackColor = UserLookAndFeel.Default.SkinColor; }
+
+        private void OnLinksChanged(object sender, EventArgs e)
+        {
+            if (InvokeRequired)
+            {
+                if (IsHandleCreated)
+                    BeginInvoke(new EventHandler(OnLinksChanged), sender, e);
+                return;
+            }
+            Rebuild();
+            if (Changed != null)
+                Changed(this, EventArgs.Empty);
+        }
+
+        private void Rebuild()
+        {
+            List<BarItemLink> near = new List<BarItemLink>(), far = new List<BarItemLink>();
+            foreach (BarItemLinkCollection c in mergedChild != null ? new[] { itemLinks, mergedChild.itemLinks } : new[] { itemLinks })
+                foreach (BarItemLink l in c)
+                {
+                    BarStaticItem s = l.Item as BarStaticItem;
+                    if (l.Item.Visibility == BarItemVisibility.Never)
+                        continue;
+                    (s != null && s.TextAlignment == StringAlignment.Far ? far : near).Add(l);
+                }
+            SuspendLayout();
+            Items.Clear();
+            foreach (BarItemLink l in near)
+                Items.Add(CreateItem(l));
+            ToolStripStatusLabel spring = new ToolStripStatusLabel();
+            spring.Spring = true;
+            Items.Add(spring);
+            foreach (BarItemLink l in far)
+                Items.Add(CreateItem(l));
+            ResumeLayout();
+        }
+
+        private static ToolStripItem CreateItem(BarItemLink link)
+        {
+            BarItem item = link.Item;
+            ToolStripItem ti;
+            if (item is BarButtonItem)
+            {
+                ti = new ToolStripButton(item.Caption, item.Glyph);
+                ti.Click += delegate { item.PerformClick(link); };
+            }
+            else
+                ti = new ToolStripStatusLabel(item.Caption, item.Glyph);
+            ti.Enabled = item.Enabled;
+            ti.ToolTipText = item.Hint;
+            return ti;
+        }
+    }
+
+    /// <summary>The menu of the application button: its item links, then the bottom pane (and a right pane).</summary>
+    public partial class ApplicationMenu : Component, ISupportInitialize
+    {
+        private readonly BarItemLinkCollection itemLinks = new BarItemLinkCollection();
+        private ToolStripDropDown dropDown;
+
+        public ApplicationMenu() { }
+        public ApplicationMenu(IContainer container) { if (container != null) container.Add(this); }
+
+        public event EventHandler CloseUp;
+        public event EventHandler Popup;
+
+        public BarItemLinkCollection ItemLinks { get { return itemLinks; } }
+        public PopupControlContainer BottomPaneControlContainer { get; set; }
+        public PopupControlContainer RightPaneControlContainer { get; set; }
+        public string Name { get; set; }
+        public RibbonControl Ribbon { get; set; }
+        public bool Visible { get { return dropDown != null && dropDown.Visible; } }
+
+        public BarItemLink AddItem(BarItem item) { return itemLinks.Add(item); }
+
+        public BarItemLink InsertItem(BarItemLink beforeLink, BarItem item)
+        {
+            int index = beforeLink == null ? -1 : itemLinks.IndexOf(beforeLink);
+            return itemLinks.Insert(index < 0 ? itemLinks.Count : index, item);
+        }
+
+        public void ShowPopup(Point screenLocation)
+        {
+            HidePopup();
+            ToolStripDropDown dd = new ToolStripDropDown();
+            dd.LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow;
+            foreach (BarItemLink link in itemLinks)
+            {
+                if (link.Item.Visibility == BarItemVisibility.Never)
+                    continue;
+                ToolStripItem mi = LinkMenu.CreateItem(link, HidePopup);
+                mi.AutoSize = false;
+                mi.Size = new Size(220, 40);
+                mi.ImageScaling = ToolStripItemImageScaling.None;
+                dd.Items.Add(mi);
+            }
+            foreach (PopupControlContainer pane in new[] { RightPaneControlContainer, BottomPaneControlContainer })
+            {
+                if (pane == null)
+                    continue;
+                if (dd.Items.Count > 0)
+                    dd.Items.Add(new ToolStripSeparator());
+                ToolStripControlHost host = new ToolStripControlHost(pane);
+                host.AutoSize = false;
+                host.Size = pane.Size;
+                host.Margin = Padding.Empty;
+                pane.Visible = true;
+                dd.Items.Add(host);
+            }
+            dd.Closed += delegate
+            {
+                if (dropDown == dd)
+                    dropDown = null;
+                // keep the panes: detach them before the drop-down goes away
+                foreach (ToolStripItem ti in new ArrayList(dd.Items))
+                    if (ti is ToolStripControlHost)
+                        dd.Items.Remove(ti);
+                if (CloseUp != null)
+                    CloseUp(this, EventArgs.Empty);
+            };
+            dropDown = dd;
+            if (Popup != null)
+                Popup(this, EventArgs.Empty);
+            dd.Show(screenLocation);
+        }
+
+        public void HidePopup()
+        {
+            if (dropDown != null)
+                dropDown.Close();
+        }
+
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+}
+
+namespace DevExpress.XtraBars.Ribbon.Handler
+{
+    internal static class NamespaceAnchor { }
+}
