@@ -293,3 +293,16 @@ namespace DevExpress.XtraBars.Docking
         public ControlContainer() { Dock = DockStyle.Fill; }
     }
 }
+
+namespace DevExpress.XtraBars
+{
+    /// <summary>A context menu of bar items.</summary>
+    public partial class PopupMenu : Component, ISupportInitialize
+    {
+        public PopupMenu() { }
+        public PopupMenu(IContainer container) { if (container != null) container.Add(this); }
+        public string Name { get; set; }
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+}
