@@ -25,7 +25,9 @@ namespace Garderio.Workbench.Printer
             Proximity,
             IClass,
             Mifare,
-            Magnetic
+            Magnetic,
+            RFIDStation = Mifare,
+            ENC = IClass
         }
 
         // Ejects the card from the currently open printer

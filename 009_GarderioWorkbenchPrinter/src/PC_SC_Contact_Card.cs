@@ -863,10 +863,11 @@ namespace Garderio.Workbench.Printer
 			}
 		}
 
-        public void DecryptSecureID(string SecureID, out string PrinterSN, out DateTime TimeEncoded) {
+        public bool DecryptSecureID(string SecureID, ref string PrinterSN, ref DateTime TimeEncoded) {
             var security = new Security(strPrinterName);
             var extraData = string.Empty;
             security.DecodeSecurityID(SecureID, out PrinterSN, out TimeEncoded, out extraData);
+            return true;
         }
 
         /// <summary>
@@ -920,7 +921,7 @@ namespace Garderio.Workbench.Printer
         /// </summary>
         public Sensor()
         {
-            rm = new System.Resources.ResourceManager("Garderio.Workbench.Printer.Resources", GetType().Assembly);
+            rm = new System.Resources.ResourceManager("Garderio.Workbench.Printer.Properties.Resources", GetType().Assembly);
         }
         public Sensor(string label, int ivalue, string value)
         {

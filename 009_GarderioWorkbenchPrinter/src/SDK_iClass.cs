@@ -125,7 +125,7 @@ namespace Garderio.Workbench.Printer
             {
                 // Returns the localized failure text instead of card data, so callers must compare
                 // against that text.
-                return rm.GetString("SC_FAILED");
+                return Properties.Resources.SC_Failed;
             }
             return strCardContent;
         }

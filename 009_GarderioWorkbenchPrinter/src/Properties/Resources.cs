@@ -170,7 +170,7 @@ namespace Garderio.Workbench.Printer.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Card Number.
+        ///   Looks up a localized string similar to Card Number: {0} (placeholders filled by the caller).
         /// </summary>
         internal static string CardNumber {
             get {
@@ -798,7 +798,7 @@ namespace Garderio.Workbench.Printer.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Facility Code.
+        ///   Looks up a localized string similar to Facility Code: {0} (placeholders filled by the caller).
         /// </summary>
         internal static string FacilityCode {
             get {
@@ -883,7 +883,7 @@ namespace Garderio.Workbench.Printer.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Attempting to Contact Reader.
+        ///   Looks up a localized string similar to Attempting to Contact Reader {0} (placeholders filled by the caller).
         /// </summary>
         internal static string SC_AttemptingToContactReader {
             get {
@@ -892,7 +892,7 @@ namespace Garderio.Workbench.Printer.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Attempting to Read Block.
+        ///   Looks up a localized string similar to Attempting to Read Block 0x{0:X2} (placeholders filled by the caller).
         /// </summary>
         internal static string SC_AttemptingtoReadBlock {
             get {
@@ -901,7 +901,7 @@ namespace Garderio.Workbench.Printer.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Attempting to Write Pattern.
+        ///   Looks up a localized string similar to Attempting to Write Pattern {0} to block 0x{1:X2}: {2:X2} {3:X2} {4:X2} {5:X2} (placeholders filled by the caller).
         /// </summary>
         internal static string SC_AttemptingToWritePattern {
             get {
@@ -910,7 +910,7 @@ namespace Garderio.Workbench.Printer.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Card name is MIFARE Smart.
+        ///   Looks up a localized string similar to Card name identifier: {0:X2} {1:X2} (placeholders filled by the caller).
         /// </summary>
         internal static string SC_CardNameIdentifier {
             get {
@@ -939,7 +939,7 @@ namespace Garderio.Workbench.Printer.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Device Friendly Name.
+        ///   Looks up a localized string similar to Device Friendly Name: {0} (placeholders filled by the caller).
         /// </summary>
         internal static string SC_DeviceFriendlyName {
             get {
@@ -948,7 +948,7 @@ namespace Garderio.Workbench.Printer.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Device System Name.
+        ///   Looks up a localized string similar to Device System Name: {0} (placeholders filled by the caller).
         /// </summary>
         internal static string SC_DeviceSystemName {
             get {
@@ -1004,7 +1004,7 @@ namespace Garderio.Workbench.Printer.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Last command status.
+        ///   Looks up a localized string similar to Last command status {0:X4}: (placeholders filled by the caller).
         /// </summary>
         internal static string SC_LastCommandStatus {
             get {
@@ -1031,7 +1031,7 @@ namespace Garderio.Workbench.Printer.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Max data rate is 106Kbaud.
+        ///   Looks up a localized string similar to Max data rate is {0} baud (placeholders filled by the caller).
         /// </summary>
         internal static string SC_ReaderMaxDataRate {
             get {
@@ -1050,7 +1050,7 @@ namespace Garderio.Workbench.Printer.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Standard bytes.
+        ///   Looks up a localized string similar to Standard byte: 0x{0:X2} (placeholders filled by the caller).
         /// </summary>
         internal static string SC_StandardByte {
             get {
@@ -1096,7 +1096,7 @@ namespace Garderio.Workbench.Printer.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Vendor IFD serial No.
+        ///   Looks up a localized string similar to Vendor IFD serial No: {0} (placeholders filled by the caller).
         /// </summary>
         internal static string SC_VendorIFDSerialNo {
             get {
@@ -1105,7 +1105,7 @@ namespace Garderio.Workbench.Printer.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Vendor IFD type.
+        ///   Looks up a localized string similar to Vendor IFD type: {0} (placeholders filled by the caller).
         /// </summary>
         internal static string SC_VendorIFDType {
             get {
@@ -1114,7 +1114,7 @@ namespace Garderio.Workbench.Printer.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Vendor IFD version.
+        ///   Looks up a localized string similar to Vendor IFD version: {0} (placeholders filled by the caller).
         /// </summary>
         internal static string SC_VendorIFDVersion {
             get {
@@ -1123,7 +1123,7 @@ namespace Garderio.Workbench.Printer.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Vendor name.
+        ///   Looks up a localized string similar to Vendor name: {0} (placeholders filled by the caller).
         /// </summary>
         internal static string SC_VendorName {
             get {
