@@ -10,7 +10,7 @@ if [ "$(id -u)" != 0 ]; then SUDO="sudo"; fi
 
 PACKAGES="mono-complete libgdiplus xvfb xauth x11-utils imagemagick gcc libc6-dev"
 # --- printing (CUPS, cups-pdf): packages added by the printer part ---
-PACKAGES="$PACKAGES"
+PACKAGES="$PACKAGES cups cups-client printer-driver-cups-pdf"
 
 missing=""
 for p in $PACKAGES; do
@@ -24,6 +24,23 @@ if [ -n "$missing" ]; then
 fi
 
 # --- printing (CUPS, cups-pdf): services and one queue per simulated printer, started by the printer part ---
+# Each printer of the description (WORKBENCH_PRINTERS or stubs/SimulatedHost/printers.xml) is a CUPS queue of the same
+# name printing to PDF (cups-pdf writes the files into ~/PDF of the user who prints).
+if ! lpstat -r 2>/dev/null | grep -q "^scheduler is running"; then
+  $SUDO cupsd
+  for _ in $(seq 1 50); do
+    lpstat -r 2>/dev/null | grep -q "^scheduler is running" && break
+    sleep 0.2
+  done
+  lpstat -r 2>/dev/null | grep -q "^scheduler is running" || { echo "host.sh: cupsd did not start" >&2; exit 1; }
+fi
+printers_xml="${WORKBENCH_PRINTERS:-$(dirname "$0")/SimulatedHost/printers.xml}"
+pdf_ppd="$(lpinfo -m 2>/dev/null | awk '/CUPS-PDF/ {print $1; exit}')"
+for queue in $(grep -o '<printer name="[^"]*"' "$printers_xml" | sed 's/.*name="\([^"]*\)"/\1/'); do
+  if ! lpstat -p "$queue" >/dev/null 2>&1; then
+    $SUDO lpadmin -p "$queue" -E -v cups-pdf:/ ${pdf_ppd:+-m "$pdf_ppd"}
+  fi
+done
 
 display="${WORKBENCH_DISPLAY:-:99}"
 if ! xdpyinfo -display "$display" >/dev/null 2>&1; then
