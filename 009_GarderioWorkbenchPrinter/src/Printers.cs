@@ -59,7 +59,7 @@ namespace Garderio.Workbench.Printer
                 Options = CommonOptions.Concat(new[] { "EnableSecureMark", "Password_Control", "Secure_Imaging_FrontBack" }).Concat(EncoderOptions.Keys).ToArray(),
                 Infos = new[] { "RibbonInfo", "Sensors", "PrinterInfo", "EESettings", "FilmInfo", "GraphicLCD", "LamInfo", "SecureMarkCapable" },
                 LCD = LCDType.CText,
-                Newline = "\n",
+                Newline = "\r",
                 MechTests = new[] { "tstCleanPrinter", "tstRestartPrinter", "tstInitRibbon", "tstInitFilm", "tstCalibrateFilm", "tstRunFilmSupplyMotor",
                     "tstRunFilmTakeupMotor", "tstCycleTransferHeadLift", "tstRaiseThePrintHead", "tstLowerThePrinthead", "tstRaiseTheHopper",
                     "tstLowerTheHopper", "tstChangetoHopper2" },

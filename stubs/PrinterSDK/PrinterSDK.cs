@@ -328,8 +328,19 @@ namespace Garderio.PrinterSDK
             }
         }
 
-        // The text of the printer's LCD, lines separated by "\r".
-        public string LCDInfo { get { return string.Join("\r", ScreenLines); } }
+        // The text of the printer's LCD: lines of the display's width (<lcd width=>) one after the other, or
+        // separated by "\r" when no width is given.
+        public string LCDInfo
+        {
+            get
+            {
+                XElement lcd = P.Element("lcd");
+                int width = lcd == null ? 0 : (int?)lcd.Attribute("width") ?? 0;
+                if (width <= 0)
+                    return string.Join("\r", ScreenLines);
+                return string.Concat(ScreenLines.Select(l => l.PadRight(width).Substring(0, width)));
+            }
+        }
 
         // The printer's graphic LCD (128 x 32) as a PNG image of the current screen.
         public byte[] LCDImage
