@@ -1,8 +1,10 @@
 // Stand-in (see README): the simulated PC/SC readers and cards behind PC_SC_Lib. In the host description a reader is
-//   <encoder type="..."> <reader name="..." vendor="..." ifdType="..." ifdVersion="1.2.3" ifdSerial="..." maxDataRate="..."
+//   <encoder type="SmartCard|Prox|iClass|Mifare"> <reader name="..." vendor="..." ifdType="..." ifdVersion="1.2.3" ifdSerial="..." maxDataRate="..."
 //                                systemName="..."> <key slot="51" value="8 or 6 hex bytes"/>... </reader>
-//                        <card type="GemClubMemo|Mifare|iClass|Prox" atr="hex" uid="hex" blocks="count">
+//                        <card type="GemClubMemo|Mifare|iClass|Prox" atr="hex" uid="hex" blocks="count"
+//                              facility="hex" number="hex" (prox: appended to atr, the format's leading bytes)>
 //                            <block n="decimal">hex</block>... </card> </encoder>
+// The card is in the reader while the printer holds it at the encoder's station (<printer card=>).
 // Reader key slots: <key> elements (keys loaded as non-volatile are written there). Card memory: missing blocks read as
 // zeros; writes go into the description and are saved. Command sets, by card type:
 //   GemClubMemo (4-byte words, 64): 00 20 00 code 04 data verify (secret codes are the words 7, 57, 59; reading them is
@@ -30,6 +32,9 @@ namespace PC_SC_Lib
     {
         // Keys loaded as volatile: kept while the program runs, by reader name and slot.
         static readonly Dictionary<string, byte[]> volatileKeys = new Dictionary<string, byte[]>();
+        // Encoder type: the printer station (its card= attribute) where a card lies in that encoder.
+        static readonly Dictionary<string, string> stations = new Dictionary<string, string>
+            { { "SmartCard", "SmartCard" }, { "Prox", "Proximity" }, { "iClass", "IClass" }, { "Mifare", "Mifare" } };
         readonly string name;
 
         SimulatedReader(string name)
@@ -75,11 +80,29 @@ namespace PC_SC_Lib
             }
         }
 
-        XElement CardElement { get { return Element.Parent.Element("card"); } }
+        // The encoder's card is in the reader only while the printer holds it at that encoder's station.
+        XElement CardElement
+        {
+            get
+            {
+                XElement encoder = Element.Parent;
+                string station;
+                stations.TryGetValue((string)encoder.Attribute("type") ?? "", out station);
+                return station != null && (string)encoder.Parent.Attribute("card") == station ? encoder.Element("card") : null;
+            }
+        }
 
+        // A prox card's ATR carries its facility code and card number after the format's leading bytes.
         public byte[] Atr
         {
-            get { lock (HostDescription.SyncRoot) { XElement c = CardElement; return c == null ? null : Hex.Parse((string)c.Attribute("atr")); } }
+            get
+            {
+                lock (HostDescription.SyncRoot)
+                {
+                    XElement c = CardElement;
+                    return c == null ? null : Hex.Parse((string)c.Attribute("atr") + (string)c.Attribute("facility") + (string)c.Attribute("number"));
+                }
+            }
         }
 
         // The card in the reader, powered up, or null when there is none.
@@ -175,7 +198,7 @@ namespace PC_SC_Lib
             this.reader = reader;
             XElement c = reader.Card;
             type = (string)c.Attribute("type");
-            Atr = Hex.Parse((string)c.Attribute("atr"));
+            Atr = reader.Atr;
             Uid = Hex.Parse((string)c.Attribute("uid") ?? "");
             blockSize = type == "Mifare" ? 16 : type == "iClass" ? 8 : 4;
             blockCount = (int?)c.Attribute("blocks") ?? (type == "iClass" ? 32 : 64);
@@ -410,7 +433,7 @@ namespace PC_SC_Lib
 
         public static string Format(byte[] bytes)
         {
-            return string.Join(" ", bytes.Select(b => b.ToString("X2")));
+            return string.Concat(bytes.Select(b => b.ToString("X2")));
         }
     }
 }
