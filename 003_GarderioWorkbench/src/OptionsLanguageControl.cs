@@ -88,6 +88,8 @@ namespace Garderio.Workbench
 					XtraMessageBox.Show(Garderio.Workbench.Properties.Resources.LanguageChangedRestart, Garderio.Workbench.Properties.Resources.InformationCaption);
 				}
 			}
+			else
+				return;
 			string selectedLanguage = languageListBox.SelectedItem as string;
 			// Text that is not a key in the map (or no selection) leaves the stored setting
 			// untouched.

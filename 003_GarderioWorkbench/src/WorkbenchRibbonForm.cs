@@ -117,6 +117,7 @@ namespace Garderio.Workbench
          // 
          this.applicationMenu1.BottomPaneControlContainer = null;
          this.applicationMenu1.ItemLinks.Add(this.barButtonItemUpgradeFirmware);
+         this.applicationMenu1.ItemLinks.Add(this.barButtonItemSelectPrinter);
          this.applicationMenu1.Name = "applicationMenu1";
          this.applicationMenu1.Ribbon = this.ribbon;
          this.applicationMenu1.RightPaneControlContainer = null;

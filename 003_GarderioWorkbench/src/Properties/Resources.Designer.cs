@@ -423,7 +423,8 @@ namespace Garderio.Workbench.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Error While Loading Application. Please Try Again..
+        ///   Looks up a localized string similar to Error While Loading Application {0} for printer {1}. Please Try Again..
+        ///   ({0} is the applet name, {1} the printer name.)
         /// </summary>
         internal static string strAppLoadError {
             get {
