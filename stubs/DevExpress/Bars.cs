@@ -161,26 +161,6 @@ namespace DevExpress.XtraBars
         public void BeginInit() { }
         public void EndInit() { }
     }
-
-    /// <summary>Builds WinForms menu items for links; shared by the application menu and popup menus.</summary>
-    internal static class LinkMenu
-    {
-        internal static ToolStripItem CreateItem(BarItemLink link, Action beforeClick)
-        {
-            BarItem item = link.Item;
-            ToolStripMenuItem mi = new ToolStripMenuItem(item.Caption, item.Glyph ?? item.LargeGlyph);
-            mi.Enabled = item.Enabled;
-            mi.ToolTipText = item.Hint;
-            mi.ImageScaling = ToolStripItemImageScaling.None;
-            mi.Click += delegate
-            {
-                if (beforeClick != null)
-                    beforeClick();
-                item.PerformClick(link);
-            };
-            return mi;
-        }
-    }
 }
 
 namespace DevExpress.XtraBars.ViewInfo

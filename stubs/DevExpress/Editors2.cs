@@ -51,11 +51,21 @@ namespace DevExpress.XtraEditors
             Invalidate();
         }
 
+        private bool setDuringClick;
+
+        /// <summary>Checked; setting it from a Click handler takes the place of the toggle.</summary>
+        public new bool Checked
+        {
+            get { return base.Checked; }
+            set { setDuringClick = true; base.Checked = value; }
+        }
+
         protected override void OnClick(EventArgs e)
         {
             CheckState before = CheckState;
+            setDuringClick = false;
             base.OnClick(e);
-            if (properties.ReadOnly || CheckState != before)
+            if (properties.ReadOnly || setDuringClick || CheckState != before)
                 return;
             if (properties.CheckStyle == CheckStyles.Radio)
                 Checked = true;
@@ -67,7 +77,7 @@ namespace DevExpress.XtraEditors
                 CheckState = CheckState.Unchecked;
         }
 
-        protected override void OnCheckStateChanged(EventArgs e)
+        protected override void OnCheckedChanged(EventArgs e)
         {
             if (Checked && properties.CheckStyle == CheckStyles.Radio && Parent != null)
             {
@@ -79,6 +89,11 @@ namespace DevExpress.XtraEditors
                         other.Checked = false;
                 }
             }
+            base.OnCheckedChanged(e);
+        }
+
+        protected override void OnCheckStateChanged(EventArgs e)
+        {
             base.OnCheckStateChanged(e);
             if (EditValueChanged != null)
                 EditValueChanged(this, e);

@@ -401,7 +401,9 @@ namespace DevExpress.XtraNavBar
                 return;
             hot = h;
             NavBarItemLink link = h as NavBarItemLink;
-            toolTip.SetToolTip(this, link != null ? link.Item.Hint : null);
+            toolTip.Hide(this);
+            if (link != null && !string.IsNullOrEmpty(link.Item.Hint))
+                toolTip.Show(link.Item.Hint, this, e.X + 12, e.Y + 20, 5000);
             Invalidate();
         }
 
@@ -409,6 +411,7 @@ namespace DevExpress.XtraNavBar
         {
             base.OnMouseLeave(e);
             hot = null;
+            toolTip.Hide(this);
             Invalidate();
         }
 

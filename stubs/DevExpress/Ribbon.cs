@@ -231,6 +231,8 @@ namespace DevExpress.XtraBars.Ribbon
 
         private List<RibbonPage> VisiblePages()
         {
+            if (selectedPage == null && pages.Count > 0)
+                selectedPage = pages[0];
             List<RibbonPage> list = new List<RibbonPage>();
             foreach (RibbonPage p in pages)
                 if (p.Visible) list.Add(p);
@@ -359,7 +361,7 @@ namespace DevExpress.XtraBars.Ribbon
                         caption = f != null && !string.IsNullOrEmpty(f.Text) ? f.Text : (caption ?? r.Name);
                     }
                     Rectangle cap = new Rectangle(startX, Height - GroupCaptionHeight - 3, gx - startX, GroupCaptionHeight);
-                    TextRenderer.DrawText(g, caption, Font, cap, Color.DimGray, TextFormatFlags.HorizontalCenter | TextFormatFlags.EndEllipsis);
+                    TextRenderer.DrawText(g, caption, Font, cap, laf.SkinColor.GetBrightness() < 0.45f ? Color.Gainsboro : Color.DimGray, TextFormatFlags.HorizontalCenter | TextFormatFlags.EndEllipsis);
                     g.DrawLine(SystemPens.ControlDark, gx + 1, TopRowHeight + 4, gx + 1, Height - 4);
                 }
                 gx += 6;
@@ -417,7 +419,10 @@ namespace DevExpress.XtraBars.Ribbon
             if (a == hot)
                 return;
             hot = a;
-            toolTip.SetToolTip(this, a != null && a.Item != null ? (a.Item.Hint ?? (a.Large ? null : a.Item.Caption)) : null);
+            string tip = a != null && a.Item != null ? (a.Item.Hint ?? (a.Large ? null : a.Item.Caption)) : null;
+            toolTip.Hide(this);
+            if (!string.IsNullOrEmpty(tip))
+                toolTip.Show(tip, this, e.X + 12, e.Y + 20, 5000);
             Invalidate();
         }
 
@@ -425,6 +430,7 @@ namespace DevExpress.XtraBars.Ribbon
         {
             base.OnMouseLeave(e);
             hot = null;
+            toolTip.Hide(this);
             Invalidate();
         }
 
@@ -502,7 +508,7 @@ namespace DevExpress.XtraBars.Ribbon
             Rebuild();
         }
 
-        private void ApplySkin() { BackColor = UserLookAndFeel.Default.SkinColor; }
+        private void ApplySkin() { BackColor = UserLookAndFeel.Default.SkinColor; ForeColor = UserLookAndFeel.Default.SkinTextColor; Invalidate(true); }
 
         private void OnLinksChanged(object sender, EventArgs e)
         {
@@ -561,7 +567,27 @@ namespace DevExpress.XtraBars.Ribbon
     public partial class ApplicationMenu : Component, ISupportInitialize
     {
         private readonly BarItemLinkCollection itemLinks = new BarItemLinkCollection();
-        private ToolStripDropDown dropDown;
+        private Form dropDown;
+        private OutsideClickCloser closer;
+
+        /// <summary>Closes the popup when a mouse button goes down outside it.</summary>
+        private sealed class OutsideClickCloser : IMessageFilter
+        {
+            private readonly Form popup;
+            private readonly MethodInvoker close;
+            public OutsideClickCloser(Form popup, MethodInvoker close) { this.popup = popup; this.close = close; }
+
+            public bool PreFilterMessage(ref Message m)
+            {
+                // WM_LBUTTONDOWN, WM_RBUTTONDOWN, WM_MBUTTONDOWN, WM_NCLBUTTONDOWN
+                if (m.Msg != 0x201 && m.Msg != 0x204 && m.Msg != 0x207 && m.Msg != 0xA1)
+                    return false;
+                Control c = Control.FromHandle(m.HWnd);
+                if (c == null || c.FindForm() != popup)
+                    close();
+                return false;
+            }
+        }
 
         public ApplicationMenu() { }
         public ApplicationMenu(IContainer container) { if (container != null) container.Add(this); }
@@ -587,52 +613,80 @@ namespace DevExpress.XtraBars.Ribbon
         public void ShowPopup(Point screenLocation)
         {
             HidePopup();
-            ToolStripDropDown dd = new ToolStripDropDown();
-            dd.LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow;
+            Form popup = new Form();
+            popup.FormBorderStyle = FormBorderStyle.None;
+            popup.ShowInTaskbar = false;
+            popup.StartPosition = FormStartPosition.Manual;
+            popup.KeyPreview = true;
+            popup.BackColor = ControlPaint.LightLight(UserLookAndFeel.Default.SkinColor);
+            int width = 240, y = 2;
+            foreach (PopupControlContainer pane in new[] { RightPaneControlContainer, BottomPaneControlContainer })
+                if (pane != null)
+                    width = Math.Max(width, pane.Width + 4);
             foreach (BarItemLink link in itemLinks)
             {
-                if (link.Item.Visibility == BarItemVisibility.Never)
+                BarItem item = link.Item;
+                if (item.Visibility == BarItemVisibility.Never)
                     continue;
-                ToolStripItem mi = LinkMenu.CreateItem(link, HidePopup);
-                mi.AutoSize = false;
-                mi.Size = new Size(220, 40);
-                mi.ImageScaling = ToolStripItemImageScaling.None;
-                dd.Items.Add(mi);
+                Button b = new Button();
+                b.FlatStyle = FlatStyle.Flat;
+                b.FlatAppearance.BorderSize = 0;
+                b.Text = item.Caption;
+                b.Image = item.LargeGlyph ?? item.Glyph;
+                b.ImageAlign = ContentAlignment.MiddleLeft;
+                b.TextAlign = ContentAlignment.MiddleLeft;
+                b.TextImageRelation = TextImageRelation.ImageBeforeText;
+                b.Enabled = item.Enabled;
+                b.Bounds = new Rectangle(2, y, width - 4, 40);
+                BarItemLink clicked = link;
+                b.Click += delegate
+                {
+                    HidePopup();
+                    clicked.Item.PerformClick(clicked);
+                };
+                popup.Controls.Add(b);
+                y += 42;
             }
             foreach (PopupControlContainer pane in new[] { RightPaneControlContainer, BottomPaneControlContainer })
             {
                 if (pane == null)
                     continue;
-                if (dd.Items.Count > 0)
-                    dd.Items.Add(new ToolStripSeparator());
-                ToolStripControlHost host = new ToolStripControlHost(pane);
-                host.AutoSize = false;
-                host.Size = pane.Size;
-                host.Margin = Padding.Empty;
+                pane.Location = new Point(width - pane.Width - 2, y + 2);
                 pane.Visible = true;
-                dd.Items.Add(host);
+                popup.Controls.Add(pane);
+                y += pane.Height + 4;
             }
-            dd.Closed += delegate
-            {
-                if (dropDown == dd)
-                    dropDown = null;
-                // keep the panes: detach them before the drop-down goes away
-                foreach (ToolStripItem ti in new ArrayList(dd.Items))
-                    if (ti is ToolStripControlHost)
-                        dd.Items.Remove(ti);
-                if (CloseUp != null)
-                    CloseUp(this, EventArgs.Empty);
-            };
-            dropDown = dd;
+            popup.Bounds = new Rectangle(screenLocation, new Size(width, y + 2));
+            popup.Paint += delegate(object sender, PaintEventArgs e) { e.Graphics.DrawRectangle(SystemPens.ControlDark, 0, 0, popup.Width - 1, popup.Height - 1); };
+            popup.Deactivate += delegate { if (dropDown == popup) HidePopup(); };
+            closer = new OutsideClickCloser(popup, HidePopup);
+            Application.AddMessageFilter(closer);
+            popup.KeyDown += delegate(object sender, KeyEventArgs e) { if (e.KeyCode == Keys.Escape) HidePopup(); };
+            dropDown = popup;
             if (Popup != null)
                 Popup(this, EventArgs.Empty);
-            dd.Show(screenLocation);
+            Form owner = Ribbon != null ? Ribbon.FindForm() : null;
+            if (owner != null)
+                popup.Show(owner);
+            else
+                popup.Show();
+            popup.Activate();
         }
 
         public void HidePopup()
         {
-            if (dropDown != null)
-                dropDown.Close();
+            Form popup = dropDown;
+            if (popup == null)
+                return;
+            dropDown = null;
+            Application.RemoveMessageFilter(closer);
+            // keep the panes: take them out before the popup is disposed
+            foreach (PopupControlContainer pane in new[] { RightPaneControlContainer, BottomPaneControlContainer })
+                if (pane != null && pane.Parent == popup)
+                    popup.Controls.Remove(pane);
+            popup.Close();
+            if (CloseUp != null)
+                CloseUp(this, EventArgs.Empty);
         }
 
         public void BeginInit() { }
