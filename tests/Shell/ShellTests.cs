@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -10,12 +11,15 @@ using DevExpress.XtraEditors;
 using ELBETO.RibbonApp;
 using Garderio.Workbench;
 using Microsoft.Win32;
+using SimulatedHost;
 using Xunit;
 
 namespace Workbench.Tests.Shell
 {
     public class ShellTests
     {
+        class Applet : RibbonAppletForm { }
+
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
         static T Field<T>(object o, string name)
@@ -47,11 +51,26 @@ namespace Workbench.Tests.Shell
         [Fact]
         public void CheckSupportAllowsThePrnViewerAlwaysAndOtherAppletsOnlyWhereThePrinterHasThem()
         {
-            using (WorkbenchRibbonForm form = new WorkbenchRibbonForm())
+            string copy = Path.GetTempFileName();
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "printers.xml"), copy, true);
+            Environment.SetEnvironmentVariable("WORKBENCH_PRINTERS", copy);
+            HostDescription.Reload();
+            try
             {
-                Assert.True(CheckSupport(form, "PRNViewer"));
-                Assert.False(CheckSupport(form, "Mifare"));
-                // TODO printer names
+                using (WorkbenchRibbonForm form = new WorkbenchRibbonForm())
+                {
+                    Assert.True(CheckSupport(form, "PRNViewer"));
+                    Assert.False(CheckSupport(form, "Mifare"));
+                    form.Globals["PrinterName"] = "Garderio-CX310";
+                    Assert.True(CheckSupport(form, "Mifare"));
+                    Assert.False(CheckSupport(form, "Password_Control"));
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("WORKBENCH_PRINTERS", null);
+                HostDescription.Reload();
+                File.Delete(copy);
             }
         }
 
@@ -59,14 +78,14 @@ namespace Workbench.Tests.Shell
         public void SelectionIsRefusedWhileNoPrinterIsChosen()
         {
             using (WorkbenchRibbonForm form = new WorkbenchRibbonForm())
-            using (RibbonAppletForm applet = new RibbonAppletForm())
+            using (RibbonAppletForm applet = new Applet())
             using (System.Windows.Forms.Timer cancel = new System.Windows.Forms.Timer())
             {
                 cancel.Interval = 100;
                 cancel.Tick += delegate
                 {
                     foreach (Form f in Application.OpenForms)
-                        if (f is PrinterSelectForm) f.DialogResult = DialogResult.Cancel;
+                        if (f is PrinterSelectForm) { f.DialogResult = DialogResult.Cancel; break; }
                 };
                 cancel.Start();
                 form.SelectApplet(applet);
@@ -79,13 +98,15 @@ namespace Workbench.Tests.Shell
         public void ChildMenuItemsAreMergedBeforeSelectPrinterAndRemovedOnUnmerge()
         {
             using (WorkbenchRibbonForm form = new WorkbenchRibbonForm())
-            using (RibbonAppletForm applet = new RibbonAppletForm())
+            using (RibbonAppletForm applet = new Applet())
             {
                 RibbonControl ribbon = Field<RibbonControl>(form, "ribbon");
                 ApplicationMenu menu = Field<ApplicationMenu>(form, "applicationMenu1");
                 BarButtonItem childItem = new BarButtonItem();
+                ApplicationMenu childMenu = new ApplicationMenu();
                 applet.AppletRibbon.Items.Add(childItem);
-                applet.AppletApplicationMenu.ItemLinks.Add(childItem);
+                childMenu.ItemLinks.Add(childItem);
+                applet.AppletRibbon.ApplicationButtonDropDownControl = childMenu;
 
                 ribbon.MergeRibbon(applet.AppletRibbon);
                 Assert.Equal(3, menu.ItemLinks.Count);
