@@ -201,6 +201,14 @@ namespace Garderio.Workbench.Printer
         }
 
         /// <summary>
+        /// Changes the printer's password; returns whether it was changed (the current one must be right).
+        /// </summary>
+        public bool ChangePassword(string currentPassword, string newPassword)
+        {
+            return new Password(strPrinterName).Change(currentPassword, newPassword);
+        }
+
+        /// <summary>
         /// Releases printing held by the password; returns whether printing is still held.
         /// </summary>
         public bool enablePrint(string password)

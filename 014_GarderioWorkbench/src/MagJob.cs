@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Resources;
 using System.Drawing.Printing;
-using CardPrintLib;
 
 
 namespace Garderio.Workbench

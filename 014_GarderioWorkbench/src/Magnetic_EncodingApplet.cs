@@ -81,14 +81,17 @@ namespace Garderio.Workbench
                     txtTrack1.Text = trackEncodeMode.GetTrackEncodeModeData(ecm.Track1EncodeMode, 1);
                     txtTrack2.Text = trackEncodeMode.GetTrackEncodeModeData(ecm.Track2EncodeMode, 2);
                     txtTrack3.Text = trackEncodeMode.GetTrackEncodeModeData(ecm.Track3EncodeMode, 3);                   
+                    trackEncodeMode.encodeModeTrack1 = (int)ecm.Track1EncodeMode;
+                    trackEncodeMode.encodeModeTrack2 = (int)ecm.Track2EncodeMode;
+                    trackEncodeMode.encodeModeTrack3 = (int)ecm.Track3EncodeMode;
                 }
             }
         }
 
         private void btnEncode_Click(object sender, EventArgs e)
         {           
-            // The encode modes come from the shared static fields of trackEncodeMode, not from the
-            // dialog used by auto-fill, so they stay at 1 unless other code changes them.
+            // The encode modes are the ones last chosen in the auto-fill dialog, kept in the shared
+            // static fields of trackEncodeMode (1, ISO, until a mode is chosen).
             MagJob m_MagJob = new MagJob((decimal)trackEncodeMode.encodeModeTrack1, txtTrack1.Text,
                  (decimal)trackEncodeMode.encodeModeTrack2, txtTrack2.Text,
                  (decimal)trackEncodeMode.encodeModeTrack3, txtTrack3.Text);

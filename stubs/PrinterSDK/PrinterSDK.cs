@@ -432,10 +432,30 @@ namespace Garderio.PrinterSDK
             if ((string)p.Attribute("card") != Station.Magnetic.ToString())
                 new Movement(printerName).MoveTo(Station.Magnetic);
             XElement card = Host.Encoder(p, "Magnetic").Element("card");
-            Func<int, string> track = n => card == null ? "" : card.Elements("track").Where(t => (int)t.Attribute("n") == n).Select(t => t.Value).FirstOrDefault() ?? "";
+            Func<int, string> track = n => card == null ? "" : card.Elements("track").Where(t => (int)t.Attribute("n") == n).Select(Stripe).FirstOrDefault() ?? "";
             track1 = track(1);
             track2 = track(2);
             track3 = track(3);
+        }
+
+        // A described track (its text as recorded, sentinels included) in the raw form of stubs/DecodeMagData: 7-bit
+        // characters on track 1, 5-bit on tracks 2 and 3, 8-bit (character bits reversed) with format="JIS"; odd
+        // parity, then the LRC (full with JIS); ten clocking zeros before and after.
+        static string Stripe(XElement t)
+        {
+            bool jis = (string)t.Attribute("format") == "JIS";
+            int size = jis ? 7 : (int)t.Attribute("n") == 1 ? 6 : 4, offset = jis ? 0 : size == 6 ? 0x20 : 0x30, lrc = 0, lrcParity = 0;
+            StringBuilder bits = new StringBuilder("0000000000");
+            Action<int, int> put = (v, p) => bits.Append(jis ? p.ToString() : "").Append(string.Concat(Enumerable.Range(0, size).Select(i => (v >> (jis ? size - 1 - i : i)) & 1))).Append(jis ? "" : p.ToString());
+            foreach (int v in t.Value.Select(c => c - offset))
+            {
+                int p = 1 - Convert.ToString(v, 2).Count(b => b == '1') % 2;
+                put(v, p);
+                lrc ^= v;
+                lrcParity ^= p;
+            }
+            put(lrc, jis ? lrcParity : 1 - Convert.ToString(lrc, 2).Count(b => b == '1') % 2);
+            return t.Value == "" ? "" : bits.Append("0000000000").ToString();
         }
     }
 
@@ -658,6 +678,15 @@ namespace Garderio.PrinterSDK
             if (Matches(password))
                 Host.Set(PW, "enabled", enable ? "true" : "false");
             return (bool?)PW.Attribute("enabled") ?? false;
+        }
+
+        // Changes the password when the current one is right; returns whether it was changed.
+        public bool Change(string oldPassword, string newPassword)
+        {
+            if (!Matches(oldPassword))
+                return false;
+            Host.Set(PW, "value", newPassword);
+            return true;
         }
 
         // Releases printing with the password; returns whether printing is still held afterwards.
