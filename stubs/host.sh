@@ -42,6 +42,10 @@ for queue in $(grep -o '<printer name="[^"]*"' "$printers_xml" | sed 's/.*name="
   fi
 done
 
+# --- what the installer sets, where unset: the Card Samples folder beside the program (bin/CardSamples) ---
+csharp -e 'var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Garderio\Workbench");
+  if (k.GetValue("CardSamples") == null) k.SetValue("CardSamples", System.IO.Path.GetFullPath("'"$(dirname "$0")"'/../bin/CardSamples"));'
+
 display="${WORKBENCH_DISPLAY:-:99}"
 if ! xdpyinfo -display "$display" >/dev/null 2>&1; then
   nohup Xvfb "$display" -screen 0 1280x1024x24 -nolisten tcp >/tmp/xvfb${display#:}.log 2>&1 &
