@@ -84,7 +84,7 @@ namespace DecodeMagData
                 text.Append(ch);
                 lrc ^= value;
                 lrcParity ^= parity;
-                ended = endSentinel != "" && ch == endSentinel;
+                ended = endSentinel != "" && ch == endSentinel && text.Length > 1;
             }
             if (endSentinel != "")
                 return ended ? "LRC missing" : "End sentinel not found";
