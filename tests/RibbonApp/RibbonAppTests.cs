@@ -9,21 +9,30 @@ namespace Workbench.Tests.RibbonApp
 {
     public class RibbonAppletHelperTests
     {
-        [Theory]
-        [InlineData("NoSuchApplet.dll", null)]               // missing file
-        [InlineData("NotAnAssembly.dll", "not a program")]  // not an assembly
-        [InlineData("SimulatedHost.dll", null)]             // an assembly without an applet
-        public void LoadErrorsBecomeAppletLoadException(string file, string content)
+        // The helper looks in the program folder (here the test host's): reach other files by a relative path.
+        static string FromStartup(string path)
         {
-            string path = Path.Combine(Application.StartupPath, file);
-            if (content != null) File.WriteAllText(path, content);
+            return Uri.UnescapeDataString(new Uri(Application.StartupPath + "/").MakeRelativeUri(new Uri(path)).ToString());
+        }
+
+        [Fact]
+        public void LoadErrorsBecomeAppletLoadException()
+        {
+            string notAssembly = Path.GetTempFileName();
+            File.WriteAllText(notAssembly, "not a program");
             try
             {
-                Assert.Throws<AppletLoadException>(() => new RibbonAppletHelper(file).CreateApplet());
+                Assert.Contains("could not be found", Assert.Throws<AppletLoadException>(
+                    () => new RibbonAppletHelper("NoSuchApplet.dll").CreateApplet()).Message);
+                Assert.Contains("not a .NET assembly", Assert.Throws<AppletLoadException>(
+                    () => new RibbonAppletHelper(FromStartup(notAssembly)).CreateApplet()).Message);
+                string noApplet = FromStartup(typeof(DevExpress.XtraEditors.XtraForm).Assembly.Location);
+                Assert.Contains("No applet found", Assert.Throws<AppletLoadException>(
+                    () => new RibbonAppletHelper(noApplet).CreateApplet()).Message);
             }
             finally
             {
-                if (content != null) File.Delete(path);
+                File.Delete(notAssembly);
             }
         }
     }
