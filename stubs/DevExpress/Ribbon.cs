@@ -480,6 +480,7 @@ namespace DevExpress.XtraBars.Ribbon
             itemLinks.Changed += OnLinksChanged;
             UserLookAndFeel.Default.StyleChanged += delegate { ApplySkin(); };
             ApplySkin();
+            Rebuild();
         }
 
         internal event EventHandler Changed;
@@ -651,12 +652,15 @@ namespace DevExpress.XtraBars.Ribbon
             {
                 if (pane == null)
                     continue;
+                pane.Dock = DockStyle.None;
                 pane.Location = new Point(width - pane.Width - 2, y + 2);
                 pane.Visible = true;
                 popup.Controls.Add(pane);
                 y += pane.Height + 4;
             }
-            popup.Bounds = new Rectangle(screenLocation, new Size(width, y + 2));
+            Rectangle bounds = new Rectangle(screenLocation, new Size(width, y + 2));
+            popup.MinimumSize = Size.Empty;
+            popup.Bounds = bounds;
             popup.Paint += delegate(object sender, PaintEventArgs e) { e.Graphics.DrawRectangle(SystemPens.ControlDark, 0, 0, popup.Width - 1, popup.Height - 1); };
             popup.Deactivate += delegate { if (dropDown == popup) HidePopup(); };
             closer = new OutsideClickCloser(popup, HidePopup);
@@ -670,6 +674,7 @@ namespace DevExpress.XtraBars.Ribbon
                 popup.Show(owner);
             else
                 popup.Show();
+            popup.Bounds = bounds;
             popup.Activate();
         }
 
@@ -684,7 +689,8 @@ namespace DevExpress.XtraBars.Ribbon
             foreach (PopupControlContainer pane in new[] { RightPaneControlContainer, BottomPaneControlContainer })
                 if (pane != null && pane.Parent == popup)
                     popup.Controls.Remove(pane);
-            popup.Close();
+            popup.Hide();
+            popup.Dispose();
             if (CloseUp != null)
                 CloseUp(this, EventArgs.Empty);
         }
