@@ -141,6 +141,7 @@ namespace Workbench.Tests.Shell
         [Fact]
         public void ThemesPagePreviewsAndStoresItsChoiceOnOkOnly()
         {
+            string skin = UserLookAndFeel.Default.SkinName;
             KeepSetting(Settings.SkinSetting, delegate
             {
                 UserLookAndFeel.Default.SkinName = "Blue";
@@ -162,6 +163,7 @@ namespace Workbench.Tests.Shell
                     Assert.Equal("Black", Settings.GetSetting(Settings.SkinSetting));
                 }
             });
+            UserLookAndFeel.Default.SkinName = skin;
         }
     }
 }
