@@ -12,21 +12,12 @@ namespace Workbench.Tests.PcSc
     // The PC/SC read test of the printer library on the simulated readers (a fresh copy of printers.xml each time).
     public class PcScReadTests : IDisposable
     {
-        readonly string file = Path.GetTempFileName();
+        readonly FreshPrinters printers = new FreshPrinters();
         readonly List<string> log = new List<string>();
-
-        public PcScReadTests()
-        {
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "printers.xml"), file, true);
-            Environment.SetEnvironmentVariable("WORKBENCH_PRINTERS", file);
-            HostDescription.Reload();
-        }
 
         public void Dispose()
         {
-            Environment.SetEnvironmentVariable("WORKBENCH_PRINTERS", null);
-            HostDescription.Reload();
-            File.Delete(file);
+            printers.Dispose();
         }
 
         PC_SC_Contact_Card Docked(string printer, ECardBase.Stations station)

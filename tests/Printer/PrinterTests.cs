@@ -13,20 +13,11 @@ namespace Workbench.Tests.Printer
     public class PrinterTests : IDisposable
     {
         const string CX = "Garderio-CX310", LX = "Garderio-LX520";
-        readonly string copy = Path.GetTempFileName();
-
-        public PrinterTests()
-        {
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "printers.xml"), copy, true);
-            Environment.SetEnvironmentVariable("WORKBENCH_PRINTERS", copy);
-            HostDescription.Reload();
-        }
+        readonly FreshPrinters printers = new FreshPrinters();
 
         public void Dispose()
         {
-            Environment.SetEnvironmentVariable("WORKBENCH_PRINTERS", null);
-            HostDescription.Reload();
-            File.Delete(copy);
+            printers.Dispose();
         }
 
         static void Set(string printer, string element, string attribute, object value)

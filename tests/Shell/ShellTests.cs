@@ -51,26 +51,14 @@ namespace Workbench.Tests.Shell
         [Fact]
         public void CheckSupportAllowsThePrnViewerAlwaysAndOtherAppletsOnlyWhereThePrinterHasThem()
         {
-            string copy = Path.GetTempFileName();
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "printers.xml"), copy, true);
-            Environment.SetEnvironmentVariable("WORKBENCH_PRINTERS", copy);
-            HostDescription.Reload();
-            try
+            using (new FreshPrinters())
+            using (WorkbenchRibbonForm form = new WorkbenchRibbonForm())
             {
-                using (WorkbenchRibbonForm form = new WorkbenchRibbonForm())
-                {
-                    Assert.True(CheckSupport(form, "PRNViewer"));
-                    Assert.False(CheckSupport(form, "Mifare"));
-                    form.Globals["PrinterName"] = "Garderio-CX310";
-                    Assert.True(CheckSupport(form, "Mifare"));
-                    Assert.False(CheckSupport(form, "Password_Control"));
-                }
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("WORKBENCH_PRINTERS", null);
-                HostDescription.Reload();
-                File.Delete(copy);
+                Assert.True(CheckSupport(form, "PRNViewer"));
+                Assert.False(CheckSupport(form, "Mifare"));
+                form.Globals["PrinterName"] = "Garderio-CX310";
+                Assert.True(CheckSupport(form, "Mifare"));
+                Assert.False(CheckSupport(form, "Password_Control"));
             }
         }
 
