@@ -20,23 +20,18 @@ namespace Workbench.Tests.Mag
     {
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         const string CX = "Garderio-CX310", LX = "Garderio-LX520";
-        readonly string copy = Path.GetTempFileName();
+        readonly FreshPrinters printers = new FreshPrinters();
         readonly Dictionary<string, string> settings = new Dictionary<string, string>();
 
         public MagTests()
         {
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "printers.xml"), copy, true);
-            Environment.SetEnvironmentVariable("WORKBENCH_PRINTERS", copy);
-            HostDescription.Reload();
             foreach (string key in new[] { Settings.EncodeModeTrack1, Settings.EncodeModeTrack2, Settings.EncodeModeTrack3, "CardSamples" })
                 settings[key] = Settings.GetSetting(key);
         }
 
         public void Dispose()
         {
-            Environment.SetEnvironmentVariable("WORKBENCH_PRINTERS", null);
-            HostDescription.Reload();
-            File.Delete(copy);
+            printers.Dispose();
             using (RegistryKey rk = Registry.LocalMachine.CreateSubKey("Software\\Garderio\\Workbench"))
                 foreach (var s in settings)
                     if (s.Value == null) rk.DeleteValue(s.Key, false); else rk.SetValue(s.Key, s.Value);
