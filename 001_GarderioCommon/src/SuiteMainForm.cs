@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Threading;
+using ELBETO.RibbonApp;
 
 namespace Garderio.Common
 {
@@ -217,7 +218,7 @@ namespace Garderio.Common
         private AppletGroup[] m_appletGroups = new AppletGroup[0];
         private IDictionary<Shortcut, Applet> m_shortcutToApplet = new Dictionary<Shortcut, Applet>(10);
         private BrowserNavigator<Applet> m_appletNav = new BrowserNavigator<Applet>();
-        private bool m_statusBarVisible = true, m_navToolbarVisible;
+        private bool m_statusBarVisible = true, m_navToolbarVisible = true;
         public readonly Dictionary<string, object> Globals = new Dictionary<string, object>();
         private static bool s_localized;
         private int m_appletsBarWidth = 160;
@@ -425,7 +426,7 @@ namespace Garderio.Common
             // fails the cast or the lookup.
             Applet applet = m_shortcutToApplet[(Shortcut)sender]; // Mapping shortcut to applet
 
-            SelectApplet(m_appletNav.Navigate(applet));
+            SelectApplet(applet);
         }
 
         /// <summary>
@@ -434,7 +435,7 @@ namespace Garderio.Common
         /// <param name="applet">Applet to select.</param>
         public void SelectApplet(Applet applet)
         {
-            SelectApplet(m_appletNav.Navigate(applet), EventArgs.Empty);
+            SelectApplet(applet, EventArgs.Empty);
         }
 
         /// <summary>
