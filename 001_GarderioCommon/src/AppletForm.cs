@@ -15,6 +15,8 @@ namespace Garderio.Common
         public AppletForm()
         {
             FormBorderStyle = FormBorderStyle.None;
+            // The suite places the form on the applet region itself.
+            StartPosition = FormStartPosition.Manual;
         }
 
         /// <summary>

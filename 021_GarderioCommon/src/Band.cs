@@ -295,6 +295,9 @@ namespace Garderio.Common
                 // DisplayRectangle includes the panel padding and the scroll offset, so locations
                 // follow the scrolled view.
                 Rectangle clientArea = containerControl.DisplayRectangle;
+                // The width is the client width inside the padding: DisplayRectangle also grows with
+                // the scrolled extent, and shortcuts sized to it would keep the panel scrolling sideways.
+                clientArea.Width = containerControl.ClientSize.Width - containerControl.Padding.Horizontal;
                 Point nextControlLocation = clientArea.Location;
 
                 // Children are laid out in collection order, so the spacing label added first
