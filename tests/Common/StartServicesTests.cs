@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Threading;
 using System.Windows.Forms;
 using ELBETO.RibbonApp;
@@ -11,63 +12,93 @@ namespace Workbench.Tests.Common
 {
     public class StartServicesTests
     {
-        static Thread s_firstInstance;
+        static AppDomain s_domain;
 
-        /// <summary>A thread that stays alive holding the first instance, so this thread is a second one.</summary>
-        static void EnsureFirstInstance()
+        /// <summary>
+        /// SingletonApp and RibbonApp.Run name the application after the entry assembly, which xunit's
+        /// test domain has not: run the body in a domain whose entry assembly is a tiny program.
+        /// </summary>
+        static string InApplicationDomain(CrossAppDomainDelegate body)
         {
-            if (s_firstInstance != null) return;
+            if (s_domain == null)
+            {
+                string dir = Path.Combine(Path.GetTempPath(), "entry-" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(dir);
+                var name = new AssemblyName("SecondInstance");
+                AssemblyBuilder program = AppDomain.CurrentDomain.DefineDynamicAssembly(name, AssemblyBuilderAccess.Save, dir);
+                TypeBuilder type = program.DefineDynamicModule("SecondInstance", "SecondInstance.exe").DefineType("Program");
+                MethodBuilder main = type.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(void), Type.EmptyTypes);
+                main.GetILGenerator().Emit(OpCodes.Ret);
+                type.CreateType();
+                program.SetEntryPoint(main);
+                program.Save("SecondInstance.exe");
+                s_domain = AppDomain.CreateDomain("SecondInstance", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
+                s_domain.ExecuteAssembly(Path.Combine(dir, "SecondInstance.exe"));
+                Directory.Delete(dir, true);
+            }
+            s_domain.DoCallBack(body);
+            return (string)s_domain.GetData("result");
+        }
+
+        /// <summary>A thread that stays alive holding the first instance, so the calling thread is a second one.</summary>
+        static void StartFirstInstance()
+        {
             var started = new ManualResetEvent(false);
-            s_firstInstance = new Thread(() =>
+            new Thread(() =>
             {
                 SingletonApp.CheckIfMultipleInstance(MultipleInstanceAction.Allow);
                 started.Set();
                 Thread.Sleep(Timeout.Infinite);
-            }) { IsBackground = true };
-            s_firstInstance.Start();
+            }) { IsBackground = true }.Start();
             started.WaitOne();
         }
 
-        [Fact]
-        public void SecondInstanceIsRefusedUnlessAllowed()
+        static void SecondInstance()
         {
-            EnsureFirstInstance();
-            Assert.True(SingletonApp.CheckIfMultipleInstance(MultipleInstanceAction.Allow));
-            Assert.False(SingletonApp.CheckIfMultipleInstance(MultipleInstanceAction.Shutdown));
-            Assert.False(SingletonApp.CheckIfMultipleInstance(MultipleInstanceAction.ActivateFirstInstance));
+            StartFirstInstance();
+            string result = "";
+            foreach (MultipleInstanceAction action in new[] { MultipleInstanceAction.Allow, MultipleInstanceAction.Shutdown, MultipleInstanceAction.ActivateFirstInstance })
+                result += action + "=" + SingletonApp.CheckIfMultipleInstance(action) + " ";
 
             // DisplayError shows a message box: close it once it is up.
-            string shown = null;
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += delegate
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Text == "Application Already Started").ToArray())
                 {
-                    shown = f.Text;
+                    result += "(message) ";
                     f.Close();
                 }
             };
             timer.Start();
-            Assert.False(SingletonApp.CheckIfMultipleInstance(MultipleInstanceAction.DisplayError));
+            bool displayError = SingletonApp.CheckIfMultipleInstance(MultipleInstanceAction.DisplayError);
+            result += "DisplayError=" + displayError;
             timer.Dispose();
-            Assert.NotNull(shown);
+            AppDomain.CurrentDomain.SetData("result", result);
+        }
+
+        [Fact]
+        public void SecondInstanceIsRefusedUnlessAllowed()
+        {
+            Assert.Equal("Allow=True Shutdown=False ActivateFirstInstance=False (message) DisplayError=False", InApplicationDomain(SecondInstance));
+        }
+
+        static void RunNotARibbonForm()
+        {
+            try
+            {
+                ELBETO.RibbonApp.RibbonApp.Run(typeof(Form), new object[0], new MultipleInstanceOptions(MultipleInstanceAction.Allow));
+            }
+            catch (Exception e)
+            {
+                AppDomain.CurrentDomain.SetData("result", e.GetType().Name);
+            }
         }
 
         [Fact]
         public void RunRejectsAFormThatIsNotARibbonForm()
         {
-            EnsureFirstInstance();
-            try
-            {
-                Assert.Throws<StartupFormTypeException>(() => ELBETO.RibbonApp.RibbonApp.Run(typeof(Form), new object[0], new MultipleInstanceOptions(MultipleInstanceAction.Allow)));
-            }
-            finally
-            {
-                // Run hooks message-box handlers for unhandled exceptions: unhook them for the other tests.
-                const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Static;
-                Application.ThreadException -= (ThreadExceptionEventHandler)Delegate.CreateDelegate(typeof(ThreadExceptionEventHandler), typeof(ELBETO.RibbonApp.RibbonApp).GetMethod("Application_ThreadException", flags));
-                AppDomain.CurrentDomain.UnhandledException -= (UnhandledExceptionEventHandler)Delegate.CreateDelegate(typeof(UnhandledExceptionEventHandler), typeof(ELBETO.RibbonApp.RibbonApp).GetMethod("CurrentDomain_UnhandledException", flags));
-            }
+            Assert.Equal("StartupFormTypeException", InApplicationDomain(RunNotARibbonForm));
         }
 
         [Fact]
