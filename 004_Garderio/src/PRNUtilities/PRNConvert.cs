@@ -3,7 +3,6 @@ using System.IO.Ports;
 using System.Collections;
 using System.Drawing.Imaging;
 using Garderio.Common.PrinterJobDataParser;
-using Garderio.Misc.Utilities;
 
 namespace Garderio.PRNUtilities
 {

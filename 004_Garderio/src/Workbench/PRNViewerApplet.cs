@@ -379,6 +379,9 @@ namespace Garderio.Workbench
 				m_pageNumber = 0;
 
 				ShowCardImage(true);
+				btnSaveAsJpg.Enabled = true;
+				lblImageSize.Visible = true;
+				lblPageNumber.Visible = true;
 			}
 			catch (Exception)
 			{
@@ -402,6 +405,7 @@ namespace Garderio.Workbench
 
                 dorbeNex1.CardImage = page.RasterBitmap;
                 dorbeNex1.PrinterModel = m_prnConverter.PrinterPlatform.ToString();
+                lblPrinterType.Text = "Printer Type: " + dorbeNex1.PrinterModel;
                 
                 switch (m_prnConverter.PrinterPlatform)
                 {
