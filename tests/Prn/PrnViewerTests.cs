@@ -43,6 +43,7 @@ namespace Workbench.Tests.Prn
         static PRNViewerApplet Load(byte[] file)
         {
             PRNViewerApplet applet = new PRNViewerApplet();
+            applet.Show();
             applet.GetType().GetField("m_fileData", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(applet, file);
             Call(applet, "ProcessPRN");
             return applet;
@@ -68,7 +69,7 @@ namespace Workbench.Tests.Prn
                 Assert.Equal("Ribbon Type: " + ribbonName, Label(applet, "lblRibbonType"));
                 Assert.Equal("Image Size: 3 by " + lines, Label(applet, "lblImageSize"));
                 Assert.Equal("Page 1 of 2", Label(applet, "lblPageNumber"));
-                Assert.True(Field<Control>(applet, "lblImageSize").Visible);
+                Assert.True(Field<Control>(applet, "lblImageSize").Visible && Field<Control>(applet, "btnSaveAsJpg").Enabled);
                 Assert.Equal(System.Drawing.Color.Yellow.ToArgb(), ((System.Drawing.Bitmap)Field<DorbeNex.DorbeNex>(applet, "dorbeNex1").CardImage).GetPixel(0, 0).ToArgb());
             }
         }
