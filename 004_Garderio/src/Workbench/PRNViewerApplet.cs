@@ -317,6 +317,7 @@ namespace Garderio.Workbench
 			btnSaveAsJpg.Enabled = false;
 			lblImageSize.Visible = false;
 			lblPageNumber.Visible = false;
+			lblPrinterType.Text = "";
 			m_prnConverter = new PRNConvert();
 			try
 			{
