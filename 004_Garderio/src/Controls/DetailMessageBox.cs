@@ -55,6 +55,7 @@ namespace Garderio.Workbench.Controls
             txtDetails.ScrollBars = ScrollBars.Both;
             txtDetails.Bounds = new Rectangle(12, 120, 416, 180);
             txtDetails.Text = details;
+            txtDetails.Visible = false;
 
             Controls.AddRange(new Control[] { picture, label, ok, more, txtDetails });
             AcceptButton = ok;
@@ -62,7 +63,8 @@ namespace Garderio.Workbench.Controls
 
         private void more_Click(object sender, EventArgs e)
         {
-            ClientSize = new Size(ClientSize.Width, ClientSize.Height > 120 ? 120 : 312);
+            txtDetails.Visible = !txtDetails.Visible;
+            ClientSize = new Size(ClientSize.Width, txtDetails.Visible ? 312 : 120);
         }
 
         public static DialogResult Show(string text, string caption, DetailMessageBoxIcon icon, string details)
