@@ -15,7 +15,8 @@
 //   DTC400     'C'/'c'  0x8C         -            DTC400RibbonCode
 //   HDP600     'P'/'p'  0xA1, 0xA3   0xA2, 0xA4   HDPRibbonCode (0xA3/0xA4 are the CR100 records)
 //   DTC550     'C'/'c'  0x8F         -            DTC550RibbonCode
-// Anything else (bytes outside a job, an unknown command, a short line, a missing end) throws FormatException.
+// Anything else (bytes outside a job, an unknown command or ribbon code, a short line, a missing end) throws
+// FormatException.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
