@@ -317,6 +317,7 @@ namespace Garderio.Workbench
 			btnSaveAsJpg.Enabled = false;
 			lblImageSize.Visible = false;
 			lblPageNumber.Visible = false;
+			lblPrinterType.Text = "";
 			m_prnConverter = new PRNConvert();
 			try
 			{
@@ -379,6 +380,9 @@ namespace Garderio.Workbench
 				m_pageNumber = 0;
 
 				ShowCardImage(true);
+				btnSaveAsJpg.Enabled = true;
+				lblImageSize.Visible = true;
+				lblPageNumber.Visible = true;
 			}
 			catch (Exception)
 			{
@@ -402,6 +406,7 @@ namespace Garderio.Workbench
 
                 dorbeNex1.CardImage = page.RasterBitmap;
                 dorbeNex1.PrinterModel = m_prnConverter.PrinterPlatform.ToString();
+                lblPrinterType.Text = "Printer Type: " + dorbeNex1.PrinterModel;
                 
                 switch (m_prnConverter.PrinterPlatform)
                 {
