@@ -918,6 +918,7 @@ namespace Garderio.Workbench
             this.barButtonItemRefresh.Id = 0;
             this.barButtonItemRefresh.LargeGlyph = global::Garderio.Workbench.Properties.Resources.Refresh;
             this.barButtonItemRefresh.Name = "barButtonItemRefresh";
+            this.barButtonItemRefresh.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuRefresh_Click);
             // 
             // timerGraphicLCDUpdate
             // 
@@ -1534,6 +1535,11 @@ namespace Garderio.Workbench
                 // Check Printer to see if it is connected
                 if (SDK.isPrinterPresent())
                 {
+                    // Enables again what an earlier failed selection disabled.
+                    foreach (Control c in this.Controls)
+                    {
+                        c.Enabled = true;
+                    }
                     // This must run first because it sets bSecureMarkCapable, which the next line
                     // uses.
                     SupportedOptions();
@@ -1937,7 +1943,7 @@ namespace Garderio.Workbench
 
         #endregion
 
-        private void mnuRefresh_Click(object sender, EventArgs e)
+        private void mnuRefresh_Click(object sender, ItemClickEventArgs e)
         {
             updateTabData(true);
         }

@@ -86,7 +86,7 @@ namespace MatrixLib
             bool[,] d = Dots;
             int w = d.GetLength(0), h = d.GetLength(1);
             int pitch = Math.Max(1, Math.Min(Width / w, Height / h));
-            int dot = Math.Max(1, pitch - 1);
+            int dot = pitch > 2 ? pitch - 1 : pitch;
             int ox = (Width - pitch * w) / 2, oy = (Height - pitch * h) / 2;
             e.Graphics.Clear(bkColor);
             using (Brush on = new SolidBrush(onColor))
