@@ -349,13 +349,13 @@ namespace Garderio.PrinterSDK
             {
                 using (Bitmap bmp = new Bitmap(128, 32))
                 using (Graphics g = Graphics.FromImage(bmp))
-                using (Font font = new Font(FontFamily.GenericMonospace, 7f, GraphicsUnit.Pixel))
+                using (Font font = new Font(FontFamily.GenericMonospace, 10f, FontStyle.Bold, GraphicsUnit.Pixel))
                 using (MemoryStream ms = new MemoryStream())
                 {
                     g.Clear(Color.Black);
                     string[] lines = ScreenLines;
-                    for (int i = 0; i < lines.Length && i < 4; i++)
-                        g.DrawString(lines[i], font, Brushes.White, 1, i * 8);
+                    for (int i = 0; i < lines.Length && i < 3; i++)
+                        g.DrawString(lines[i], font, Brushes.White, 1, i * 10);
                     bmp.Save(ms, ImageFormat.Png);
                     return ms.ToArray();
                 }
