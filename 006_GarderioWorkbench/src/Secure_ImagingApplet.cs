@@ -454,8 +454,8 @@ namespace Garderio.Workbench
                 string fileName = security.ImageFileFront;
                 // The layout XML always goes to the default Data path. Only the bitmap path can
                 // come from the stored setting. LoadConfiguration reads the layout back from this
-                // same path, but only after replacing "/" with "_", which this line does not do.
-                string strFileXMLImageFront = String.Format(@"{0}Data\{1}_ImageFront.xml", AppDomain.CurrentDomain.BaseDirectory, m_strPrinterName);
+                // same path, with "/" replaced by "_".
+                string strFileXMLImageFront = String.Format(@"{0}Data\{1}_ImageFront.xml", AppDomain.CurrentDomain.BaseDirectory, m_strPrinterName.Replace("/", "_"));
                 if ((fileName != null) && (fileName != ""))
                 {
                     ////Save Image
@@ -483,7 +483,7 @@ namespace Garderio.Workbench
             if (this.chkEnableSecureImagingBack.Checked == true)
             {
                 string fileName = security.ImageFileBack;
-                string strFileXMLImageBack = String.Format(@"{0}Data\{1}_ImageBack.xml", AppDomain.CurrentDomain.BaseDirectory, m_strPrinterName);
+                string strFileXMLImageBack = String.Format(@"{0}Data\{1}_ImageBack.xml", AppDomain.CurrentDomain.BaseDirectory, m_strPrinterName.Replace("/", "_"));
                 if ((fileName != null) && (fileName != ""))
                 {
                     ////Save Image
@@ -682,6 +682,8 @@ namespace Garderio.Workbench
 
             // Get width and height of card...
             RectangleF printArea = pd.DefaultPageSettings.PrintableArea;
+            // Mono reports an empty printable area: the page bounds stand in for it there.
+            if (printArea.IsEmpty) printArea = pd.DefaultPageSettings.Bounds;
             if (printArea.Height > printArea.Width)
             {
                 // The card bitmap is always built landscape. When the printable area is portrait,
@@ -825,18 +827,10 @@ namespace Garderio.Workbench
                 xtraTabControl1.TabPages.Remove(xtraTabPageSecurityImagingBack);
             }
 
-            string strFileXMLImageFront = String.Format(@"{0}Data\{1}_ImageFront.xml", AppDomain.CurrentDomain.BaseDirectory, m_strPrinterName);
+            string strFileXMLImageFront = String.Format(@"{0}Data\{1}_ImageFront.xml", AppDomain.CurrentDomain.BaseDirectory, m_strPrinterName.Replace("/", "_"));
             // A printer name containing "/" would otherwise add folder levels to the path. Only
             // "/" is replaced, not "\".
-            if(strFileXMLImageFront.Contains("/"))
-            {
-                strFileXMLImageFront = strFileXMLImageFront.Replace("/", "_");
-            }
-            string strFileXMLImageBack = String.Format(@"{0}Data\{1}_ImageBack.xml", AppDomain.CurrentDomain.BaseDirectory, m_strPrinterName);
-            if (strFileXMLImageBack.Contains("/"))
-            {
-                strFileXMLImageBack = strFileXMLImageBack.Replace("/", "_");
-            }
+            string strFileXMLImageBack = String.Format(@"{0}Data\{1}_ImageBack.xml", AppDomain.CurrentDomain.BaseDirectory, m_strPrinterName.Replace("/", "_"));
 
             // open config file
             SDK_Security security = new SDK_Security(m_strPrinterName);
@@ -1407,6 +1401,7 @@ namespace Garderio.Workbench
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Name = "Secure_ImagingApplet";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Secure_ImagingForm_FormClosing);
             ((System.ComponentModel.ISupportInitialize)(this.clientPanel)).EndInit();
             this.clientPanel.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.ribbon)).EndInit();

@@ -78,6 +78,8 @@ namespace Garderio.Workbench
             // inch. The 0.5 rounds to the nearest whole dot. For example, a height of 212.5
             // becomes 638 and a width of 337.5 becomes 1013.
             RectangleF printableArea = document.DefaultPageSettings.PrintableArea;
+            // Mono reports an empty printable area: the page bounds stand in for it there.
+            if (printableArea.IsEmpty) printableArea = document.DefaultPageSettings.Bounds;
             // The longer side always becomes the bitmap width, which keeps the output landscape
             // whatever orientation the driver reports.
             if (printableArea.Height > printableArea.Width)
@@ -355,6 +357,7 @@ namespace Garderio.Workbench
             manager.ApplyResources(this, "$this");
             base.AutoScaleMode = AutoScaleMode.Font;
             base.Name = "InhibitPanelApplet";
+            base.FormClosing += new FormClosingEventHandler(this.InhibitLayoutForm_FormClosing);
             this.clientPanel.EndInit();
             this.clientPanel.ResumeLayout(false);
             this.ribbon.EndInit();
@@ -385,18 +388,10 @@ namespace Garderio.Workbench
         /// </summary>
         protected void LoadConfiguration()
         {
-            string filename = string.Format("{0}Data\\{1}_Front_I_Image.xml", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName);
+            string filename = string.Format("{0}Data\\{1}_Front_I_Image.xml", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName.Replace("/", "_"));
             // A printer name can contain '/', which would otherwise split the file name into
-            // subdirectories, so every '/' in the built path is replaced with '_'.
-            if (filename.Contains("/"))
-            {
-                filename = filename.Replace("/", "_");
-            }
-            string str2 = string.Format("{0}Data\\{1}_Back_I_Image.xml", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName);
-            if (str2.Contains("/"))
-            {
-                str2 = str2.Replace("/", "_");
-            }
+            // subdirectories, so every '/' in the printer name is replaced with '_'.
+            string str2 = string.Format("{0}Data\\{1}_Back_I_Image.xml", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName.Replace("/", "_"));
             Garderio.Workbench.Printer.SDK_Security security = new Garderio.Workbench.Printer.SDK_Security(this.m_strPrinterName);
             string configFile = security.ConfigFile;
             if ((configFile != null) && (configFile != ""))
@@ -749,11 +744,7 @@ namespace Garderio.Workbench
             }
             else
             {
-                string str3 = string.Format("{0}Data\\{1}_Config.xml", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName);
-                if (str3.Contains("/"))
-                {
-                    str3 = str3.Replace("/", "_");
-                }
+                string str3 = string.Format("{0}Data\\{1}_Config.xml", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName.Replace("/", "_"));
                 this.writeConfigFile(str3);
                 // When no configuration path is registered, a per-printer default is created under
                 // Data and stored, so later loads find it.
@@ -762,11 +753,7 @@ namespace Garderio.Workbench
             if (this.chkEnableFront.Checked)
             {
                 string inhibitFileFront = security.InhibitFileFront;
-                str = string.Format("{0}Data\\{1}_Front_I_Image.xml", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName);
-                if (str.Contains("/"))
-                {
-                    str = str.Replace("/", "_");
-                }
+                str = string.Format("{0}Data\\{1}_Front_I_Image.xml", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName.Replace("/", "_"));
                 // An existing registered image path is overwritten in place. Only when none is
                 // registered is a default path under Data created and recorded.
                 if ((inhibitFileFront != null) && (inhibitFileFront != ""))
@@ -776,11 +763,7 @@ namespace Garderio.Workbench
                 }
                 else
                 {
-                    string filename = string.Format("{0}Data\\{1}_Front_I_Image.bmp", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName);
-                    if (filename.Contains("/"))
-                    {
-                        filename = filename.Replace("/", "_");
-                    }
+                    string filename = string.Format("{0}Data\\{1}_Front_I_Image.bmp", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName.Replace("/", "_"));
                     this.serializeFront(str, false);
                     this.CaptureControlImage(filename, "Front");
                     security.InhibitFileFront = filename;
@@ -795,11 +778,7 @@ namespace Garderio.Workbench
             if (this.chkEnableBack.Checked)
             {
                 string inhibitFileBack = security.InhibitFileBack;
-                str = string.Format("{0}Data\\{1}_Back_I_Image.xml", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName);
-                if (str.Contains("/"))
-                {
-                    str = str.Replace("/", "_");
-                }
+                str = string.Format("{0}Data\\{1}_Back_I_Image.xml", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName.Replace("/", "_"));
                 if ((inhibitFileBack != null) && (inhibitFileBack != ""))
                 {
                     this.serializeback(str, false);
@@ -807,11 +786,7 @@ namespace Garderio.Workbench
                 }
                 else
                 {
-                    string str4 = string.Format("{0}Data\\{1}_Back_I_Image.bmp", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName);
-                    if (str4.Contains("/"))
-                    {
-                        str4 = str4.Replace("/", "_");
-                    }
+                    string str4 = string.Format("{0}Data\\{1}_Back_I_Image.bmp", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName.Replace("/", "_"));
                     this.serializeback(str, false);
                     this.CaptureControlImage(str4, "back");
                     security.InhibitFileBack = str4;

@@ -873,7 +873,7 @@ namespace Garderio.Workbench
 
                     pNew.Image = new Bitmap(dlg.FileName);
                     strPath = dlg.FileName;
-                    int iLst = strPath.LastIndexOf('\\');
+                    int iLst = strPath.LastIndexOf(Path.DirectorySeparatorChar);
                     strPath = strPath.Remove(iLst, strPath.Length - iLst);
 
                     MemoryStream memStream = new MemoryStream();
