@@ -720,7 +720,8 @@ namespace Garderio.Workbench
                 drawBitmap = ConvertTo1bbIndexed(drawBitmap);
             }
 
-           drawBitmap.Save(filename, ImageFormat.Bmp);
+           // GDI+ takes the name as it is (MONO_IOMAP maps only the runtime's own file calls).
+           drawBitmap.Save(filename.Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Bmp);
         }
 
         /// <summary>

@@ -103,7 +103,8 @@ namespace Garderio.Workbench
             PointF[] destPoints = new PointF[] { new PointF(0f, 0f), new PointF((float)num, 0f), new PointF(0f, (float)num2) };
             graphics.DrawImage(image, destPoints);
             image2 = this.ConvertTo1bbIndexed(image2);
-            image2.Save(filename, System.Drawing.Imaging.ImageFormat.Bmp);
+            // GDI+ takes the name as it is (MONO_IOMAP maps only the runtime's own file calls).
+            image2.Save(filename.Replace('\\', Path.DirectorySeparatorChar), System.Drawing.Imaging.ImageFormat.Bmp);
         }
 
         /// <summary>
