@@ -351,6 +351,8 @@ namespace Garderio.Workbench
                 LoadConfiguration();
                 EnableUIFront(this.chkEnableSecureImagingFront.Checked);
                 EnableUIBack(this.chkEnableSecureImagingBack.Checked);
+                // Setting the checkboxes while loading is no change of the user's.
+                dirty = false;
 
                 // The handler is added on select and removed on deselect, so only one subscription
                 // is active at a time.

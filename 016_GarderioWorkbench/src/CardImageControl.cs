@@ -96,9 +96,10 @@ namespace Garderio.Workbench
         {
             IFormatter formatter =  new SoapFormatter();
             Stream stream = new FileStream( strFile, FileMode.Create, FileAccess.Write, FileShare.None);
-            m_objList.Insert(0,m_background);
-            formatter.Serialize(stream, m_objList);
-            m_objList.RemoveAt(0);
+            // A copy: Secure Imaging saves on a worker thread while the control may paint the list.
+            ArrayList list = new ArrayList(m_objList);
+            list.Insert(0,m_background);
+            formatter.Serialize(stream, list);
             stream.Close();
             return true;
         }
