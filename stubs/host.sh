@@ -8,7 +8,7 @@ set -euo pipefail
 SUDO=""
 if [ "$(id -u)" != 0 ]; then SUDO="sudo"; fi
 
-PACKAGES="mono-complete libgdiplus xvfb xauth x11-utils imagemagick gcc libc6-dev"
+PACKAGES="mono-complete libgdiplus xvfb xauth x11-utils imagemagick gcc libc6-dev openbox"
 # --- printing (CUPS, cups-pdf): packages added by the printer part ---
 PACKAGES="$PACKAGES cups cups-client printer-driver-cups-pdf"
 
@@ -54,5 +54,13 @@ if ! xdpyinfo -display "$display" >/dev/null 2>&1; then
     sleep 0.2
   done
   xdpyinfo -display "$display" >/dev/null 2>&1 || { echo "host.sh: Xvfb did not start on $display" >&2; exit 1; }
+fi
+# A window manager: Mono hands the keyboard back to a window after a modal dialog only through one.
+if ! xprop -display "$display" -root _NET_SUPPORTING_WM_CHECK 2>/dev/null | grep -q "window id"; then
+  DISPLAY="$display" nohup openbox >/tmp/openbox${display#:}.log 2>&1 &
+  for _ in $(seq 1 50); do
+    xprop -display "$display" -root _NET_SUPPORTING_WM_CHECK 2>/dev/null | grep -q "window id" && break
+    sleep 0.2
+  done
 fi
 echo "host.sh: ready (DISPLAY=$display)"
