@@ -166,19 +166,17 @@ namespace DevExpress.XtraEditors
         public void EndInit() { }
     }
 
-    /// <summary>A label that sizes itself to its text unless its text wraps.</summary>
+    /// <summary>A label that sizes itself to its text (once created, so a size from resources shows until then) unless its text wraps.</summary>
     public partial class LabelControl : Label
     {
         private readonly AppearanceObject appearance = new AppearanceObject();
+        private bool autoSizeSet;
 
         public LabelControl()
         {
-            AutoSize = true;
             appearance.Bind(this);
             appearance.Changed += delegate
             {
-                if (appearance.Options.UseTextOptions && appearance.TextOptions.WordWrap == WordWrap.Wrap)
-                    AutoSize = false;
                 switch (appearance.TextOptions.HAlignment)
                 {
                     case HorzAlignment.Center: TextAlign = ContentAlignment.MiddleCenter; break;
@@ -188,6 +186,20 @@ namespace DevExpress.XtraEditors
         }
 
         public AppearanceObject Appearance { get { return appearance; } }
+
+        public override bool AutoSize
+        {
+            get { return base.AutoSize; }
+            set { autoSizeSet = true; base.AutoSize = value; }
+        }
+
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            bool wraps = appearance.Options.UseTextOptions && appearance.TextOptions.WordWrap == WordWrap.Wrap;
+            if (!autoSizeSet && !wraps)
+                base.AutoSize = true;
+        }
     }
 
     /// <summary>A text box whose value is EditValue.</summary>
