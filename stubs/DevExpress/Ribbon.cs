@@ -343,6 +343,13 @@ namespace DevExpress.XtraBars.Ribbon
                 if (list.Count == 0)
                     continue;
                 int startX = gx;
+                string caption = r.selectedPage != null ? r.selectedPage.Text : (r.pages.Count > 0 ? r.pages[0].Text : null);
+                if (r != this || caption == null)
+                {
+                    Form f = r.FindForm();
+                    caption = f != null && !string.IsNullOrEmpty(f.Text) ? f.Text : (caption ?? r.Name);
+                }
+                int captionWidth = TextRenderer.MeasureText(caption ?? string.Empty, Font).Width + 8;
                 foreach (BarItem item in list)
                 {
                     int w = Math.Max(48, TextRenderer.MeasureText(item.Caption, Font).Width + 10);
@@ -352,14 +359,9 @@ namespace DevExpress.XtraBars.Ribbon
                         DrawItem(g, a, true);
                     gx += w + 2;
                 }
+                gx = Math.Max(gx, startX + captionWidth);
                 if (paint)
                 {
-                    string caption = r.selectedPage != null ? r.selectedPage.Text : (r.pages.Count > 0 ? r.pages[0].Text : null);
-                    if (r != this || caption == null)
-                    {
-                        Form f = r.FindForm();
-                        caption = f != null && !string.IsNullOrEmpty(f.Text) ? f.Text : (caption ?? r.Name);
-                    }
                     Rectangle cap = new Rectangle(startX, Height - GroupCaptionHeight - 3, gx - startX, GroupCaptionHeight);
                     TextRenderer.DrawText(g, caption, Font, cap, laf.SkinColor.GetBrightness() < 0.45f ? Color.Gainsboro : Color.DimGray, TextFormatFlags.HorizontalCenter | TextFormatFlags.EndEllipsis);
                     g.DrawLine(SystemPens.ControlDark, gx + 1, TopRowHeight + 4, gx + 1, Height - 4);
@@ -477,6 +479,7 @@ namespace DevExpress.XtraBars.Ribbon
         {
             Dock = DockStyle.Bottom;
             SizingGrip = false;
+            MinimumSize = new Size(0, 22);
             itemLinks.Changed += OnLinksChanged;
             UserLookAndFeel.Default.StyleChanged += delegate { ApplySkin(); };
             ApplySkin();
