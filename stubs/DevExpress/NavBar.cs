@@ -290,9 +290,12 @@ namespace DevExpress.XtraNavBar
                 bool show = Pane ? grp == activeGroup : true;
                 if (!show)
                     continue;
-                Rectangle header = new Rectangle(0, y, Width, HeaderHeight);
+                // a navigation pane keeps the active group's caption at the top
+                Rectangle header = new Rectangle(0, Pane ? 0 : y, Width, HeaderHeight);
                 if (!Pane)
                     areas.Add(new KeyValuePair<Rectangle, object>(header, grp));
+                else
+                    paneHeader = header;
                 if (paint)
                     DrawGroupHeader(g, header, grp, false, skin, skinText);
                 y += HeaderHeight + 4;
@@ -305,7 +308,7 @@ namespace DevExpress.XtraNavBar
                         continue;
                     int h = large ? 58 : 30;
                     Rectangle r = new Rectangle(4, y, Width - 8, h);
-                    if (r.Bottom > 0 && r.Y < bottom)
+                    if (r.Bottom > (Pane ? HeaderHeight : 0) && r.Y < bottom)
                     {
                         areas.Add(new KeyValuePair<Rectangle, object>(r, link));
                         if (paint)
@@ -316,12 +319,38 @@ namespace DevExpress.XtraNavBar
             }
             if (paint && Pane)
             {
-                // keep the group buttons on top of links that scrolled under them
+                // keep the caption and the group buttons on top of links that scrolled under them
+                if (activeGroup != null && activeGroup.Visible)
+                    DrawGroupHeader(g, paneHeader, activeGroup, false, skin, skinText);
                 foreach (KeyValuePair<Rectangle, object> a in areas)
                     if (a.Value is NavBarGroup)
                         DrawGroupHeader(g, a.Key, (NavBarGroup)a.Value, a.Value == activeGroup, skin, skinText);
             }
             contentHeight = y + scroll;
+            linkAreaBottom = bottom;
+            if (scroll > 0 || y > bottom)
+            {
+                Rectangle up = new Rectangle(Width - 20, Pane ? HeaderHeight + 2 : 2, 18, 16);
+                Rectangle down = new Rectangle(Width - 20, bottom - 18, 18, 16);
+                areas.Insert(0, new KeyValuePair<Rectangle, object>(up, ScrollUp));
+                areas.Insert(0, new KeyValuePair<Rectangle, object>(down, ScrollDown));
+                if (paint)
+                {
+                    ControlPaint.DrawScrollButton(g, up, ScrollButton.Up, scroll > 0 ? ButtonState.Normal : ButtonState.Inactive);
+                    ControlPaint.DrawScrollButton(g, down, ScrollButton.Down, y > bottom ? ButtonState.Normal : ButtonState.Inactive);
+                }
+            }
+        }
+
+        private static readonly object ScrollUp = new object(), ScrollDown = new object();
+        private int linkAreaBottom;
+        private Rectangle paneHeader;
+
+        private void ScrollBy(int delta)
+        {
+            int max = Math.Max(0, contentHeight - linkAreaBottom + 4);
+            scroll = Math.Max(0, Math.Min(max, scroll + delta));
+            Invalidate();
         }
 
         private int contentHeight;
@@ -383,9 +412,9 @@ namespace DevExpress.XtraNavBar
 
         private object HitTest(Point p)
         {
-            // group buttons first: they lie over scrolled links
+            // scroll and group buttons first: they lie over scrolled links
             foreach (KeyValuePair<Rectangle, object> a in areas)
-                if (a.Value is NavBarGroup && a.Key.Contains(p))
+                if ((a.Value is NavBarGroup || a.Value == ScrollUp || a.Value == ScrollDown) && a.Key.Contains(p))
                     return a.Value;
             foreach (KeyValuePair<Rectangle, object> a in areas)
                 if (a.Key.Contains(p))
@@ -418,9 +447,7 @@ namespace DevExpress.XtraNavBar
         protected override void OnMouseWheel(MouseEventArgs e)
         {
             base.OnMouseWheel(e);
-            int max = Math.Max(0, contentHeight - Height + (Pane ? groups.Count * GroupButtonHeight : 0));
-            scroll = Math.Max(0, Math.Min(max, scroll - e.Delta / 4));
-            Invalidate();
+            ScrollBy(-e.Delta / 4);
         }
 
         protected override void OnMouseClick(MouseEventArgs e)
@@ -431,7 +458,9 @@ namespace DevExpress.XtraNavBar
             object h = HitTest(e.Location);
             NavBarGroup grp = h as NavBarGroup;
             NavBarItemLink link = h as NavBarItemLink;
-            if (grp != null)
+            if (h == ScrollUp || h == ScrollDown)
+                ScrollBy(h == ScrollUp ? -60 : 60);
+            else if (grp != null)
             {
                 if (Pane)
                     ActiveGroup = grp;

@@ -325,7 +325,7 @@ namespace DevExpress.XtraBars.Ribbon
                 if (item.Visibility == BarItemVisibility.Never)
                     continue;
                 Image img = item.Glyph ?? item.LargeGlyph;
-                int w = img != null ? 24 : TextRenderer.MeasureText(item.Caption, Font).Width + 10;
+                int w = TextRenderer.MeasureText(item.Caption, Font).Width + 10 + (img != null ? 20 : 0);
                 hx -= w;
                 HitArea a = new HitArea { Bounds = new Rectangle(hx, 3, w, TopRowHeight - 6), Item = item };
                 areas.Add(a);
@@ -395,10 +395,17 @@ namespace DevExpress.XtraBars.Ribbon
                 TextRenderer.DrawText(g, item.Caption, Font, new Rectangle(a.Bounds.X, a.Bounds.Y + 38, a.Bounds.Width, a.Bounds.Height - 38), text,
                     TextFormatFlags.HorizontalCenter | TextFormatFlags.WordBreak);
             }
-            else if (img != null)
-                g.DrawImage(img, new Rectangle(a.Bounds.X + (a.Bounds.Width - 16) / 2, a.Bounds.Y + (a.Bounds.Height - 16) / 2, 16, 16));
             else
-                TextRenderer.DrawText(g, item.Caption, Font, a.Bounds, text, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+            {
+                // small: glyph, then caption
+                Rectangle tr = a.Bounds;
+                if (img != null)
+                {
+                    g.DrawImage(img, new Rectangle(a.Bounds.X + 3, a.Bounds.Y + (a.Bounds.Height - 16) / 2, 16, 16));
+                    tr = new Rectangle(a.Bounds.X + 20, a.Bounds.Y, a.Bounds.Width - 20, a.Bounds.Height);
+                }
+                TextRenderer.DrawText(g, item.Caption, Font, tr, text, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+            }
         }
 
         protected override void OnPaint(PaintEventArgs e)
