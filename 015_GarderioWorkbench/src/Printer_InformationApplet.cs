@@ -1527,6 +1527,11 @@ namespace Garderio.Workbench
                 // it stays null.
                 if (AppletParentForm.Globals.ContainsKey("PrinterName"))
                 {
+                    // What was read belongs to the printer it was read from: another printer's tabs are read again.
+                    if (m_strPrinterName != AppletParentForm.Globals["PrinterName"].ToString())
+                    {
+                        bSensorsChecked = bRibbonInfoChecked = bEEChecked = bPrinterInfoChecked = bLCDInfoChecked = bFilmInfoChecked = bLamInfoChecked = false;
+                    }
                     m_strPrinterName = AppletParentForm.Globals["PrinterName"].ToString();
                 }
 

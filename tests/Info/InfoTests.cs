@@ -135,11 +135,12 @@ namespace Workbench.Tests.Info
         }
 
         [Fact]
-        public void PrinterThatDoesNotAnswerGivesTheMessageAndIsUsableOnceItAnswers()
+        public void AnotherPrinterIsReadAfreshAndOneThatDoesNotAnswerGivesTheMessageUntilItAnswers()
         {
             string caption = null;
             HostDescription.Printer(LX).SetAttributeValue("present", false);
             using (Timer close = new Timer { Interval = 200 })
+            using (Printer_InformationApplet applet = Select<Printer_InformationApplet>(CX))
             {
                 close.Tick += delegate
                 {
@@ -150,16 +151,16 @@ namespace Workbench.Tests.Info
                     }
                 };
                 close.Start();
-                using (Printer_InformationApplet applet = Select<Printer_InformationApplet>(LX))
-                {
-                    Assert.Equal("Printer Information", caption);
-                    Control ribbon = F<Control>(applet, "ribbon");
-                    Assert.False(ribbon.Enabled);
-                    HostDescription.Printer(LX).SetAttributeValue("present", true);
-                    applet.AppletSelectionNotification(true);
-                    Assert.True(ribbon.Enabled);
-                    Assert.Equal("LX520B000877", F<Control>(applet, "lblPrinterSerial").Text);
-                }
+                Control serial = F<Control>(applet, "lblPrinterSerial"), ribbon = F<Control>(applet, "ribbon");
+                Assert.Equal("CX310A004512", serial.Text);
+                suite.Globals["PrinterName"] = LX;
+                applet.AppletSelectionNotification(true);
+                Assert.Equal("Printer Information", caption);
+                Assert.False(ribbon.Enabled);
+                HostDescription.Printer(LX).SetAttributeValue("present", true);
+                applet.AppletSelectionNotification(true);
+                Assert.True(ribbon.Enabled);
+                Assert.Equal("LX520B000877", serial.Text);
             }
         }
 
