@@ -165,7 +165,7 @@ namespace DevExpress.XtraBars
 
 namespace DevExpress.XtraBars.ViewInfo
 {
-    internal static class NamespaceAnchor { }
+    internal static partial class NamespaceAnchor { }
 }
 
 namespace DevExpress.XtraBars.Docking

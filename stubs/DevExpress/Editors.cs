@@ -557,5 +557,5 @@ namespace DevExpress.XtraEditors.Repository
 
 namespace DevExpress.XtraEditors.ViewInfo
 {
-    internal static class NamespaceAnchor { }
+    internal static partial class NamespaceAnchor { }
 }

@@ -317,5 +317,5 @@ namespace DevExpress.XtraEditors.Repository
 
 namespace DevExpress.XtraEditors.DXErrorProvider
 {
-    internal static class NamespaceAnchor { }
+    internal static partial class NamespaceAnchor { }
 }

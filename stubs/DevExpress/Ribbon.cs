@@ -119,7 +119,7 @@ namespace DevExpress.XtraBars.Ribbon
         private HitArea hot;
         private bool pressedAppButton;
 
-        private sealed class HitArea
+        private sealed partial class HitArea
         {
             public Rectangle Bounds;
             public BarItem Item;
@@ -582,7 +582,7 @@ namespace DevExpress.XtraBars.Ribbon
         private OutsideClickCloser closer;
 
         /// <summary>Closes the popup when a mouse button goes down outside it.</summary>
-        private sealed class OutsideClickCloser : IMessageFilter
+        private sealed partial class OutsideClickCloser : IMessageFilter
         {
             private readonly Form popup;
             private readonly MethodInvoker close;
@@ -712,5 +712,5 @@ namespace DevExpress.XtraBars.Ribbon
 
 namespace DevExpress.XtraBars.Ribbon.Handler
 {
-    internal static class NamespaceAnchor { }
+    internal static partial class NamespaceAnchor { }
 }
