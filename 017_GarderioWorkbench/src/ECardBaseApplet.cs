@@ -42,9 +42,9 @@ namespace Garderio.Workbench
             {
                 XtraMessageBox.Show(Garderio.Workbench.Properties.Resources.Err_NoCommPortsFound,
                     Garderio.Workbench.Properties.Resources.Err_NoCommPortsFoundTitle, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                // Only the top-level children of the form are disabled. The PC/SC checkbox is then
+                // The applet's own controls are disabled. The PC/SC checkbox is then
                 // re-enabled so the user can switch modes.
-                foreach (Control c in this.Controls)
+                foreach (Control c in this.clientPanel.Controls)
                 {
                     c.Enabled = false;
                 }
@@ -87,7 +87,7 @@ namespace Garderio.Workbench
                 {
                     XtraMessageBox.Show(Garderio.Workbench.Properties.Resources.Err_NoReaderFound, Garderio.Workbench.Properties.Resources.Err_NoReaderFoundTitle,
                         MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                    foreach (Control c in this.Controls)
+                    foreach (Control c in this.clientPanel.Controls)
                     {
                         c.Enabled = false;
                     }
@@ -99,7 +99,7 @@ namespace Garderio.Workbench
                 XtraMessageBox.Show(Garderio.Workbench.Properties.Resources.Err_ServiceNotStarted, Garderio.Workbench.Properties.Resources.Err_ServiceNotStartedTitle,
                     MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 // Unlike the no-reader case, chkUsePCSC is not re-enabled here.
-                foreach (Control c in this.Controls)
+                foreach (Control c in this.clientPanel.Controls)
                 {
                     c.Enabled = false;
                 }
