@@ -15,7 +15,13 @@ namespace Workbench.Tests
     // thrown on to the test that caused it (by default Windows Forms shows a modal error dialog, and the run hangs).
     static class TestSetup
     {
-        static void Main() { }
+        // With a type and a static method of this assembly as arguments, runs that method: a test can so start the
+        // program its own way in a process of its own (`mono bin/Workbench.Tests.exe <type> <method>`, program folder bin/).
+        static void Main(string[] args)
+        {
+            if (args.Length == 2)
+                typeof(TestSetup).Assembly.GetType(args[0]).GetMethod(args[1]).Invoke(null, null);
+        }
 
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void SetEntryAssembly()
