@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -12,32 +13,33 @@ namespace Workbench.Tests.Common
 {
     public class StartServicesTests
     {
-        static AppDomain s_domain;
-
         /// <summary>
-        /// SingletonApp and RibbonApp.Run name the application after the entry assembly, which xunit's
-        /// test domain has not: run the body in a domain whose entry assembly is a tiny program.
+        /// SingletonApp and RibbonApp.Run name the application after the entry assembly, which xunit's test domain
+        /// has not: run the body as a tiny program of its own, beside the test assembly, and return what it prints.
         /// </summary>
-        static string InApplicationDomain(CrossAppDomainDelegate body)
+        static string RunAsProgram(string body)
         {
-            if (s_domain == null)
+            string name = "Common" + body, dir = AppDomain.CurrentDomain.BaseDirectory, exe = Path.Combine(dir, name + ".exe");
+            AssemblyBuilder program = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName(name), AssemblyBuilderAccess.Save, dir);
+            TypeBuilder type = program.DefineDynamicModule(name, name + ".exe").DefineType("Program");
+            MethodBuilder main = type.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(void), Type.EmptyTypes);
+            main.GetILGenerator().Emit(OpCodes.Call, typeof(StartServicesTests).GetMethod(body));
+            main.GetILGenerator().Emit(OpCodes.Ret);
+            type.CreateType();
+            program.SetEntryPoint(main);
+            program.Save(name + ".exe");
+            try
             {
-                string dir = Path.Combine(Path.GetTempPath(), "entry-" + Guid.NewGuid().ToString("N"));
-                Directory.CreateDirectory(dir);
-                var name = new AssemblyName("SecondInstance");
-                AssemblyBuilder program = AppDomain.CurrentDomain.DefineDynamicAssembly(name, AssemblyBuilderAccess.Save, dir);
-                TypeBuilder type = program.DefineDynamicModule("SecondInstance", "SecondInstance.exe").DefineType("Program");
-                MethodBuilder main = type.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(void), Type.EmptyTypes);
-                main.GetILGenerator().Emit(OpCodes.Ret);
-                type.CreateType();
-                program.SetEntryPoint(main);
-                program.Save("SecondInstance.exe");
-                s_domain = AppDomain.CreateDomain("SecondInstance", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
-                s_domain.ExecuteAssembly(Path.Combine(dir, "SecondInstance.exe"));
-                Directory.Delete(dir, true);
+                using (Process process = Process.Start(new ProcessStartInfo(exe) { UseShellExecute = false, RedirectStandardOutput = true }))
+                {
+                    if (!process.WaitForExit(60000)) process.Kill();
+                    return process.StandardOutput.ReadToEnd();
+                }
             }
-            s_domain.DoCallBack(body);
-            return (string)s_domain.GetData("result");
+            finally
+            {
+                File.Delete(exe);
+            }
         }
 
         /// <summary>A thread that stays alive holding the first instance, so the calling thread is a second one.</summary>
@@ -53,7 +55,7 @@ namespace Workbench.Tests.Common
             started.WaitOne();
         }
 
-        static void SecondInstance()
+        public static void SecondInstance()
         {
             StartFirstInstance();
             string result = "";
@@ -74,16 +76,16 @@ namespace Workbench.Tests.Common
             bool displayError = SingletonApp.CheckIfMultipleInstance(MultipleInstanceAction.DisplayError);
             result += "DisplayError=" + displayError;
             timer.Dispose();
-            AppDomain.CurrentDomain.SetData("result", result);
+            Console.Write(result);
         }
 
         [Fact]
         public void SecondInstanceIsRefusedUnlessAllowed()
         {
-            Assert.Equal("Allow=True Shutdown=False ActivateFirstInstance=False (message) DisplayError=False", InApplicationDomain(SecondInstance));
+            Assert.Equal("Allow=True Shutdown=False ActivateFirstInstance=False (message) DisplayError=False", RunAsProgram("SecondInstance"));
         }
 
-        static void RunNotARibbonForm()
+        public static void RunNotARibbonForm()
         {
             try
             {
@@ -91,14 +93,14 @@ namespace Workbench.Tests.Common
             }
             catch (Exception e)
             {
-                AppDomain.CurrentDomain.SetData("result", e.GetType().Name);
+                Console.Write(e.GetType().Name);
             }
         }
 
         [Fact]
         public void RunRejectsAFormThatIsNotARibbonForm()
         {
-            Assert.Equal("StartupFormTypeException", InApplicationDomain(RunNotARibbonForm));
+            Assert.Equal("StartupFormTypeException", RunAsProgram("RunNotARibbonForm"));
         }
 
         [Fact]

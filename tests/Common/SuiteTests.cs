@@ -89,8 +89,8 @@ namespace Workbench.Tests.Common
         {
             using (var suite = new Suite())
             {
-                var back = (ToolStripSplitButton)Ui.Find<ToolStrip>(suite, t => true).Items[0];
-                var forward = (ToolStripSplitButton)Ui.Find<ToolStrip>(suite, t => true).Items[1];
+                var back = (ToolStripSplitButton)Ui.Find<ToolStrip>(suite, t => !(t is StatusStrip)).Items[0];
+                var forward = (ToolStripSplitButton)Ui.Find<ToolStrip>(suite, t => !(t is StatusStrip)).Items[1];
                 bool cancel = true;
                 suite.BeforeAppletSelected += (s, e) => e.Cancel = cancel && e.Applet == suite.B;
 
