@@ -96,9 +96,10 @@ namespace Garderio.Workbench
         {
             IFormatter formatter =  new SoapFormatter();
             Stream stream = new FileStream( strFile, FileMode.Create, FileAccess.Write, FileShare.None);
-            m_objList.Insert(0,m_background);
-            formatter.Serialize(stream, m_objList);
-            m_objList.RemoveAt(0);
+            // A copy: Secure Imaging saves on a worker thread while the control may paint the list.
+            ArrayList list = new ArrayList(m_objList);
+            list.Insert(0,m_background);
+            formatter.Serialize(stream, list);
             stream.Close();
             return true;
         }
@@ -873,7 +874,7 @@ namespace Garderio.Workbench
 
                     pNew.Image = new Bitmap(dlg.FileName);
                     strPath = dlg.FileName;
-                    int iLst = strPath.LastIndexOf('\\');
+                    int iLst = strPath.LastIndexOf(Path.DirectorySeparatorChar);
                     strPath = strPath.Remove(iLst, strPath.Length - iLst);
 
                     MemoryStream memStream = new MemoryStream();
