@@ -1,9 +1,7 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Reflection.Emit;
 using System.Threading;
 using System.Windows.Forms;
 using ELBETO.RibbonApp;
@@ -13,94 +11,63 @@ namespace Workbench.Tests.Common
 {
     public class StartServicesTests
     {
-        /// <summary>
-        /// SingletonApp and RibbonApp.Run name the application after the entry assembly, which xunit's test domain
-        /// has not: run the body as a tiny program of its own, beside the test assembly, and return what it prints.
-        /// </summary>
-        static string RunAsProgram(string body)
-        {
-            string name = "Common" + body, dir = AppDomain.CurrentDomain.BaseDirectory, exe = Path.Combine(dir, name + ".exe");
-            AssemblyBuilder program = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName(name), AssemblyBuilderAccess.Save, dir);
-            TypeBuilder type = program.DefineDynamicModule(name, name + ".exe").DefineType("Program");
-            MethodBuilder main = type.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(void), Type.EmptyTypes);
-            main.GetILGenerator().Emit(OpCodes.Call, typeof(StartServicesTests).GetMethod(body));
-            main.GetILGenerator().Emit(OpCodes.Ret);
-            type.CreateType();
-            program.SetEntryPoint(main);
-            program.Save(name + ".exe");
-            try
-            {
-                using (Process process = Process.Start(new ProcessStartInfo(exe) { UseShellExecute = false, RedirectStandardOutput = true }))
-                {
-                    if (!process.WaitForExit(60000)) process.Kill();
-                    return process.StandardOutput.ReadToEnd();
-                }
-            }
-            finally
-            {
-                File.Delete(exe);
-            }
-        }
+        static Thread s_firstInstance;
 
-        /// <summary>A thread that stays alive holding the first instance, so the calling thread is a second one.</summary>
-        static void StartFirstInstance()
+        /// <summary>A thread that stays alive holding the first instance, so this thread is a second one.</summary>
+        static void EnsureFirstInstance()
         {
+            if (s_firstInstance != null) return;
             var started = new ManualResetEvent(false);
-            new Thread(() =>
+            s_firstInstance = new Thread(() =>
             {
                 SingletonApp.CheckIfMultipleInstance(MultipleInstanceAction.Allow);
                 started.Set();
                 Thread.Sleep(Timeout.Infinite);
-            }) { IsBackground = true }.Start();
+            }) { IsBackground = true };
+            s_firstInstance.Start();
             started.WaitOne();
-        }
-
-        public static void SecondInstance()
-        {
-            StartFirstInstance();
-            string result = "";
-            foreach (MultipleInstanceAction action in new[] { MultipleInstanceAction.Allow, MultipleInstanceAction.Shutdown, MultipleInstanceAction.ActivateFirstInstance })
-                result += action + "=" + SingletonApp.CheckIfMultipleInstance(action) + " ";
-
-            // DisplayError shows a message box: close it once it is up.
-            var timer = new System.Windows.Forms.Timer { Interval = 200 };
-            timer.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Text == "Application Already Started").ToArray())
-                {
-                    result += "(message) ";
-                    f.Close();
-                }
-            };
-            timer.Start();
-            bool displayError = SingletonApp.CheckIfMultipleInstance(MultipleInstanceAction.DisplayError);
-            result += "DisplayError=" + displayError;
-            timer.Dispose();
-            Console.Write(result);
         }
 
         [Fact]
         public void SecondInstanceIsRefusedUnlessAllowed()
         {
-            Assert.Equal("Allow=True Shutdown=False ActivateFirstInstance=False (message) DisplayError=False", RunAsProgram("SecondInstance"));
-        }
+            EnsureFirstInstance();
+            Assert.True(SingletonApp.CheckIfMultipleInstance(MultipleInstanceAction.Allow));
+            Assert.False(SingletonApp.CheckIfMultipleInstance(MultipleInstanceAction.Shutdown));
+            Assert.False(SingletonApp.CheckIfMultipleInstance(MultipleInstanceAction.ActivateFirstInstance));
 
-        public static void RunNotARibbonForm()
-        {
-            try
+            // DisplayError shows a message box: close it once it is up.
+            string shown = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += delegate
             {
-                ELBETO.RibbonApp.RibbonApp.Run(typeof(Form), new object[0], new MultipleInstanceOptions(MultipleInstanceAction.Allow));
-            }
-            catch (Exception e)
-            {
-                Console.Write(e.GetType().Name);
-            }
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Text == "Application Already Started").ToArray())
+                {
+                    shown = f.Text;
+                    f.Close();
+                }
+            };
+            timer.Start();
+            Assert.False(SingletonApp.CheckIfMultipleInstance(MultipleInstanceAction.DisplayError));
+            timer.Dispose();
+            Assert.NotNull(shown);
         }
 
         [Fact]
         public void RunRejectsAFormThatIsNotARibbonForm()
         {
-            Assert.Equal("StartupFormTypeException", RunAsProgram("RunNotARibbonForm"));
+            EnsureFirstInstance();
+            try
+            {
+                Assert.Throws<StartupFormTypeException>(() => ELBETO.RibbonApp.RibbonApp.Run(typeof(Form), new object[0], new MultipleInstanceOptions(MultipleInstanceAction.Allow)));
+            }
+            finally
+            {
+                // Run hooks message-box handlers for unhandled exceptions: unhook them for the other tests.
+                const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Static;
+                Application.ThreadException -= (ThreadExceptionEventHandler)Delegate.CreateDelegate(typeof(ThreadExceptionEventHandler), typeof(ELBETO.RibbonApp.RibbonApp).GetMethod("Application_ThreadException", flags));
+                AppDomain.CurrentDomain.UnhandledException -= (UnhandledExceptionEventHandler)Delegate.CreateDelegate(typeof(UnhandledExceptionEventHandler), typeof(ELBETO.RibbonApp.RibbonApp).GetMethod("CurrentDomain_UnhandledException", flags));
+            }
         }
 
         [Fact]
