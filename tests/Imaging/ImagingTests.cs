@@ -1,0 +1,239 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using DevExpress.XtraEditors;
+using Garderio.Workbench;
+using Garderio.Workbench.Printer;
+using Xunit;
+
+namespace Workbench.Tests.Imaging
+{
+    // The card image control, Secure Imaging and Inhibit Layout on a fresh copy of the simulated printers.
+    public class ImagingTests : IDisposable
+    {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        const string LX = "Garderio-LX520";
+        readonly FreshPrinters printers = new FreshPrinters();
+        // The applets keep their files in the Data folder of the program (here the test host's).
+        readonly string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data");
+        readonly bool madeData;
+
+        public ImagingTests()
+        {
+            madeData = !Directory.Exists(data);
+            Directory.CreateDirectory(data);
+        }
+
+        public void Dispose()
+        {
+            printers.Dispose();
+            foreach (string f in new[] { "_Config.xml", "_ImageFront.xml", "_ImageFront.bmp", "_Front_I_Image.xml", "_Front_I_Image.bmp" })
+                File.Delete(Path.Combine(data, LX + f));
+            if (madeData)
+                Directory.Delete(data);
+        }
+
+        static T F<T>(object o, string name) { return (T)o.GetType().GetField(name, Any).GetValue(o); }
+        static object Call(object o, string name, params object[] args) { return o.GetType().GetMethod(name, Any).Invoke(o, args); }
+        static List<DrawObj> Shapes(CardImageControl c) { return F<ArrayList>(c, "m_objList").Cast<DrawObj>().ToList(); }
+
+        static void Mouse(CardImageControl c, string handler, int x, int y)
+        {
+            typeof(CardImageControl).GetMethod(handler, Any, null, new[] { typeof(object), typeof(MouseEventArgs) }, null)
+                .Invoke(c, new object[] { c, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+        }
+
+        // Presses the left button at the first point, moves to the second and lets go, through the control's handlers.
+        static void Drag(CardImageControl c, int x0, int y0, int x1, int y1)
+        {
+            Mouse(c, "OnMouseDown", x0, y0);
+            Mouse(c, "OnMouseMove", x0, y0);
+            Mouse(c, "OnMouseMove", x1, y1);
+            Mouse(c, "OnMouseUp", x1, y1);
+        }
+
+        // A rectangle, a text, a logo and a Secure ID field; a new shape is a 6x6 square at the press, its
+        // top-left corner dragged to the release.
+        static void DrawAll(CardImageControl c)
+        {
+            c.DrawObject = DrawObject.Rectangle; Drag(c, 10, 10, 60, 40);
+            c.DrawObject = DrawObject.Text; Drag(c, 70, 10, 170, 40);
+            c.DrawObject = DrawObject.Logo; Drag(c, 10, 100, 60, 150);
+            c.DrawObject = DrawObject.SecureId; Drag(c, 100, 100, 200, 130);
+        }
+
+        // Runs the action while a timer answers each message box it shows; returns their texts.
+        static List<string> Boxes(Action action, DialogResult answer)
+        {
+            List<string> shown = new List<string>();
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().GetField("msgbox_text", Any) != null && f.DialogResult == DialogResult.None);
+                    if (box == null) return;
+                    shown.Add(F<string>(box, "msgbox_text"));
+                    box.BeginInvoke((Action)(() => box.DialogResult = answer));
+                };
+                timer.Start();
+                action();
+            }
+            return shown;
+        }
+
+        [Fact]
+        public void ShapesAreDrawnMovedAndResizedWithTheMouse()
+        {
+            using (CardImageControl c = new CardImageControl { EditMode = true })
+            {
+                DrawAll(c);
+                c.DrawObject = DrawObject.Rectangle; Drag(c, 250, 150, 255, 155);  // too small: dropped
+                List<DrawObj> shapes = Shapes(c);
+                Assert.Equal(new[] { "Rect", "Text", "Picture", "SecureId" }, shapes.Select(s => s.Name));
+                Assert.Equal(DrawObject.None, c.DrawObject);
+                Assert.Equal(new Rectangle(16, 16, 44, 24), shapes[0].DrawRectNormalized);
+                Assert.Equal("Text Item", ((DrawText)shapes[1]).Text);
+                Assert.Same(shapes[3], c.GetSecureID().Single());
+                // The body moves the rectangle; its handle 1 (now at 70,45) then resizes it.
+                Drag(c, 30, 25, 40, 30);
+                Assert.Equal(new Rectangle(26, 21, 44, 24), shapes[0].DrawRectNormalized);
+                Drag(c, 70, 45, 80, 50);
+                Assert.Equal(new Rectangle(26, 21, 54, 29), shapes[0].DrawRectNormalized);
+            }
+        }
+
+        [Fact]
+        public void ALayoutComesBackFromItsFile()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                using (CardImageControl c = new CardImageControl { EditMode = true })
+                {
+                    DrawAll(c);
+                    List<DrawObj> shapes = Shapes(c);
+                    ((DrawPicture)shapes[2]).Image = new Bitmap(8, 5);
+                    ((DrawPicture)shapes[2]).FitToFrame = true;
+                    shapes[3].Rotate(90);
+                    c.Serialize(file);
+                    using (CardImageControl back = new CardImageControl())
+                    {
+                        back.Deserialize(file);
+                        List<DrawObj> loaded = Shapes(back);
+                        Assert.Equal(shapes.Select(s => s.GetType()), loaded.Select(s => s.GetType()));
+                        Assert.Equal(shapes.Select(s => s.DrawRect), loaded.Select(s => s.DrawRect));
+                        Assert.Equal(new Size(8, 5), ((DrawPicture)loaded[2]).Image.Size);
+                        Assert.True(((DrawPicture)loaded[2]).FitToFrame);
+                        Assert.Equal(90, loaded[3].RotateAngle);
+                        Assert.True(((DrawSecureId)loaded[3]).FPanel);
+                    }
+                }
+            }
+            finally { File.Delete(file); }
+        }
+
+        [Fact]
+        public void SecureImagingSavesTheConfigLayoutAndBitmapAndLoadsThemBack()
+        {
+            SDK_Security security = new SDK_Security(LX);
+            using (Secure_ImagingApplet si = new Secure_ImagingApplet())
+            {
+                si.GetType().GetField("m_strPrinterName", Any).SetValue(si, LX);
+                Call(si, "LoadConfiguration");
+                F<CheckEdit>(si, "chkEnableSecureImagingFront").Checked = true;
+                DrawAll(F<CardImageControl>(si, "cardImageControlFront"));
+                Call(si, "Save");
+                XElement front = XDocument.Load(security.ConfigFile).Root.Elements().Single(e => (string)e.Attribute("ModuleName") == "SecurityImagingFront");
+                Assert.Equal("True", (string)front.Attribute("Enabled"));
+                XElement id = front.Element("SecurityIDs").Elements("SecurityID").Single();
+                Assert.Equal("FPanel", (string)id.Attribute("Panel"));
+                Assert.Equal("318", (string)id.Element("DrawingPoint").Attribute("Top"));
+                Assert.Equal("", security.ImageFileBack);
+                using (Bitmap bmp = new Bitmap(security.ImageFileFront.Replace('\\', '/')))
+                {
+                    Assert.Equal(PixelFormat.Format1bppIndexed, bmp.PixelFormat);
+                    // The rectangle is black, a corner of the card white; the Secure ID is printed by the driver.
+                    Assert.Equal(Color.Black.ToArgb(), bmp.GetPixel(bmp.Width * 38 / 338, bmp.Height * 28 / 213).ToArgb());
+                    Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(bmp.Width * 150 / 338, bmp.Height * 115 / 213).ToArgb());
+                }
+            }
+            using (Secure_ImagingApplet again = new Secure_ImagingApplet())
+            {
+                again.GetType().GetField("m_strPrinterName", Any).SetValue(again, LX);
+                Call(again, "LoadConfiguration");
+                Assert.True(F<CheckEdit>(again, "chkEnableSecureImagingFront").Checked);
+                Assert.Equal(4, Shapes(F<CardImageControl>(again, "cardImageControlFront")).Count);
+            }
+        }
+
+        [Fact]
+        public void InhibitLayoutSavesTheConfigLayoutAndBitmapAndLoadsThemBack()
+        {
+            SDK_Security security = new SDK_Security(LX);
+            using (InhibitPanelApplet ip = new InhibitPanelApplet())
+            {
+                ip.GetType().GetField("m_strPrinterName", Any).SetValue(ip, LX);
+                F<CheckEdit>(ip, "chkEnableFront").Checked = true;
+                CardImageControl card = F<CardImageControl>(ip, "cardControlFront");
+                card.DrawObject = DrawObject.Rectangle; Drag(card, 10, 10, 60, 40);
+                Call(ip, "Save");
+                Assert.Equal(new[] { "Inhibit Front:True", "Inhibit Back:False" }, XDocument.Load(security.ConfigFile).Root.Elements()
+                    .Select(e => e.Attribute("ModuleName").Value + ":" + e.Attribute("Enabled").Value));
+                using (Bitmap bmp = new Bitmap(security.InhibitFileFront.Replace('\\', '/')))
+                {
+                    Assert.Equal(PixelFormat.Format1bppIndexed, bmp.PixelFormat);
+                    Assert.Equal(Color.Black.ToArgb(), bmp.GetPixel(bmp.Width * 38 / 338, bmp.Height * 28 / 213).ToArgb());
+                }
+            }
+            using (InhibitPanelApplet again = new InhibitPanelApplet())
+            {
+                again.GetType().GetField("m_strPrinterName", Any).SetValue(again, LX);
+                Call(again, "LoadConfiguration");
+                Assert.True(F<CheckEdit>(again, "chkEnableFront").Checked);
+                Assert.Equal("Rect", Shapes(F<CardImageControl>(again, "cardControlFront")).Single().Name);
+            }
+        }
+
+        [Fact]
+        public void DecryptSecureIdFillsSerialDateAndTimeOrSaysWhatIsWrong()
+        {
+            using (Secure_ImagingApplet si = new Secure_ImagingApplet())
+            {
+                si.GetType().GetField("m_strPrinterName", Any).SetValue(si, LX);
+                TextEdit input = F<TextEdit>(si, "txtSecureID");
+                Action decrypt = () => Call(si, "btnDecryptSecureID_Click", null, EventArgs.Empty);
+                input.Text = BitConverter.ToString(System.Text.Encoding.ASCII.GetBytes("LX520B000877;20261213101500")).Replace("-", "");
+                Assert.Empty(Boxes(decrypt, DialogResult.OK));
+                Assert.Equal("LX520B000877", F<TextEdit>(si, "txtPrinterSN").Text);
+                Assert.Equal(new DateTime(2026, 12, 13).ToShortDateString(), F<TextEdit>(si, "txtDate").Text);
+                Assert.Equal("10:15:00", F<TextEdit>(si, "txtTime").Text);
+                input.Text = "ZZ";
+                Assert.Equal(new[] { "The Secure ID entered is not valid." }, Boxes(decrypt, DialogResult.OK));
+                input.Text = "";
+                Assert.Equal(new[] { "Please enter a Secure ID." }, Boxes(decrypt, DialogResult.OK));
+            }
+        }
+
+        [Fact]
+        public void ClosingWithUnsavedChangesAsksAndCancelKeepsTheAppletOpen()
+        {
+            foreach (Form applet in new Form[] { new Secure_ImagingApplet(), new InhibitPanelApplet() })
+                using (applet)
+                {
+                    applet.Show();
+                    applet.GetType().GetField("dirty", Any).SetValue(applet, true);
+                    Assert.Single(Boxes(applet.Close, DialogResult.Cancel));
+                    Assert.True(applet.Visible);
+                    Assert.Single(Boxes(applet.Close, DialogResult.No));
+                    Assert.False(applet.Visible);
+                }
+        }
+    }
+}
