@@ -21,8 +21,8 @@ namespace Workbench.Tests.Imaging
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         const string LX = "Garderio-LX520";
         readonly FreshPrinters printers = new FreshPrinters();
-        // The applets keep their files in the Data folder of the program (here the test host's).
-        readonly string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data");
+        // The applets keep their files in the Data folder of the program (here the test domain's), named as they do.
+        readonly string data = AppDomain.CurrentDomain.BaseDirectory + "Data";
         readonly bool madeData;
 
         public ImagingTests()
