@@ -351,7 +351,7 @@ namespace Garderio.Workbench
                 LoadConfiguration();
                 EnableUIFront(this.chkEnableSecureImagingFront.Checked);
                 EnableUIBack(this.chkEnableSecureImagingBack.Checked);
-                // Setting the checkboxes while loading is no change of the user's.
+                // Loading sets the checkboxes, which is no change made by the user.
                 dirty = false;
 
                 // The handler is added on select and removed on deselect, so only one subscription

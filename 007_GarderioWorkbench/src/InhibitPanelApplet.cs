@@ -672,7 +672,7 @@ namespace Garderio.Workbench
                 this.LoadConfiguration();
                 this.EnableFrontUI(this.chkEnableFront.Checked);
                 this.EnableBackUI(this.chkEnableBack.Checked);
-                // Setting the checkboxes while loading is no change of the user's.
+                // Loading sets the checkboxes, which is no change made by the user.
                 this.dirty = false;
                 // The handler is attached on every selection and removed on deselection, which
                 // keeps a single subscription as long as the two calls alternate.
