@@ -4,14 +4,15 @@ using SimulatedHost;
 
 namespace Workbench.Tests
 {
-    // A fresh copy of the shipped description of the simulated printers for one test, dropped again on Dispose.
+    // A fresh copy of the shipped description of the simulated printers (not the copy in bin/, which the program
+    // changes) for one test, dropped again on Dispose.
     public sealed class FreshPrinters : IDisposable
     {
         public readonly string File = Path.GetTempFileName();
 
         public FreshPrinters()
         {
-            System.IO.File.Copy(Path.Combine(Path.GetDirectoryName(typeof(HostDescription).Assembly.Location), "printers.xml"), File, true);
+            System.IO.File.Copy(Path.Combine(Path.GetDirectoryName(typeof(HostDescription).Assembly.Location), "..", "stubs", "SimulatedHost", "printers.xml"), File, true);
             Environment.SetEnvironmentVariable("WORKBENCH_PRINTERS", File);
             HostDescription.Reload();
         }
