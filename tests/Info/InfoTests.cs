@@ -21,7 +21,7 @@ namespace Workbench.Tests.Info
     public class InfoTests : IDisposable
     {
         const string CX = "Garderio-CX310", LX = "Garderio-LX520";
-        readonly string copy = Path.GetTempFileName();
+        readonly FreshPrinters printers = new FreshPrinters();
         readonly Suite suite = new Suite();
 
         class Suite : SuiteRibbonForm
@@ -31,18 +31,13 @@ namespace Workbench.Tests.Info
 
         public InfoTests()
         {
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "printers.xml"), copy, true);
-            Environment.SetEnvironmentVariable("WORKBENCH_PRINTERS", copy);
-            HostDescription.Reload();
             suite.Show();
         }
 
         public void Dispose()
         {
             suite.Dispose();
-            Environment.SetEnvironmentVariable("WORKBENCH_PRINTERS", null);
-            HostDescription.Reload();
-            File.Delete(copy);
+            printers.Dispose();
         }
 
         static T F<T>(object o, string name)
