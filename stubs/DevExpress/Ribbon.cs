@@ -119,7 +119,7 @@ namespace DevExpress.XtraBars.Ribbon
         private HitArea hot;
         private bool pressedAppButton;
 
-        private sealed class HitArea
+        private sealed partial class HitArea
         {
             public Rectangle Bounds;
             public BarItem Item;
@@ -325,7 +325,7 @@ namespace DevExpress.XtraBars.Ribbon
                 if (item.Visibility == BarItemVisibility.Never)
                     continue;
                 Image img = item.Glyph ?? item.LargeGlyph;
-                int w = img != null ? 24 : TextRenderer.MeasureText(item.Caption, Font).Width + 10;
+                int w = TextRenderer.MeasureText(item.Caption, Font).Width + 10 + (img != null ? 20 : 0);
                 hx -= w;
                 HitArea a = new HitArea { Bounds = new Rectangle(hx, 3, w, TopRowHeight - 6), Item = item };
                 areas.Add(a);
@@ -343,6 +343,13 @@ namespace DevExpress.XtraBars.Ribbon
                 if (list.Count == 0)
                     continue;
                 int startX = gx;
+                string caption = r.selectedPage != null ? r.selectedPage.Text : (r.pages.Count > 0 ? r.pages[0].Text : null);
+                if (r != this || caption == null)
+                {
+                    Form f = r.FindForm();
+                    caption = f != null && !string.IsNullOrEmpty(f.Text) ? f.Text : (caption ?? r.Name);
+                }
+                int captionWidth = TextRenderer.MeasureText(caption ?? string.Empty, Font).Width + 8;
                 foreach (BarItem item in list)
                 {
                     int w = Math.Max(48, TextRenderer.MeasureText(item.Caption, Font).Width + 10);
@@ -352,14 +359,9 @@ namespace DevExpress.XtraBars.Ribbon
                         DrawItem(g, a, true);
                     gx += w + 2;
                 }
+                gx = Math.Max(gx, startX + captionWidth);
                 if (paint)
                 {
-                    string caption = r.selectedPage != null ? r.selectedPage.Text : (r.pages.Count > 0 ? r.pages[0].Text : null);
-                    if (r != this || caption == null)
-                    {
-                        Form f = r.FindForm();
-                        caption = f != null && !string.IsNullOrEmpty(f.Text) ? f.Text : (caption ?? r.Name);
-                    }
                     Rectangle cap = new Rectangle(startX, Height - GroupCaptionHeight - 3, gx - startX, GroupCaptionHeight);
                     TextRenderer.DrawText(g, caption, Font, cap, laf.SkinColor.GetBrightness() < 0.45f ? Color.Gainsboro : Color.DimGray, TextFormatFlags.HorizontalCenter | TextFormatFlags.EndEllipsis);
                     g.DrawLine(SystemPens.ControlDark, gx + 1, TopRowHeight + 4, gx + 1, Height - 4);
@@ -393,10 +395,17 @@ namespace DevExpress.XtraBars.Ribbon
                 TextRenderer.DrawText(g, item.Caption, Font, new Rectangle(a.Bounds.X, a.Bounds.Y + 38, a.Bounds.Width, a.Bounds.Height - 38), text,
                     TextFormatFlags.HorizontalCenter | TextFormatFlags.WordBreak);
             }
-            else if (img != null)
-                g.DrawImage(img, new Rectangle(a.Bounds.X + (a.Bounds.Width - 16) / 2, a.Bounds.Y + (a.Bounds.Height - 16) / 2, 16, 16));
             else
-                TextRenderer.DrawText(g, item.Caption, Font, a.Bounds, text, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+            {
+                // small: glyph, then caption
+                Rectangle tr = a.Bounds;
+                if (img != null)
+                {
+                    g.DrawImage(img, new Rectangle(a.Bounds.X + 3, a.Bounds.Y + (a.Bounds.Height - 16) / 2, 16, 16));
+                    tr = new Rectangle(a.Bounds.X + 20, a.Bounds.Y, a.Bounds.Width - 20, a.Bounds.Height);
+                }
+                TextRenderer.DrawText(g, item.Caption, Font, tr, text, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+            }
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -477,6 +486,7 @@ namespace DevExpress.XtraBars.Ribbon
         {
             Dock = DockStyle.Bottom;
             SizingGrip = false;
+            MinimumSize = new Size(0, 22);
             itemLinks.Changed += OnLinksChanged;
             UserLookAndFeel.Default.StyleChanged += delegate { ApplySkin(); };
             ApplySkin();
@@ -572,7 +582,7 @@ namespace DevExpress.XtraBars.Ribbon
         private OutsideClickCloser closer;
 
         /// <summary>Closes the popup when a mouse button goes down outside it.</summary>
-        private sealed class OutsideClickCloser : IMessageFilter
+        private sealed partial class OutsideClickCloser : IMessageFilter
         {
             private readonly Form popup;
             private readonly MethodInvoker close;
@@ -702,5 +712,5 @@ namespace DevExpress.XtraBars.Ribbon
 
 namespace DevExpress.XtraBars.Ribbon.Handler
 {
-    internal static class NamespaceAnchor { }
+    internal static partial class NamespaceAnchor { }
 }
