@@ -23,18 +23,28 @@ namespace Workbench.Tests.Mag
         readonly FreshPrinters printers = new FreshPrinters();
         readonly Dictionary<string, string> settings = new Dictionary<string, string>();
 
-        public MagTests()
-        {
-            foreach (string key in new[] { Settings.EncodeModeTrack1, Settings.EncodeModeTrack2, Settings.EncodeModeTrack3, "CardSamples" })
-                settings[key] = Settings.GetSetting(key);
-        }
-
         public void Dispose()
         {
             printers.Dispose();
+            Restore();
+        }
+
+        // Sets registry settings (key, value, ...) the test depends on; Restore puts back the values found.
+        void Setting(params string[] keyValues)
+        {
+            for (int i = 0; i < keyValues.Length; i += 2)
+            {
+                if (!settings.ContainsKey(keyValues[i])) settings[keyValues[i]] = Settings.GetSetting(keyValues[i]);
+                Settings.UpdateSetting(keyValues[i], keyValues[i + 1]);
+            }
+        }
+
+        void Restore()
+        {
             using (RegistryKey rk = Registry.LocalMachine.CreateSubKey("Software\\Garderio\\Workbench"))
                 foreach (var s in settings)
                     if (s.Value == null) rk.DeleteValue(s.Key, false); else rk.SetValue(s.Key, s.Value);
+            settings.Clear();
         }
 
         static T F<T>(object o, string name) { return (T)o.GetType().GetField(name, Any).GetValue(o); }
@@ -92,19 +102,23 @@ namespace Workbench.Tests.Mag
             }
         }
 
-        // Runs the action and waits for the jobs it sends to the printer's queue (cups-pdf: a PDF in ~/PDF);
-        // returns the text of the last job's PDF, pages split by form feeds, without blanks.
+        [System.Runtime.InteropServices.DllImport("libcups.so.2")]
+        static extern void cupsSetUser(string user);
+
+        // Runs the action and waits for the jobs it sends to the printer's queue, sent as a user of its own (cups-pdf
+        // writes an unknown user's PDF into its ANONYMOUS folder, with the user as Author); returns the text of the
+        // last job's PDF, pages split by form feeds, without blanks.
         static string Printed(string queue, int jobs, Action action)
         {
-            Func<int> done = () => Run("lpstat", "-W completed -o " + queue).Split('\n').Count(l => l.StartsWith(queue + "-"));
-            int before = done();
-            DateTime start = DateTime.Now.AddSeconds(-1);
-            action();
-            for (int i = 0; i < 300 && done() < before + jobs; i++)
+            string user = "magtests" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            Func<int> done = () => Run("lpstat", "-W completed -o " + queue).Split('\n').Count(l => l.StartsWith(queue + "-") && l.Contains(" " + user + " "));
+            cupsSetUser(user);
+            try { action(); } finally { cupsSetUser(null); }
+            for (int i = 0; i < 300 && done() < jobs; i++)
                 System.Threading.Thread.Sleep(100);
-            Assert.Equal(before + jobs, done());
-            FileInfo pdf = new DirectoryInfo(Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF")).GetFiles("*.pdf")
-                .Where(p => p.LastWriteTime >= start).OrderBy(p => p.LastWriteTime).Last();
+            Assert.Equal(jobs, done());
+            FileInfo pdf = new DirectoryInfo("/var/spool/cups-pdf/ANONYMOUS").GetFiles("*.pdf").OrderBy(p => p.LastWriteTime)
+                .Last(p => Run("pdfinfo", "\"" + p.FullName + "\"").Contains(user));
             return Regex.Replace(Run("pdftotext", "-raw \"" + pdf.FullName + "\" -"), "[ \t\r\n]", "").TrimEnd('\f');
         }
 
@@ -124,17 +138,18 @@ namespace Workbench.Tests.Mag
         [Fact]
         public void TheModesChosenForAutoFillReachTheEncodedTracksPrintedToThePrinter()
         {
+            Setting(Settings.EncodeModeTrack1, "1", Settings.EncodeModeTrack2, "1", Settings.EncodeModeTrack3, "1");
             using (Magnetic_EncodingApplet applet = new Magnetic_EncodingApplet())
             {
                 Set(applet, "m_strPrinterName", CX);
                 // ISO, raw and none: sentinels the user typed are not doubled, raw gets them too, none gets only the tag.
                 Answering(() => Call(applet, "btnAutoFill_Click", null, EventArgs.Empty), Modes(1, 2, 0));
+                Assert.Equal(new[] { "1", "2", "0" }, new[] { Settings.EncodeModeTrack1, Settings.EncodeModeTrack2, Settings.EncodeModeTrack3 }.Select(Settings.GetSetting));
                 Assert.Equal("1234567890", F<TextEdit>(applet, "txtTrack2").Text);
                 F<TextEdit>(applet, "txtTrack1").Text = "%%ABC??";
                 F<TextEdit>(applet, "txtTrack3").Text = "XYZ";
                 string text = Printed(CX, 1, () => Call(applet, "btnEncode_Click", null, EventArgs.Empty));
                 Assert.Equal("~1%ABC?~2;1234567890?~3XYZ", text);
-                Assert.Equal(new[] { "1", "2", "0" }, new[] { Settings.EncodeModeTrack1, Settings.EncodeModeTrack2, Settings.EncodeModeTrack3 }.Select(Settings.GetSetting));
                 // JIS II keeps the other tracks empty and has no sentinels.
                 Answering(() => Call(applet, "btnAutoFill_Click", null, EventArgs.Empty), Modes(1, 3, 1));
                 Assert.Equal("~20123456789ABCDEF", Printed(CX, 1, () => Call(applet, "btnEncode_Click", null, EventArgs.Empty)));
@@ -145,9 +160,7 @@ namespace Workbench.Tests.Mag
         public void AReadDecodesEachTrackOfTheDescribedCardInTheModeChosen()
         {
             XElement track2 = HostDescription.Printer(CX).Descendants("track").First(t => (int)t.Attribute("n") == 2);
-            Settings.UpdateSetting(Settings.EncodeModeTrack1, "1");
-            Settings.UpdateSetting(Settings.EncodeModeTrack2, "1");
-            Settings.UpdateSetting(Settings.EncodeModeTrack3, "0");
+            Setting(Settings.EncodeModeTrack1, "1", Settings.EncodeModeTrack2, "1", Settings.EncodeModeTrack3, "0");
             using (ReadMag read = new ReadMag(CX))
             {
                 read.Show();
@@ -155,8 +168,7 @@ namespace Workbench.Tests.Mag
                 Assert.Equal("%B4111111111111111^PUBLIC/JOHN^2812101000000000?", F<TextEdit>(read, "txtTrack1").Text);
                 Assert.Equal(track2.Value, F<TextEdit>(read, "txtTrack2").Text);
                 Assert.Matches("^0{10}11010[01]+0{10}$", F<TextEdit>(read, "txtTrack3").Text);
-                // Raw 4-bit characters, bits in order, after a track that sets no sentinels: every character with the LRC.
-                F<ComboBoxEdit>(read, "MagTypeTrack1").SelectedIndex = 0;
+                // Raw 4-bit characters, bits in order, no sentinels (not those of ISO track 1): every character with the LRC.
                 Answering(() => F<ComboBoxEdit>(read, "MagTypeTrack2").SelectedIndex = 2, f =>
                 {
                     if (!(f is RawModeSelectionForm)) return false;
@@ -178,17 +190,18 @@ namespace Workbench.Tests.Mag
         [Fact]
         public void SamplesAreListedFromTheFolderLandscapeByNameAndPrintedWithCopies()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "mag-samples");
+            string folder = Path.Combine(Path.GetTempPath(), "mag-samples-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             foreach (string name in new[] { "Front_Landscape.bmp", "back.JPG", "wide_landscape.tif", "notes.txt" })
                 using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(31, 20))
                     b.Save(Path.Combine(folder, name));
-            Settings.UpdateSetting("CardSamples", folder);
             try
             {
                 using (Card_SamplesApplet applet = new Card_SamplesApplet())
                 {
+                    Setting("CardSamples", folder);
                     applet.AppletLoad();
+                    Restore();
                     var pictures = F<System.Collections.CollectionBase>(applet, "picList").Cast<object>()
                         .ToDictionary(p => Path.GetFileName((string)p.GetType().GetProperty("FileName").GetValue(p)), p => p.GetType().GetProperty("orientation").GetValue(p).ToString());
                     Assert.Equal(3, pictures.Count);
