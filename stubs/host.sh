@@ -10,7 +10,7 @@ if [ "$(id -u)" != 0 ]; then SUDO="sudo"; fi
 
 PACKAGES="mono-complete libgdiplus xvfb xauth x11-utils imagemagick gcc libc6-dev openbox"
 # --- printing (CUPS, cups-pdf): packages added by the printer part ---
-PACKAGES="$PACKAGES cups cups-client printer-driver-cups-pdf"
+PACKAGES="$PACKAGES cups cups-client printer-driver-cups-pdf poppler-utils"
 
 missing=""
 for p in $PACKAGES; do
