@@ -825,9 +825,13 @@ namespace Garderio.Workbench
 
             if (!bFrontBackImage)
             {
-                // The back tab is removed, not hidden. If the applet is selected again on a
-                // printer that supports front and back, the tab is not added back.
+                // The back tab is removed, not hidden; a printer that supports front and back
+                // adds it back.
                 xtraTabControl1.TabPages.Remove(xtraTabPageSecurityImagingBack);
+            }
+            else if (!xtraTabControl1.TabPages.Contains(xtraTabPageSecurityImagingBack))
+            {
+                xtraTabControl1.TabPages.Add(xtraTabPageSecurityImagingBack);
             }
 
             string strFileXMLImageFront = String.Format(@"{0}Data\{1}_ImageFront.xml", AppDomain.CurrentDomain.BaseDirectory, m_strPrinterName.Replace("/", "_"));

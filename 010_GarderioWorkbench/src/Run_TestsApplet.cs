@@ -265,7 +265,14 @@ namespace Garderio.Workbench
 
         private void btnRunTest_Click(object sender, EventArgs e)
         {
-            p.Runtest(listBoxTests.SelectedIndex);
+            try
+            {
+                p.Runtest(listBoxTests.SelectedIndex);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(string.Format("Message: {0} \nSource: {1}", ex.Message, ex.Source), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void lstTests_DoubleClick(object sender, EventArgs e)
@@ -273,7 +280,7 @@ namespace Garderio.Workbench
             // A double-click with no selected item does nothing.
             if (listBoxTests.SelectedItems.Count > 0)
             {
-                p.Runtest(listBoxTests.SelectedIndex);
+                btnRunTest_Click(sender, e);
             }
         }
 

@@ -1541,7 +1541,7 @@ namespace Garderio.Workbench
                 if (SDK.isPrinterPresent())
                 {
                     // Enables again what an earlier failed selection disabled.
-                    foreach (Control c in this.Controls)
+                    foreach (Control c in this.clientPanel.Controls)
                     {
                         c.Enabled = true;
                     }
@@ -1558,7 +1558,7 @@ namespace Garderio.Workbench
                     DevExpress.XtraEditors.XtraMessageBox.Show(Garderio.Workbench.Properties.Resources.err_UnableToCommunicate.Replace("\\n", "\n"), Garderio.Workbench.Properties.Resources.err_UnableToCommunicateHeader, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     // Only direct children are disabled; nested controls follow their parent's
                     // state.
-                    foreach (Control c in this.Controls)
+                    foreach (Control c in this.clientPanel.Controls)
                     {
                         c.Enabled = false;
                     }

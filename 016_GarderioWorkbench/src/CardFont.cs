@@ -55,10 +55,9 @@ namespace Garderio.Workbench
 				m_gdiVerticalFont = value.GdiVerticalFont;
 
 				// Drops the cached Font so the next get builds one from the new values. The Font
-				// passed in is never kept.
+				// passed in is never kept; the dropped one is not disposed, as a control may still use it.
 				if(m_font !=null)
 				{
-					m_font.Dispose();
 					m_font = null;
 				}
 			}

@@ -106,6 +106,12 @@ namespace Workbench.Tests.Imaging
                 Assert.Equal(new Rectangle(26, 21, 44, 24), shapes[0].DrawRectNormalized);
                 Drag(c, 70, 45, 80, 50);
                 Assert.Equal(new Rectangle(26, 21, 54, 29), shapes[0].DrawRectNormalized);
+                // A text edited in place, given another font (as Font... does on OK), is edited in place again.
+                shapes.ForEach(s => s.IsSelected = s == shapes[1]);
+                Call(c, "m_menuEdit_Click", null, EventArgs.Empty);
+                ((DrawText)shapes[1]).Font = new Font(FontFamily.GenericSansSerif, 16, FontStyle.Bold);
+                Call(c, "m_menuEdit_Click", null, EventArgs.Empty);
+                Assert.Equal(16, F<TextBox>(c, "txtEditBox").Font.Size);
             }
         }
 
@@ -170,6 +176,14 @@ namespace Workbench.Tests.Imaging
                 Call(again, "LoadConfiguration");
                 Assert.True(F<CheckEdit>(again, "chkEnableSecureImagingFront").Checked);
                 Assert.Equal(4, Shapes(F<CardImageControl>(again, "cardImageControlFront")).Count);
+                // A front-only printer has no Back tab; a front-and-back one, chosen next, shows it again.
+                TabPage backTab = F<TabPage>(again, "xtraTabPageSecurityImagingBack");
+                foreach (string printer in new[] { "Garderio-CX310", LX })
+                {
+                    again.GetType().GetField("m_strPrinterName", Any).SetValue(again, printer);
+                    Call(again, "LoadConfiguration");
+                }
+                Assert.Contains(backTab, F<TabControl>(again, "xtraTabControl1").TabPages.Cast<TabPage>());
             }
         }
 

@@ -62,6 +62,26 @@ namespace Workbench.Tests.Info
             Assert.True(done());
         }
 
+        // Runs the action while a timer closes the message boxes it shows; returns the caption of the last one.
+        static string Closing(Action action)
+        {
+            string caption = null;
+            using (Timer close = new Timer { Interval = 200 })
+            {
+                close.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        caption = f.Text;
+                        f.Close();
+                    }
+                };
+                close.Start();
+                action();
+            }
+            return caption;
+        }
+
         [Fact]
         public void RunTestsListsThePrintersTestsAndRunsTheSelectedOne()
         {
@@ -75,6 +95,9 @@ namespace Workbench.Tests.Info
                 list.SelectedIndex = 5;
                 F<SimpleButton>(applet, "btnRunTest").PerformClick();
                 Assert.Equal("1B73744C616D696E61746F720D", (string)HostDescription.Printer(LX).Attribute("lastCommand"));
+                // A printer that does not answer: the user is told, and the applet goes on.
+                HostDescription.Printer(LX).SetAttributeValue("present", false);
+                Assert.Equal("Error", Closing(() => F<SimpleButton>(applet, "btnRunTest").PerformClick()));
             }
         }
 
@@ -132,29 +155,17 @@ namespace Workbench.Tests.Info
         [Fact]
         public void AnotherPrinterIsReadAfreshAndOneThatDoesNotAnswerGivesTheMessageUntilItAnswers()
         {
-            string caption = null;
             HostDescription.Printer(LX).SetAttributeValue("present", false);
-            using (Timer close = new Timer { Interval = 200 })
             using (Printer_InformationApplet applet = Select<Printer_InformationApplet>(CX))
             {
-                close.Tick += delegate
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                    {
-                        caption = f.Text;
-                        f.Close();
-                    }
-                };
-                close.Start();
-                Control serial = F<Control>(applet, "lblPrinterSerial"), ribbon = F<Control>(applet, "ribbon");
+                Control serial = F<Control>(applet, "lblPrinterSerial"), tabs = F<Control>(applet, "tabControlInfo");
                 Assert.Equal("CX310A004512", serial.Text);
                 suite.Globals["PrinterName"] = LX;
-                applet.AppletSelectionNotification(true);
-                Assert.Equal("Printer Information", caption);
-                Assert.False(ribbon.Enabled);
+                Assert.Equal("Printer Information", Closing(() => applet.AppletSelectionNotification(true)));
+                Assert.False(tabs.Enabled);
                 HostDescription.Printer(LX).SetAttributeValue("present", true);
                 applet.AppletSelectionNotification(true);
-                Assert.True(ribbon.Enabled);
+                Assert.True(tabs.Enabled);
                 Assert.Equal("LX520B000877", serial.Text);
             }
         }

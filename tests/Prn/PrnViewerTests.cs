@@ -40,10 +40,12 @@ namespace Workbench.Tests.Prn
             o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
         }
 
-        static PRNViewerApplet Load(byte[] file)
+        // What Open job file... does once a file is chosen.
+        static PRNViewerApplet Load(byte[] file, PRNViewerApplet applet = null)
         {
-            PRNViewerApplet applet = new PRNViewerApplet();
+            applet = applet ?? new PRNViewerApplet();
             applet.Show();
+            applet.GetType().GetField("m_pages", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(applet, new ArrayList());
             applet.GetType().GetField("m_fileData", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(applet, file);
             Call(applet, "ProcessPRN");
             return applet;
@@ -74,25 +76,35 @@ namespace Workbench.Tests.Prn
             }
         }
 
+        // Runs the action while a timer closes the dialog or box it shows; returns its caption.
+        static string Closing(Action action)
+        {
+            string caption = null;
+            using (Timer closer = new Timer { Interval = 100 })
+            {
+                closer.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms)
+                        if (f.Modal) { caption = f.Text; f.Close(); break; }
+                };
+                closer.Start();
+                action();
+            }
+            return caption;
+        }
+
         [Theory]
         [InlineData("")]
         [InlineData("Hello, printer")]
         public void UnknownFileIsRefusedWithTheErrorBox(string text)
         {
-            string caption = null;
-            Timer closer = new Timer { Interval = 100 };
-            closer.Tick += delegate
+            // After a file that was shown: nothing of it stays.
+            using (PRNViewerApplet applet = Load(Job('P', 3, 1, 1, 1, 0xa1, 0)))
             {
-                foreach (Form f in Application.OpenForms)
-                    if (f.Modal) { caption = f.Text; f.Close(); break; }
-            };
-            closer.Start();
-            using (PRNViewerApplet applet = Load(Encoding.GetEncoding(28591).GetBytes(text)))
-            {
-                closer.Stop();
-                Assert.Equal("PRN Viewer", caption);
+                Assert.Equal("PRN Viewer", Closing(() => Load(Encoding.GetEncoding(28591).GetBytes(text), applet)));
                 Assert.False(Field<Control>(applet, "dorbeNex1").Enabled);
                 Assert.False(Field<Control>(applet, "btnSaveAsJpg").Enabled);
+                Assert.Equal("", Label(applet, "lblRibbonType"));
             }
         }
 
@@ -105,6 +117,8 @@ namespace Workbench.Tests.Prn
             using (PRNViewerApplet applet = Load(Job('C', 7, 3, 4, 5, 0x8c, 0, 0, 0, 0)))
             {
                 DorbeNex.DorbeNex viewer = Field<DorbeNex.DorbeNex>(applet, "dorbeNex1");
+                // Open job file... cancelled keeps the pages.
+                Closing(() => Call(applet, "btnLoad_Click", null, EventArgs.Empty));
                 for (int i = 0; i < 3; i++)
                     Call(viewer, "NextImage");
                 Assert.Equal("Page 3 of 3", Label(applet, "lblPageNumber"));

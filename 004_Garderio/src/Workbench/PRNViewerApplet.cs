@@ -244,19 +244,19 @@ namespace Garderio.Workbench
 		}
 
         /// <summary>
-        /// Lets the user pick a job file and try to preview it. Pages and paging are reset before
-        /// the dialog opens, so cancelling still leaves an empty page list.
+        /// Lets the user pick a job file and try to preview it. Pages and paging are reset once a
+        /// file is chosen, so cancelling keeps the current preview.
         /// </summary>
         private void btnLoad_Click(object sender, EventArgs e)
         {
            using (OpenFileDialog dialog = new OpenFileDialog())
            {
               dialog.Filter = Resources.OpenFileDialogFilter;
-              m_pages = new ArrayList();
-              this.PageNumber = 0;
               
               if (dialog.ShowDialog() == DialogResult.OK)
               {
+                 m_pages = new ArrayList();
+                 this.PageNumber = 0;
                  m_strFileName = dialog.FileName;
                  // readFile runs outside the try below, so an unreadable file throws out of this
                  // handler.
@@ -318,6 +318,7 @@ namespace Garderio.Workbench
 			lblImageSize.Visible = false;
 			lblPageNumber.Visible = false;
 			lblPrinterType.Text = "";
+			lblRibbonType.Text = "";
 			m_prnConverter = new PRNConvert();
 			try
 			{
