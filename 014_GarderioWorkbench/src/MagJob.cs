@@ -156,17 +156,17 @@ namespace Garderio.Workbench
                 e.Graphics.DrawString(strRawTrack1,
                     new System.Drawing.Font("Arial", 8), Brushes.Black,
                     new System.Drawing.RectangleF(new Point(20, 35),
-                        new SizeF(e.PageSettings.PaperSize.Height - 20, 40)));
+                        new SizeF(e.PageSettings.PaperSize.Height - 20, 40)), new StringFormat(StringFormatFlags.NoClip));
                 // Draw selectable data of track 2 --data from card
                 e.Graphics.DrawString(strRawTrack2,
                     new System.Drawing.Font("Arial", 8), Brushes.Black,
                     new System.Drawing.RectangleF(new Point(20, 95),
-                        new SizeF(e.PageSettings.PaperSize.Height - 20, 40)));
+                        new SizeF(e.PageSettings.PaperSize.Height - 20, 40)), new StringFormat(StringFormatFlags.NoClip));
                 // Draw selectable data of track 3 --data from card
                 e.Graphics.DrawString(strRawTrack3,
                     new System.Drawing.Font("Arial", 8), Brushes.Black,
                     new System.Drawing.RectangleF(new Point(20, 155),
-                        new SizeF(e.PageSettings.PaperSize.Height - 20, 40)));
+                        new SizeF(e.PageSettings.PaperSize.Height - 20, 40)), new StringFormat(StringFormatFlags.NoClip));
             }
             
         }

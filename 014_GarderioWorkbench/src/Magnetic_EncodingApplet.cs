@@ -90,11 +90,14 @@ namespace Garderio.Workbench
 
         private void btnEncode_Click(object sender, EventArgs e)
         {           
-            // The encode modes are the ones last chosen in the auto-fill dialog, kept in the shared
-            // static fields of trackEncodeMode (1, ISO, until a mode is chosen).
-            MagJob m_MagJob = new MagJob((decimal)trackEncodeMode.encodeModeTrack1, txtTrack1.Text,
-                 (decimal)trackEncodeMode.encodeModeTrack2, txtTrack2.Text,
-                 (decimal)trackEncodeMode.encodeModeTrack3, txtTrack3.Text);
+            // The encode modes are the ones last chosen in the auto-fill dialog, kept in the settings
+            // (1, ISO, where none is kept).
+            string mode1 = Settings.GetSetting(Settings.EncodeModeTrack1);
+            string mode2 = Settings.GetSetting(Settings.EncodeModeTrack2);
+            string mode3 = Settings.GetSetting(Settings.EncodeModeTrack3);
+            MagJob m_MagJob = new MagJob(string.IsNullOrEmpty(mode1) ? 1 : Convert.ToDecimal(mode1), txtTrack1.Text,
+                 string.IsNullOrEmpty(mode2) ? 1 : Convert.ToDecimal(mode2), txtTrack2.Text,
+                 string.IsNullOrEmpty(mode3) ? 1 : Convert.ToDecimal(mode3), txtTrack3.Text);
 
             m_MagJob.PrintTrackData = chkPrint.Checked;
             // The device mode handle is passed only when it is non-zero. Otherwise MagJob keeps

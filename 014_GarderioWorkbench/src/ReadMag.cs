@@ -306,8 +306,6 @@ namespace Garderio.Workbench
                 case 2:
                     rawBitCount = (rawEncodeMode.characterSizeTrack2 == 0) ? 4 : 8;
                     rawModeParity = true;
-                    startSentinalCharacter = "";
-                    endSentinalCharacter = "";
                     reverseBitOrder = rawEncodeMode.reverseCharBitsTrack2;
                     reverseCharacterBits = false;
                     checkFullLRC = false;
@@ -370,8 +368,6 @@ namespace Garderio.Workbench
                 case 2:
                     rawBitCount = (rawEncodeMode.characterSizeTrack3 == 0) ? 4 : 8;
                     rawModeParity = true;
-                    startSentinalCharacter = "";
-                    endSentinalCharacter = "";
                     reverseBitOrder = rawEncodeMode.reverseCharBitsTrack3;
                     reverseCharacterBits = false;
                     checkFullLRC = false;

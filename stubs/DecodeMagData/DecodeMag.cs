@@ -24,8 +24,8 @@ namespace DecodeMagData
         /// Decodes a raw track. rawModeParity: each character carries a parity bit (checked with ODD_PARITY).
         /// reverseBitOrder: the data bits come most significant first. reverseCharacterBits: all bits of a character,
         /// parity included, come in the reverse of that order. With sentinels the text runs from the start to the
-        /// end sentinel (both shown) and the LRC is checked; without, the characters are framed from the first 1 bit
-        /// and shown up to the trailing clocking zeros. DO_NOT_DECODE gives the raw text.
+        /// end sentinel (both shown) and the LRC is checked; without, or on a track that does not begin with the start
+        /// sentinel, the characters are framed from the first 1 bit and shown up to the trailing clocking zeros. DO_NOT_DECODE gives the raw text.
         /// </summary>
         public string Decode(string rawTrack, bool rawModeParity, bool reverseBitOrder, bool reverseCharacterBits, bool checkFullLRC,
             string startSentinel, string endSentinel, ParityType parityType, EncodingFormatType encodingFormat)
@@ -64,9 +64,14 @@ namespace DecodeMagData
                 return "";
             if (startSentinel != "")
             {
-                for (pos = 0; pos + width <= stream.Length && read(pos) != startSentinel; pos++) { }
-                if (pos + width > stream.Length)
-                    return "Start sentinel not found";
+                // The start sentinel is the first character after the clocking zeros; a track without it (a raw
+                // one) is read without sentinels.
+                int start = 0;
+                for (; start <= pos && start + width <= stream.Length && read(start) != startSentinel; start++) { }
+                if (start <= pos && start + width <= stream.Length)
+                    pos = start;
+                else
+                    startSentinel = endSentinel = "";
             }
             StringBuilder text = new StringBuilder();
             int lrc = 0, lrcParity = 0;

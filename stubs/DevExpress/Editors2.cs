@@ -172,6 +172,9 @@ namespace DevExpress.XtraEditors
 
         public RepositoryItemSpinEdit Properties { get { return properties; } }
 
+        /// <summary>The number, with text typed but not yet validated taken in first.</summary>
+        public new decimal Value { get { ValidateEditText(); return base.Value; } set { base.Value = value; } }
+
         public object EditValue { get { return Value; } set { Value = Convert.ToDecimal(value, CultureInfo.InvariantCulture); } }
 
         internal void ApplyProperties()

@@ -154,6 +154,20 @@ namespace Workbench.Tests.Mag
                 Answering(() => Call(applet, "btnAutoFill_Click", null, EventArgs.Empty), Modes(1, 3, 1));
                 Assert.Equal("~20123456789ABCDEF", Printed(CX, 1, () => Call(applet, "btnEncode_Click", null, EventArgs.Empty)));
             }
+            // The modes kept (ISO, JIS II, raw) after a restart, which leaves no mode chosen in the process; the
+            // readable copy of the tracks prints whole.
+            Setting(Settings.EncodeModeTrack2, "3", Settings.EncodeModeTrack3, "2");
+            foreach (string field in new[] { "encodeModeTrack1", "encodeModeTrack2", "encodeModeTrack3" })
+                typeof(Magnetic_EncodingApplet).Assembly.GetType("Garderio.Workbench.trackEncodeMode").GetField(field).SetValue(null, 1);
+            using (Magnetic_EncodingApplet applet = new Magnetic_EncodingApplet())
+            {
+                Set(applet, "m_strPrinterName", CX);
+                F<TextEdit>(applet, "txtTrack1").Text = "ABC";
+                F<TextEdit>(applet, "txtTrack2").Text = "XYZ";
+                F<TextEdit>(applet, "txtTrack3").Text = "123";
+                F<CheckEdit>(applet, "chkPrint").Checked = true;
+                Assert.Equal("~1ABC~2XYZ~3;123?Track1Track2Track3ABCXYZ123", Printed(CX, 1, () => Call(applet, "btnEncode_Click", null, EventArgs.Empty)));
+            }
         }
 
         [Fact]
@@ -178,6 +192,18 @@ namespace Workbench.Tests.Mag
                 });
                 Assert.StartsWith(track2.Value, F<TextEdit>(read, "txtTrack2").Text);
                 Assert.Equal(track2.Value.Length + 1, F<TextEdit>(read, "txtTrack2").Text.Length);
+                // A raw track 3 recorded without sentinels, after an ISO track 2 (whose sentinels it is given).
+                HostDescription.Printer(CX).Descendants("track").First(t => (int)t.Attribute("n") == 3).Value = "=0123";
+                Call(read, "btnReadMag_Click", null, EventArgs.Empty);
+                F<ComboBoxEdit>(read, "MagTypeTrack2").SelectedIndex = 1;
+                Answering(() => F<ComboBoxEdit>(read, "MagTypeTrack3").SelectedIndex = 2, f =>
+                {
+                    if (!(f is RawModeSelectionForm)) return false;
+                    F<CheckEdit>(f, "chkReverseCharBits").Checked = false;
+                    f.BeginInvoke((Action)(() => F<Button>(f, "btnOK").PerformClick()));
+                    return true;
+                });
+                Assert.StartsWith("=0123", F<TextEdit>(read, "txtTrack3").Text);
                 // A JIS II track 2.
                 track2.SetAttributeValue("format", "JIS");
                 track2.Value = "\u007FJIS II 2026\u007F";
@@ -208,7 +234,7 @@ namespace Workbench.Tests.Mag
                     Assert.Equal("LANDSCAPE", pictures["Front_Landscape.bmp"]);
                     Assert.Equal("PORTRAIT", pictures["back.JPG"]);
                     Assert.Equal("PORTRAIT", pictures["wide_landscape.tif"]);
-                    F<SpinEdit>(applet, "numCopies").Value = 2;
+                    F<SpinEdit>(applet, "numCopies").Text = "2";  // typed, not yet validated
                     F<CheckEdit>(applet, "chkDuplex").Checked = true;
                     F<CheckEdit>(applet, "chkIncludeText").Checked = true;
                     Set(applet, "m_strPrinterName", CX);
