@@ -10,33 +10,25 @@ using DevExpress.XtraEditors;
 
 namespace DevExpress.XtraBars
 {
-    public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
-
     /// <summary>A command (button, static text) that links show in a ribbon, status bar or menu.</summary>
-    public abstract partial class BarItem : Component
+    public abstract class BarItem : Component
     {
-        private string caption = string.Empty, hint;
-        private Image glyph, largeGlyph, largeGlyphDisabled;
-        private bool enabled = true;
-        private BarItemVisibility visibility;
+        private string caption = string.Empty;
+        private Image glyph, largeGlyph;
 
         /// <summary>Raised when anything shown of the item changes, so the places showing it redraw.</summary>
         internal event EventHandler Changed;
         public event ItemClickEventHandler ItemClick;
 
         public string Caption { get { return caption; } set { caption = value ?? string.Empty; OnChanged(); } }
-        public string Hint { get { return hint; } set { hint = value; OnChanged(); } }
         public int Id { get; set; }
         public string Name { get; set; }
-        public object Tag { get; set; }
         public Image Glyph { get { return glyph; } set { glyph = value; OnChanged(); } }
         public Image LargeGlyph { get { return largeGlyph; } set { largeGlyph = value; OnChanged(); } }
-        public Image LargeGlyphDisabled { get { return largeGlyphDisabled; } set { largeGlyphDisabled = value; OnChanged(); } }
-        public bool Enabled { get { return enabled; } set { enabled = value; OnChanged(); } }
-        public BarItemVisibility Visibility { get { return visibility; } set { visibility = value; OnChanged(); } }
+        public Image LargeGlyphDisabled { get; set; }
 
         /// <summary>The manager of the ribbon whose Items hold this item.</summary>
-        public BarManager Manager { get; internal set; }
+        internal BarManager Manager { get; set; }
 
         protected void OnChanged()
         {
@@ -44,23 +36,20 @@ namespace DevExpress.XtraBars
                 Changed(this, EventArgs.Empty);
         }
 
-        /// <summary>Runs the item's command as a click on <paramref name="link"/> would.</summary>
-        public void PerformClick(BarItemLink link)
+        /// <summary>Runs the item's command as a click on it would.</summary>
+        internal void PerformClick()
         {
-            if (enabled && ItemClick != null)
-                ItemClick(this, new ItemClickEventArgs(this, link));
+            if (ItemClick != null)
+                ItemClick(this, new ItemClickEventArgs());
         }
-
-        public void PerformClick() { PerformClick(null); }
     }
 
-    public partial class BarButtonItem : BarItem
+    public class BarButtonItem : BarItem
     {
         public BarButtonItem() { }
-        public BarButtonItem(BarManager manager, string caption) { Manager = manager; Caption = caption; }
     }
 
-    public partial class BarStaticItem : BarItem
+    public class BarStaticItem : BarItem
     {
         private StringAlignment textAlignment;
         public StringAlignment TextAlignment { get { return textAlignment; } set { textAlignment = value; OnChanged(); } }
@@ -68,24 +57,21 @@ namespace DevExpress.XtraBars
 
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
-    public partial class ItemClickEventArgs : EventArgs
+    public class ItemClickEventArgs : EventArgs
     {
-        public ItemClickEventArgs(BarItem item, BarItemLink link) { Item = item; Link = link; }
-        public BarItem Item { get; private set; }
-        public BarItemLink Link { get; private set; }
+        internal ItemClickEventArgs() { }
     }
 
     /// <summary>One place where an item is shown.</summary>
-    public partial class BarItemLink
+    public class BarItemLink
     {
         internal BarItemLink(BarItem item) { Item = item; }
         public BarItem Item { get; private set; }
         public BarManager Manager { get { return Item.Manager; } }
-        public string Caption { get { return Item.Caption; } }
     }
 
     /// <summary>Links of a ribbon page header, status bar or menu; any change redraws the owner.</summary>
-    public partial class BarItemLinkCollection : IEnumerable
+    public class BarItemLinkCollection : IEnumerable
     {
         private readonly List<BarItemLink> links = new List<BarItemLink>();
         internal event EventHandler Changed;
@@ -95,7 +81,7 @@ namespace DevExpress.XtraBars
 
         public BarItemLink Add(BarItem item) { return Insert(links.Count, item); }
 
-        public BarItemLink Insert(int index, BarItem item)
+        internal BarItemLink Insert(int index, BarItem item)
         {
             BarItemLink link = new BarItemLink(item);
             links.Insert(index, link);
@@ -104,8 +90,6 @@ namespace DevExpress.XtraBars
             return link;
         }
 
-        public void Remove(BarItemLink link) { int i = links.IndexOf(link); if (i >= 0) RemoveAt(i); }
-
         public void RemoveAt(int index)
         {
             links[index].Item.Changed -= OnItemChanged;
@@ -113,8 +97,7 @@ namespace DevExpress.XtraBars
             OnChanged();
         }
 
-        public void Clear() { while (links.Count > 0) RemoveAt(links.Count - 1); }
-        public int IndexOf(BarItemLink link) { return links.IndexOf(link); }
+        internal int IndexOf(BarItemLink link) { return links.IndexOf(link); }
         public IEnumerator GetEnumerator() { return links.ToArray().GetEnumerator(); }
 
         private void OnItemChanged(object sender, EventArgs e) { OnChanged(); }
@@ -127,7 +110,7 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>The manager of one ribbon's items: it closes the ribbon's open menus.</summary>
-    public partial class BarManager : Component
+    public class BarManager : Component
     {
         internal event EventHandler CloseMenusRequested;
         public void CloseMenus()
@@ -138,24 +121,21 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>A panel shown inside a popup (e.g. the bottom pane of an application menu).</summary>
-    public partial class PopupControlContainer : PanelControl
+    public class PopupControlContainer : PanelControl
     {
         public PopupControlContainer() { }
         public PopupControlContainer(IContainer container) : this() { if (container != null) container.Add(this); }
-        public DevExpress.XtraBars.Ribbon.RibbonControl Ribbon { get; set; }
-        public BarManager Manager { get; set; }
     }
 
-    public partial class BarAndDockingControllerPropertiesBar
+    public class BarAndDockingControllerPropertiesBar
     {
         public bool AllowLinkLighting { get; set; }
     }
 
     /// <summary>Shared look settings of bars and dock panels (kept).</summary>
-    public partial class BarAndDockingController : Component, ISupportInitialize
+    public class BarAndDockingController : Component, ISupportInitialize
     {
         private readonly BarAndDockingControllerPropertiesBar propertiesBar = new BarAndDockingControllerPropertiesBar();
-        public BarAndDockingController() { }
         public BarAndDockingController(IContainer container) { if (container != null) container.Add(this); }
         public BarAndDockingControllerPropertiesBar PropertiesBar { get { return propertiesBar; } }
         public void BeginInit() { }
@@ -165,14 +145,14 @@ namespace DevExpress.XtraBars
 
 namespace DevExpress.XtraBars.ViewInfo
 {
-    internal static partial class NamespaceAnchor { }
+    internal static class NamespaceAnchor { }
 }
 
 namespace DevExpress.XtraBars.Docking
 {
-    public enum DockingStyle { Float, Top, Bottom, Left, Right, Fill }
+    public enum DockingStyle { Float, Left }
 
-    public partial class DockingOptions
+    public class DockingOptions
     {
         public bool FloatOnDblClick { get; set; }
         public bool HideImmediatelyOnAutoHide { get; set; }
@@ -181,13 +161,12 @@ namespace DevExpress.XtraBars.Docking
     }
 
     /// <summary>Keeps the dock panels of a form (they dock as plain WinForms controls).</summary>
-    public partial class DockManager : Component, ISupportInitialize
+    public class DockManager : Component, ISupportInitialize
     {
         private readonly DockingOptions dockingOptions = new DockingOptions();
         private readonly List<DockPanel> rootPanels = new List<DockPanel>();
         private readonly List<string> topZIndexControls = new List<string>();
 
-        public DockManager() { }
         public DockManager(IContainer container) { if (container != null) container.Add(this); }
 
         public BarAndDockingController Controller { get; set; }
@@ -199,11 +178,10 @@ namespace DevExpress.XtraBars.Docking
         public void EndInit() { }
     }
 
-    public partial class DockPanelOptions
+    public class DockPanelOptions
     {
         public bool AllowDockBottom { get; set; }
         public bool AllowDockFill { get; set; }
-        public bool AllowDockLeft { get; set; }
         public bool AllowDockRight { get; set; }
         public bool AllowDockTop { get; set; }
         public bool AllowFloating { get; set; }
@@ -213,7 +191,7 @@ namespace DevExpress.XtraBars.Docking
     }
 
     /// <summary>A docked panel with its caption (Text) drawn in a header bar.</summary>
-    public partial class DockPanel : Panel
+    public class DockPanel : Panel
     {
         private const int HeaderHeight = 22;
         private readonly DockPanelOptions options = new DockPanelOptions();
@@ -238,11 +216,7 @@ namespace DevExpress.XtraBars.Docking
                 dock = value;
                 switch (value)
                 {
-                    case DockingStyle.Top: base.Dock = DockStyle.Top; break;
-                    case DockingStyle.Bottom: base.Dock = DockStyle.Bottom; break;
                     case DockingStyle.Left: base.Dock = DockStyle.Left; break;
-                    case DockingStyle.Right: base.Dock = DockStyle.Right; break;
-                    case DockingStyle.Fill: base.Dock = DockStyle.Fill; break;
                     default: base.Dock = DockStyle.None; break;
                 }
             }
@@ -268,7 +242,7 @@ namespace DevExpress.XtraBars.Docking
     }
 
     /// <summary>The client area of a dock panel.</summary>
-    public partial class ControlContainer : Panel
+    public class ControlContainer : Panel
     {
         public ControlContainer() { Dock = DockStyle.Fill; }
     }
@@ -277,9 +251,8 @@ namespace DevExpress.XtraBars.Docking
 namespace DevExpress.XtraBars
 {
     /// <summary>A context menu of bar items.</summary>
-    public partial class PopupMenu : Component, ISupportInitialize
+    public class PopupMenu : Component, ISupportInitialize
     {
-        public PopupMenu() { }
         public PopupMenu(IContainer container) { if (container != null) container.Add(this); }
         public string Name { get; set; }
         public void BeginInit() { }

@@ -11,54 +11,40 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-    public enum ImageLocation { Default, TopLeft, TopCenter, TopRight, MiddleLeft, MiddleCenter, MiddleRight, BottomLeft, BottomCenter, BottomRight }
-    public enum HighlightStyle { Default, Standard, Skinned }
-    public enum HotTrackSelectMode { SelectItemOnHotTrack, SelectItemOnHotTrackEx, SelectItemOnlyWhenHovered }
+    public enum ImageLocation { Default, MiddleLeft }
+    public enum HighlightStyle { Skinned }
+    public enum HotTrackSelectMode { SelectItemOnlyWhenHovered }
 
     /// <summary>A form with an Appearance (its font and colours).</summary>
-    public partial class XtraForm : Form
+    public class XtraForm : Form
     {
         private readonly AppearanceObject appearance = new AppearanceObject();
         public XtraForm() { appearance.Bind(this); }
         public AppearanceObject Appearance { get { return appearance; } }
-        public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get { return DevExpress.LookAndFeel.UserLookAndFeel.Default; } }
     }
 
-    public partial class XtraUserControl : UserControl
-    {
-        private readonly AppearanceObject appearance = new AppearanceObject();
-        public XtraUserControl() { appearance.Bind(this); }
-        public AppearanceObject Appearance { get { return appearance; } }
-    }
+    public class XtraUserControl : UserControl { }
 
-    public partial class XtraScrollableControl : ScrollableControl
+    public class XtraScrollableControl : ScrollableControl
     {
         public XtraScrollableControl() { AutoScroll = true; }
     }
 
     /// <summary>Message boxes: shown with the WinForms MessageBox.</summary>
-    public static partial class XtraMessageBox
+    public static class XtraMessageBox
     {
         public static DialogResult Show(string text) { return MessageBox.Show(text); }
         public static DialogResult Show(string text, string caption) { return MessageBox.Show(text, caption); }
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons) { return MessageBox.Show(text, caption, buttons); }
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) { return MessageBox.Show(text, caption, buttons, icon); }
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton) { return MessageBox.Show(text, caption, buttons, icon, defaultButton); }
-        public static DialogResult Show(IWin32Window owner, string text) { return MessageBox.Show(owner, text); }
-        public static DialogResult Show(IWin32Window owner, string text, string caption) { return MessageBox.Show(owner, text, caption); }
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons) { return MessageBox.Show(owner, text, caption, buttons); }
         public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) { return MessageBox.Show(owner, text, caption, buttons, icon); }
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton) { return MessageBox.Show(owner, text, caption, buttons, icon, defaultButton); }
     }
 
     /// <summary>A push button (a WinForms Button, so it is an IButtonControl).</summary>
-    public partial class SimpleButton : Button
+    public class SimpleButton : Button
     {
-        private readonly AppearanceObject appearance = new AppearanceObject();
         private ImageLocation imageLocation;
 
-        public SimpleButton() { appearance.Bind(this); UseVisualStyleBackColor = true; }
-        public AppearanceObject Appearance { get { return appearance; } }
+        public SimpleButton() { UseVisualStyleBackColor = true; }
 
         public ImageLocation ImageLocation
         {
@@ -69,8 +55,6 @@ namespace DevExpress.XtraEditors
                 switch (value)
                 {
                     case ImageLocation.MiddleLeft: ImageAlign = ContentAlignment.MiddleLeft; TextImageRelation = TextImageRelation.ImageBeforeText; break;
-                    case ImageLocation.TopCenter: ImageAlign = ContentAlignment.TopCenter; TextImageRelation = TextImageRelation.ImageAboveText; break;
-                    case ImageLocation.MiddleRight: ImageAlign = ContentAlignment.MiddleRight; TextImageRelation = TextImageRelation.TextBeforeImage; break;
                     default: ImageAlign = ContentAlignment.MiddleCenter; break;
                 }
             }
@@ -89,7 +73,7 @@ namespace DevExpress.XtraEditors
 
     /// <summary>A button that stays pressed: Click toggles Checked; buttons with the same GroupIndex (>= 0) in one parent
     /// act as radio buttons, and a pressed one is only released by another unless AllowAllUnchecked.</summary>
-    public partial class CheckButton : SimpleButton
+    public class CheckButton : SimpleButton
     {
         private bool isChecked;
         private int groupIndex = -1;
@@ -138,7 +122,7 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A panel with a DevExpress border style.</summary>
-    public partial class PanelControl : Panel, ISupportInitialize
+    public class PanelControl : Panel, ISupportInitialize
     {
         private readonly AppearanceObject appearance = new AppearanceObject();
         private BorderStyles borderStyle = BorderStyles.Default;
@@ -157,33 +141,19 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A panel with a caption: a GroupBox.</summary>
-    public partial class GroupControl : GroupBox, ISupportInitialize
+    public class GroupControl : GroupBox, ISupportInitialize
     {
-        private readonly AppearanceObject appearance = new AppearanceObject();
-        public GroupControl() { appearance.Bind(this); }
-        public AppearanceObject Appearance { get { return appearance; } }
         public void BeginInit() { }
         public void EndInit() { }
     }
 
     /// <summary>A label that sizes itself to its text (once created, so a size from resources shows until then) unless its text wraps.</summary>
-    public partial class LabelControl : Label
+    public class LabelControl : Label
     {
         private readonly AppearanceObject appearance = new AppearanceObject();
         private bool autoSizeSet;
 
-        public LabelControl()
-        {
-            appearance.Bind(this);
-            appearance.Changed += delegate
-            {
-                switch (appearance.TextOptions.HAlignment)
-                {
-                    case HorzAlignment.Center: TextAlign = ContentAlignment.MiddleCenter; break;
-                    case HorzAlignment.Far: TextAlign = ContentAlignment.MiddleRight; break;
-                }
-            };
-        }
+        public LabelControl() { appearance.Bind(this); }
 
         public AppearanceObject Appearance { get { return appearance; } }
 
@@ -203,7 +173,7 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A text box whose value is EditValue.</summary>
-    public partial class TextEdit : TextBox
+    public class TextEdit : TextBox
     {
         private RepositoryItemTextEdit properties;
 
@@ -223,61 +193,39 @@ namespace DevExpress.XtraEditors
             properties.Appearance.ApplyTo(this);
         }
 
-        public event EventHandler EditValueChanged;
-
         public object EditValue
         {
             get { return Text; }
             set { Text = value == null ? string.Empty : value.ToString(); }
         }
-
-        protected override void OnTextChanged(EventArgs e)
-        {
-            base.OnTextChanged(e);
-            if (EditValueChanged != null)
-                EditValueChanged(this, e);
-        }
     }
 
-    /// <summary>A link: shows Properties.Caption (or its value) as a link and raises OpenLink when clicked.</summary>
-    public partial class HyperLinkEdit : LinkLabel
+    /// <summary>A link: shows Properties.Caption as a link and raises OpenLink when clicked.</summary>
+    public class HyperLinkEdit : LinkLabel
     {
         private readonly RepositoryItemHyperLinkEdit properties = new RepositoryItemHyperLinkEdit();
-        private object editValue;
 
         public HyperLinkEdit() { properties.Attach(this); }
 
         public RepositoryItemHyperLinkEdit Properties { get { return properties; } }
         public event OpenLinkEventHandler OpenLink;
 
-        public object EditValue
-        {
-            get { return editValue; }
-            set { editValue = value; ApplyProperties(); }
-        }
-
         internal void ApplyProperties()
         {
-            Text = !string.IsNullOrEmpty(properties.Caption) ? properties.Caption : (editValue == null ? string.Empty : editValue.ToString());
+            Text = properties.Caption;
             properties.Appearance.ApplyTo(this);
         }
 
         protected override void OnLinkClicked(LinkLabelLinkClickedEventArgs e)
         {
             base.OnLinkClicked(e);
-            OpenLinkEventArgs args = new OpenLinkEventArgs(editValue);
             if (OpenLink != null)
-                OpenLink(this, args);
-            if (!args.Handled && args.EditValue != null && args.EditValue.ToString().Length > 0)
-            {
-                try { System.Diagnostics.Process.Start(args.EditValue.ToString()); }
-                catch (Exception) { }
-            }
+                OpenLink(this, new OpenLinkEventArgs());
         }
     }
 
     /// <summary>A picture box showing EditValue (an Image).</summary>
-    public partial class PictureEdit : PictureBox
+    public class PictureEdit : PictureBox
     {
         private readonly RepositoryItemPictureEdit properties = new RepositoryItemPictureEdit();
         private object editValue;
@@ -309,7 +257,6 @@ namespace DevExpress.XtraEditors
             switch (properties.SizeMode)
             {
                 case PictureSizeMode.Stretch: SizeMode = PictureBoxSizeMode.StretchImage; break;
-                case PictureSizeMode.Zoom: SizeMode = PictureBoxSizeMode.Zoom; break;
                 case PictureSizeMode.Squeeze:
                     // fit without enlarging
                     SizeMode = Image != null && (Image.Width > ClientSize.Width || Image.Height > ClientSize.Height) ? PictureBoxSizeMode.Zoom : PictureBoxSizeMode.CenterImage;
@@ -327,7 +274,7 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A list box; SelectedValue gives the selected item itself when no ValueMember is set.</summary>
-    public partial class ListBoxControl : ListBox, ISupportInitialize
+    public class ListBoxControl : ListBox, ISupportInitialize
     {
         private readonly AppearanceObject appearance = new AppearanceObject();
         public ListBoxControl() { IntegralHeight = false; appearance.Bind(this); }
@@ -343,7 +290,7 @@ namespace DevExpress.XtraEditors
         public void EndInit() { }
     }
 
-    public partial class ImageListBoxControl : ListBoxControl
+    public class ImageListBoxControl : ListBoxControl
     {
         public HighlightStyle HighlightedItemStyle { get; set; }
         public bool HotTrackItems { get; set; }
@@ -351,7 +298,7 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A group of radio buttons built from Properties.Items; SelectedIndex selects one.</summary>
-    public partial class RadioGroup : Panel
+    public class RadioGroup : Panel
     {
         private readonly RepositoryItemRadioGroup properties = new RepositoryItemRadioGroup();
         private readonly List<RadioButton> buttons = new List<RadioButton>();
@@ -366,7 +313,6 @@ namespace DevExpress.XtraEditors
 
         public RepositoryItemRadioGroup Properties { get { return properties; } }
         public event EventHandler SelectedIndexChanged;
-        public event EventHandler EditValueChanged;
 
         public int SelectedIndex
         {
@@ -384,19 +330,6 @@ namespace DevExpress.XtraEditors
                 building = false;
                 if (SelectedIndexChanged != null)
                     SelectedIndexChanged(this, EventArgs.Empty);
-                if (EditValueChanged != null)
-                    EditValueChanged(this, EventArgs.Empty);
-            }
-        }
-
-        public object EditValue
-        {
-            get { return selectedIndex >= 0 ? properties.Items[selectedIndex].Value : null; }
-            set
-            {
-                for (int i = 0; i < properties.Items.Count; i++)
-                    if (Equals(properties.Items[i].Value, value)) { SelectedIndex = i; return; }
-                SelectedIndex = -1;
             }
         }
 
@@ -439,25 +372,23 @@ namespace DevExpress.XtraEditors
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
-    public enum PictureSizeMode { Clip, Stretch, Zoom, Squeeze, StretchHorizontal, StretchVertical }
+    public enum BorderStyles { Default, NoBorder, Style3D }
+    public enum PictureSizeMode { Clip, Stretch, Squeeze }
 
-    public partial class RadioGroupItem
+    public class RadioGroupItem
     {
-        public RadioGroupItem() { }
         public RadioGroupItem(object value, string description) { Value = value; Description = description; }
         public object Value { get; set; }
-        public string Description { get; set; }
+        internal string Description { get; set; }
         public override string ToString() { return Description; }
     }
 
     /// <summary>The items of a radio group; any change rebuilds the group's buttons.</summary>
-    public partial class RadioGroupItemCollection : CollectionBase
+    public class RadioGroupItemCollection : CollectionBase
     {
         internal event EventHandler Changed;
         public RadioGroupItem this[int index] { get { return (RadioGroupItem)List[index]; } }
         public int Add(RadioGroupItem item) { return List.Add(item); }
-        public void AddRange(RadioGroupItem[] items) { foreach (RadioGroupItem i in items) List.Add(i); }
         protected override void OnClearComplete() { Raise(); }
         protected override void OnInsertComplete(int index, object value) { Raise(); }
         protected override void OnRemoveComplete(int index, object value) { Raise(); }
@@ -466,21 +397,19 @@ namespace DevExpress.XtraEditors.Controls
 
     public delegate void OpenLinkEventHandler(object sender, OpenLinkEventArgs e);
 
-    public partial class OpenLinkEventArgs : EventArgs
+    public class OpenLinkEventArgs : EventArgs
     {
-        public OpenLinkEventArgs(object editValue) { EditValue = editValue; }
-        public object EditValue { get; set; }
-        public bool Handled { get; set; }
+        internal OpenLinkEventArgs() { }
     }
 }
 
 namespace DevExpress.XtraEditors.Mask
 {
-    public enum MaskType { None, DateTime, DateTimeAdvancingCaret, Numeric, RegEx, Regular, Simple, Custom }
-    public enum AutoCompleteType { Default, None, Strong, Optimistic }
+    public enum MaskType { None }
+    public enum AutoCompleteType { Default }
 
     /// <summary>Mask settings of an editor (kept, not enforced).</summary>
-    public partial class MaskProperties
+    public class MaskProperties
     {
         public AutoCompleteType AutoComplete { get; set; }
         public bool BeepOnError { get; set; }
@@ -499,13 +428,13 @@ namespace DevExpress.XtraEditors.Repository
     using DevExpress.XtraEditors.Mask;
 
     /// <summary>Settings of an editor (its .Properties); a change is handed to the editor at once.</summary>
-    public partial class RepositoryItem : Component, ISupportInitialize
+    public class RepositoryItem : Component, ISupportInitialize
     {
         private readonly AppearanceObject appearance = new AppearanceObject();
         private bool readOnly;
         internal Action ApplyToOwner;
 
-        public RepositoryItem() { appearance.Changed += delegate { Changed(); }; }
+        internal RepositoryItem() { appearance.Changed += delegate { Changed(); }; }
 
         internal void Changed()
         {
@@ -522,22 +451,37 @@ namespace DevExpress.XtraEditors.Repository
         public void EndInit() { Changed(); }
     }
 
-    public partial class RepositoryItemTextEdit : RepositoryItem
+    public class RepositoryItemTextEdit : RepositoryItem
     {
         private readonly MaskProperties mask = new MaskProperties();
         public MaskProperties Mask { get { return mask; } }
         public string NullValuePrompt { get; set; }
         internal void Attach(TextEdit edit) { ApplyToOwner = edit.ApplyProperties; }
+
+        private char passwordChar;
+
+        /// <summary>The character the editor shows in place of each typed one ('\0': the text itself).</summary>
+        public char PasswordChar
+        {
+            get { return passwordChar; }
+            set
+            {
+                passwordChar = value;
+                System.Windows.Forms.TextBox owner = ApplyToOwner == null ? null : ApplyToOwner.Target as System.Windows.Forms.TextBox;
+                if (owner != null)
+                    owner.PasswordChar = value;
+            }
+        }
     }
 
-    public partial class RepositoryItemHyperLinkEdit : RepositoryItemTextEdit
+    public class RepositoryItemHyperLinkEdit : RepositoryItemTextEdit
     {
         private string caption;
         public string Caption { get { return caption; } set { caption = value; Changed(); } }
         internal void Attach(HyperLinkEdit edit) { ApplyToOwner = edit.ApplyProperties; }
     }
 
-    public partial class RepositoryItemPictureEdit : RepositoryItem
+    public class RepositoryItemPictureEdit : RepositoryItem
     {
         private BorderStyles borderStyle;
         private PictureSizeMode sizeMode;
@@ -547,7 +491,7 @@ namespace DevExpress.XtraEditors.Repository
         internal void Attach(PictureEdit edit) { ApplyToOwner = edit.ApplyProperties; }
     }
 
-    public partial class RepositoryItemRadioGroup : RepositoryItem
+    public class RepositoryItemRadioGroup : RepositoryItem
     {
         private readonly RadioGroupItemCollection items = new RadioGroupItemCollection();
         public RadioGroupItemCollection Items { get { return items; } }
@@ -557,5 +501,5 @@ namespace DevExpress.XtraEditors.Repository
 
 namespace DevExpress.XtraEditors.ViewInfo
 {
-    internal static partial class NamespaceAnchor { }
+    internal static class NamespaceAnchor { }
 }

@@ -15,7 +15,7 @@ namespace DevExpress.XtraEditors
     /// itself takes the place of the toggle. CheckStyle Radio makes check edits with one RadioGroupIndex in a parent act
     /// as radio buttons; UserDefined draws Properties.PictureChecked/Unchecked/Grayed.
     /// </summary>
-    public partial class CheckEdit : CheckBox
+    public class CheckEdit : CheckBox
     {
         private readonly RepositoryItemCheckEdit properties = new RepositoryItemCheckEdit();
 
@@ -26,8 +26,6 @@ namespace DevExpress.XtraEditors
         }
 
         public RepositoryItemCheckEdit Properties { get { return properties; } }
-
-        public event EventHandler EditValueChanged;
 
         public object EditValue
         {
@@ -92,13 +90,6 @@ namespace DevExpress.XtraEditors
             base.OnCheckedChanged(e);
         }
 
-        protected override void OnCheckStateChanged(EventArgs e)
-        {
-            base.OnCheckStateChanged(e);
-            if (EditValueChanged != null)
-                EditValueChanged(this, e);
-        }
-
         protected override void OnPaint(PaintEventArgs e)
         {
             Image picture = null;
@@ -122,7 +113,7 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A combo box; Properties.Items are its items, TextEditStyle DisableTextEditor makes it a drop-down list.</summary>
-    public partial class ComboBoxEdit : ComboBox
+    public class ComboBoxEdit : ComboBox
     {
         private readonly RepositoryItemComboBox properties;
 
@@ -133,8 +124,6 @@ namespace DevExpress.XtraEditors
 
         public RepositoryItemComboBox Properties { get { return properties; } }
         public object MenuManager { get; set; }
-
-        public event EventHandler EditValueChanged;
 
         public object EditValue
         {
@@ -153,13 +142,6 @@ namespace DevExpress.XtraEditors
         {
             DropDownStyle = properties.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
             properties.Appearance.ApplyTo(this);
-        }
-
-        protected override void OnSelectedIndexChanged(EventArgs e)
-        {
-            base.OnSelectedIndexChanged(e);
-            if (EditValueChanged != null)
-                EditValueChanged(this, e);
         }
     }
 
@@ -186,15 +168,13 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A progress bar; its Text is the position (as in the original control).</summary>
-    public partial class ProgressBarControl : ProgressBar
+    public class ProgressBarControl : ProgressBar
     {
         private readonly RepositoryItemProgressBar properties = new RepositoryItemProgressBar();
 
         public ProgressBarControl() { properties.Attach(this); }
 
         public RepositoryItemProgressBar Properties { get { return properties; } }
-
-        public object EditValue { get { return Value; } set { Text = value == null ? "0" : value.ToString(); } }
 
         public override string Text
         {
@@ -214,50 +194,38 @@ namespace DevExpress.XtraEditors
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum CheckStyles { Standard, Style1, Style2, Style3, Style4, Style5, Style6, Style7, Style8, Style9, Style10, Style11, Style12, Style13, Style14, Style15, Style16, Radio, UserDefined }
-    public enum StyleIndeterminate { Unchecked, Grayed, Inactive, InactiveChecked }
-    public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
-    public enum ButtonPredefines { Glyph, Close, Right, Left, Up, Down, Ellipsis, Combo, SpinUp, SpinDown, SpinRight, SpinLeft, OK, Plus, Minus, Redo, Undo, Delete, Search, Clear, DropDown }
+    public enum CheckStyles { Standard, Radio, UserDefined }
+    public enum StyleIndeterminate { Grayed }
+    public enum TextEditStyles { Standard, DisableTextEditor }
+    public enum ButtonPredefines { Combo }
 
     /// <summary>A button of a button edit (the WinForms counterparts draw their own).</summary>
-    public partial class EditorButton
+    public class EditorButton
     {
         public EditorButton() { }
-        public EditorButton(ButtonPredefines kind) { Kind = kind; }
-        public ButtonPredefines Kind { get; set; }
+        public EditorButton(ButtonPredefines kind) { }
     }
 
-    public partial class EditorButtonCollection : CollectionBase
+    public class EditorButtonCollection : CollectionBase
     {
-        public EditorButton this[int index] { get { return (EditorButton)List[index]; } }
-        public int Add(EditorButton button) { return List.Add(button); }
         public void AddRange(EditorButton[] buttons) { foreach (EditorButton b in buttons) List.Add(b); }
     }
 
     /// <summary>The items of a combo box: the combo box's own item list.</summary>
-    public partial class ComboBoxItemCollection : IEnumerable
+    public class ComboBoxItemCollection
     {
         private readonly ComboBox.ObjectCollection items;
         internal ComboBoxItemCollection(ComboBox.ObjectCollection items) { this.items = items; }
         public int Count { get { return items.Count; } }
-        public object this[int index] { get { return items[index]; } set { items[index] = value; } }
         public int Add(object item) { return items.Add(item); }
         public void AddRange(object[] newItems) { items.AddRange(newItems); }
-        public void Insert(int index, object item) { items.Insert(index, item); }
-        public void Remove(object item) { items.Remove(item); }
-        public void RemoveAt(int index) { items.RemoveAt(index); }
         public void Clear() { items.Clear(); }
-        public bool Contains(object item) { return items.Contains(item); }
-        public int IndexOf(object item) { return items.IndexOf(item); }
-        public void BeginUpdate() { }
-        public void EndUpdate() { }
-        public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
     }
 }
 
 namespace DevExpress.XtraEditors.Repository
 {
-    public partial class RepositoryItemCheckEdit : RepositoryItem
+    public class RepositoryItemCheckEdit : RepositoryItem
     {
         private string caption;
         private bool allowGrayed, autoWidth;
@@ -280,7 +248,7 @@ namespace DevExpress.XtraEditors.Repository
         internal void Attach(CheckEdit edit) { ApplyToOwner = edit.ApplyProperties; }
     }
 
-    public partial class RepositoryItemButtonEdit : RepositoryItemTextEdit
+    public class RepositoryItemButtonEdit : RepositoryItemTextEdit
     {
         private readonly EditorButtonCollection buttons = new EditorButtonCollection();
         private TextEditStyles textEditStyle;
@@ -288,7 +256,7 @@ namespace DevExpress.XtraEditors.Repository
         public TextEditStyles TextEditStyle { get { return textEditStyle; } set { textEditStyle = value; Changed(); } }
     }
 
-    public partial class RepositoryItemComboBox : RepositoryItemButtonEdit
+    public class RepositoryItemComboBox : RepositoryItemButtonEdit
     {
         private readonly ComboBoxItemCollection items;
         internal RepositoryItemComboBox(ComboBoxEdit edit)
@@ -299,7 +267,7 @@ namespace DevExpress.XtraEditors.Repository
         public ComboBoxItemCollection Items { get { return items; } }
     }
 
-    public partial class RepositoryItemSpinEdit : RepositoryItemButtonEdit
+    public class RepositoryItemSpinEdit : RepositoryItemButtonEdit
     {
         private decimal minValue, maxValue;
         private bool isFloatValue = true;
@@ -309,7 +277,7 @@ namespace DevExpress.XtraEditors.Repository
         internal void Attach(SpinEdit edit) { ApplyToOwner = edit.ApplyProperties; }
     }
 
-    public partial class RepositoryItemProgressBar : RepositoryItem
+    public class RepositoryItemProgressBar : RepositoryItem
     {
         internal void Attach(ProgressBarControl edit) { ApplyToOwner = edit.ApplyProperties; }
     }
@@ -317,5 +285,5 @@ namespace DevExpress.XtraEditors.Repository
 
 namespace DevExpress.XtraEditors.DXErrorProvider
 {
-    internal static partial class NamespaceAnchor { }
+    internal static class NamespaceAnchor { }
 }

@@ -10,25 +10,25 @@ using DevExpress.Utils;
 
 namespace DevExpress.XtraNavBar
 {
-    public enum NavBarGroupStyle { Default, LargeIconsList, SmallIconsList, LargeIconsText, SmallIconsText, ControlContainer }
-    public enum NavBarDragDrop { None, Default, AllowDrag, AllowDrop, AllowOuterDrop }
-    public enum NavBarViewKind { Default, ExplorerBar, SideBar, NavigationPane }
+    public enum NavBarGroupStyle { Default, LargeIconsText, SmallIconsText }
+    public enum NavBarDragDrop { None }
+    public enum NavBarViewKind { NavigationPane }
 
     public delegate void NavBarLinkEventHandler(object sender, NavBarLinkEventArgs e);
 
-    public partial class NavBarLinkEventArgs : EventArgs
+    public class NavBarLinkEventArgs : EventArgs
     {
-        public NavBarLinkEventArgs(NavBarItemLink link) { Link = link; }
+        internal NavBarLinkEventArgs(NavBarItemLink link) { Link = link; }
         public NavBarItemLink Link { get; private set; }
     }
 
-    public partial class NavBarAppearances
+    public class NavBarAppearances
     {
         private readonly AppearanceObject background = new AppearanceObject();
         public AppearanceObject Background { get { return background; } }
     }
 
-    public partial class OptionsNavPane
+    public class OptionsNavPane
     {
         public int ExpandedWidth { get; set; }
         public bool ShowExpandButton { get; set; }
@@ -37,28 +37,25 @@ namespace DevExpress.XtraNavBar
     }
 
     /// <summary>An applet entry: caption, images, enabled state and hint; LinkClicked runs it.</summary>
-    public partial class NavBarItem : Component
+    public class NavBarItem : Component
     {
         private readonly AppearanceObject appearance = new AppearanceObject();
         private string caption = string.Empty, hint;
-        private bool enabled = true, visible = true;
+        private bool enabled = true;
         private Image largeImage, smallImage;
         internal NavBarControl NavBar;
 
         public NavBarItem() { appearance.Changed += delegate { OnChanged(); }; }
-        public NavBarItem(string caption) : this() { this.caption = caption; }
 
         public event NavBarLinkEventHandler LinkClicked;
 
         public string Caption { get { return caption; } set { caption = value ?? string.Empty; OnChanged(); } }
         public string Name { get; set; }
         public bool Enabled { get { return enabled; } set { enabled = value; OnChanged(); } }
-        public bool Visible { get { return visible; } set { visible = value; OnChanged(); } }
         public string Hint { get { return hint; } set { hint = value; OnChanged(); } }
         public Image LargeImage { get { return largeImage; } set { largeImage = value; OnChanged(); } }
         public Image SmallImage { get { return smallImage; } set { smallImage = value; OnChanged(); } }
         public AppearanceObject Appearance { get { return appearance; } }
-        public object Tag { get; set; }
 
         private void OnChanged()
         {
@@ -73,15 +70,15 @@ namespace DevExpress.XtraNavBar
         }
     }
 
-    public partial class NavBarItemLink
+    public class NavBarItemLink
     {
         internal NavBarItemLink(NavBarItem item) { Item = item; }
         public NavBarItem Item { get; private set; }
-        public NavBarGroup Group { get; internal set; }
+        internal NavBarGroup Group { get; set; }
         public string Caption { get { return Item.Caption; } }
     }
 
-    public partial class NavBarItemLinkCollection : IEnumerable
+    public class NavBarItemLinkCollection : IEnumerable
     {
         private readonly NavBarGroup group;
         private readonly List<NavBarItemLink> links = new List<NavBarItemLink>();
@@ -90,7 +87,7 @@ namespace DevExpress.XtraNavBar
         public int Count { get { return links.Count; } }
         public NavBarItemLink this[int index] { get { return links[index]; } }
 
-        public NavBarItemLink Add(NavBarItem item)
+        internal NavBarItemLink Add(NavBarItem item)
         {
             NavBarItemLink link = new NavBarItemLink(item);
             link.Group = group;
@@ -99,26 +96,20 @@ namespace DevExpress.XtraNavBar
             return link;
         }
 
-        public void Remove(NavBarItemLink link) { links.Remove(link); group.OnLinksChanged(); }
-        public void Clear() { links.Clear(); group.OnLinksChanged(); }
         public IEnumerator GetEnumerator() { return links.ToArray().GetEnumerator(); }
     }
 
-    public partial class NavBarGroup : Component
+    public class NavBarGroup : Component
     {
-        private string caption = string.Empty;
-        private bool expanded, visible = true;
+        private readonly string caption;
         private NavBarGroupStyle groupStyle;
         private readonly NavBarItemLinkCollection itemLinks;
         internal NavBarControl NavBar;
 
-        public NavBarGroup() { itemLinks = new NavBarItemLinkCollection(this); }
-        public NavBarGroup(string caption) : this() { this.caption = caption ?? string.Empty; }
+        public NavBarGroup(string caption) { itemLinks = new NavBarItemLinkCollection(this); this.caption = caption ?? string.Empty; }
 
-        public string Caption { get { return caption; } set { caption = value ?? string.Empty; OnLinksChanged(); } }
-        public string Name { get; set; }
-        public bool Expanded { get { return expanded; } set { expanded = value; OnLinksChanged(); } }
-        public bool Visible { get { return visible; } set { visible = value; OnLinksChanged(); } }
+        internal string Caption { get { return caption; } }
+        public bool Expanded { get; set; }
         public NavBarGroupStyle GroupStyle { get { return groupStyle; } set { groupStyle = value; OnLinksChanged(); } }
         public NavBarItemLinkCollection ItemLinks { get { return itemLinks; } }
 
@@ -135,7 +126,7 @@ namespace DevExpress.XtraNavBar
         }
     }
 
-    public partial class NavBarGroupCollection : IEnumerable
+    public class NavBarGroupCollection : IEnumerable
     {
         private readonly NavBarControl navBar;
         private readonly List<NavBarGroup> groups = new List<NavBarGroup>();
@@ -152,9 +143,7 @@ namespace DevExpress.XtraNavBar
             return group;
         }
 
-        public NavBarGroup Add() { return Add(new NavBarGroup()); }
-
-        public void Remove(NavBarGroup group)
+        private void Remove(NavBarGroup group)
         {
             if (groups.Remove(group))
             {
@@ -168,11 +157,11 @@ namespace DevExpress.XtraNavBar
     }
 
     /// <summary>
-    /// The navigation bar. As a navigation pane it shows the active group's caption, its links (icon and caption), and
-    /// a button per group at the bottom; otherwise every group with its links when expanded. A click on an enabled link
-    /// raises the item's LinkClicked; disabled links are greyed; the hint shows as a tooltip.
+    /// The navigation bar, a navigation pane: it shows the active group's caption, its links (icon and caption), and
+    /// a button per group at the bottom. A click on an enabled link raises the item's LinkClicked; disabled links are
+    /// greyed; the hint shows as a tooltip.
     /// </summary>
-    public partial class NavBarControl : Control, ISupportInitialize
+    public class NavBarControl : Control, ISupportInitialize
     {
         private const int HeaderHeight = 26, GroupButtonHeight = 28;
         private readonly NavBarGroupCollection groups;
@@ -189,12 +178,8 @@ namespace DevExpress.XtraNavBar
         {
             groups = new NavBarGroupCollection(this);
             SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.SupportsTransparentBackColor, true);
-            PaintStyleKind = NavBarViewKind.NavigationPane;
             UserLookAndFeel.Default.StyleChanged += delegate { Invalidate(); };
         }
-
-        public event NavBarLinkEventHandler LinkClicked;
-        public event EventHandler ActiveGroupChanged;
 
         public NavBarGroupCollection Groups { get { return groups; } }
         public NavBarAppearances Appearance { get { return appearance; } }
@@ -215,8 +200,6 @@ namespace DevExpress.XtraNavBar
                 activeGroup = value;
                 scroll = 0;
                 Invalidate();
-                if (ActiveGroupChanged != null)
-                    ActiveGroupChanged(this, EventArgs.Empty);
             }
         }
 
@@ -249,11 +232,9 @@ namespace DevExpress.XtraNavBar
             Invalidate();
         }
 
-        private bool Pane { get { return PaintStyleKind == NavBarViewKind.NavigationPane; } }
-
         private static bool Large(NavBarGroup g)
         {
-            return g.GroupStyle == NavBarGroupStyle.LargeIconsText || g.GroupStyle == NavBarGroupStyle.LargeIconsList;
+            return g.GroupStyle == NavBarGroupStyle.LargeIconsText;
         }
 
         private void Layout(Graphics g, bool paint)
@@ -268,47 +249,36 @@ namespace DevExpress.XtraNavBar
             }
             List<NavBarGroup> visible = new List<NavBarGroup>();
             foreach (NavBarGroup grp in groups)
-                if (grp.Visible) visible.Add(grp);
+                visible.Add(grp);
 
             int bottom = Height;
-            if (Pane)
+            // one button per group at the bottom
+            for (int i = visible.Count - 1; i >= 0; i--)
             {
-                // one button per group at the bottom
-                for (int i = visible.Count - 1; i >= 0; i--)
-                {
-                    bottom -= GroupButtonHeight;
-                    Rectangle r = new Rectangle(0, bottom, Width, GroupButtonHeight);
-                    areas.Add(new KeyValuePair<Rectangle, object>(r, visible[i]));
-                    if (paint)
-                        DrawGroupHeader(g, r, visible[i], visible[i] == activeGroup, skin, skinText);
-                }
+                bottom -= GroupButtonHeight;
+                Rectangle r = new Rectangle(0, bottom, Width, GroupButtonHeight);
+                areas.Add(new KeyValuePair<Rectangle, object>(r, visible[i]));
+                if (paint)
+                    DrawGroupHeader(g, r, visible[i], visible[i] == activeGroup, skin, skinText);
             }
 
             int y = -scroll;
             foreach (NavBarGroup grp in visible)
             {
-                bool show = Pane ? grp == activeGroup : true;
-                if (!show)
+                if (grp != activeGroup)
                     continue;
                 // a navigation pane keeps the active group's caption at the top
-                Rectangle header = new Rectangle(0, Pane ? 0 : y, Width, HeaderHeight);
-                if (!Pane)
-                    areas.Add(new KeyValuePair<Rectangle, object>(header, grp));
-                else
-                    paneHeader = header;
+                Rectangle header = new Rectangle(0, 0, Width, HeaderHeight);
+                paneHeader = header;
                 if (paint)
                     DrawGroupHeader(g, header, grp, false, skin, skinText);
                 y += HeaderHeight + 4;
-                if (!Pane && !grp.Expanded)
-                    continue;
                 bool large = Large(grp);
                 foreach (NavBarItemLink link in grp.ItemLinks)
                 {
-                    if (!link.Item.Visible)
-                        continue;
                     int h = large ? 58 : 30;
                     Rectangle r = new Rectangle(4, y, Width - 8, h);
-                    if (r.Bottom > (Pane ? HeaderHeight : 0) && r.Y < bottom)
+                    if (r.Bottom > HeaderHeight && r.Y < bottom)
                     {
                         areas.Add(new KeyValuePair<Rectangle, object>(r, link));
                         if (paint)
@@ -317,10 +287,10 @@ namespace DevExpress.XtraNavBar
                     y += h + 2;
                 }
             }
-            if (paint && Pane)
+            if (paint)
             {
                 // keep the caption and the group buttons on top of links that scrolled under them
-                if (activeGroup != null && activeGroup.Visible)
+                if (activeGroup != null)
                     DrawGroupHeader(g, paneHeader, activeGroup, false, skin, skinText);
                 foreach (KeyValuePair<Rectangle, object> a in areas)
                     if (a.Value is NavBarGroup)
@@ -330,7 +300,7 @@ namespace DevExpress.XtraNavBar
             linkAreaBottom = bottom;
             if (scroll > 0 || y > bottom)
             {
-                Rectangle up = new Rectangle(Width - 20, Pane ? HeaderHeight + 2 : 2, 18, 16);
+                Rectangle up = new Rectangle(Width - 20, HeaderHeight + 2, 18, 16);
                 Rectangle down = new Rectangle(Width - 20, bottom - 18, 18, 16);
                 areas.Insert(0, new KeyValuePair<Rectangle, object>(up, ScrollUp));
                 areas.Insert(0, new KeyValuePair<Rectangle, object>(down, ScrollDown));
@@ -461,30 +431,23 @@ namespace DevExpress.XtraNavBar
             if (h == ScrollUp || h == ScrollDown)
                 ScrollBy(h == ScrollUp ? -60 : 60);
             else if (grp != null)
-            {
-                if (Pane)
-                    ActiveGroup = grp;
-                else
-                    grp.Expanded = !grp.Expanded;
-            }
+                ActiveGroup = grp;
             else if (link != null)
                 PerformLinkClick(link);
         }
 
         /// <summary>Clicks a link as the mouse would (nothing happens for a disabled one).</summary>
-        public void PerformLinkClick(NavBarItemLink link)
+        private void PerformLinkClick(NavBarItemLink link)
         {
             if (link == null || !link.Item.Enabled)
                 return;
             link.Item.RaiseLinkClicked(link);
-            if (LinkClicked != null)
-                LinkClicked(this, new NavBarLinkEventArgs(link));
         }
     }
 }
 
 namespace DevExpress.XtraNavBar.ViewInfo
 {
-    public partial class BaseViewInfoRegistrator { }
-    public partial class SkinNavigationPaneViewInfoRegistrator : BaseViewInfoRegistrator { }
+    public class BaseViewInfoRegistrator { }
+    public class SkinNavigationPaneViewInfoRegistrator : BaseViewInfoRegistrator { }
 }

@@ -10,27 +10,25 @@ using DevExpress.XtraEditors;
 
 namespace DevExpress.XtraBars.Ribbon
 {
-    public enum RibbonMdiMergeStyle { Default, Always, OnlyWhenMaximized, Never }
+    public enum RibbonMdiMergeStyle { Always }
 
     /// <summary>A form with a ribbon and a status bar.</summary>
-    public partial class RibbonForm : XtraForm
+    public class RibbonForm : XtraForm
     {
         public RibbonControl Ribbon { get; set; }
         public RibbonStatusBar StatusBar { get; set; }
     }
 
-    public partial class RibbonPage : Component
+    public class RibbonPage : Component
     {
         private string text;
         private bool visible = true;
         internal event EventHandler Changed;
 
-        public RibbonPage() { }
         public RibbonPage(string text) { this.text = text; }
 
-        public string Text { get { return text; } set { text = value; OnChanged(); } }
+        internal string Text { get { return text; } }
         public bool Visible { get { return visible; } set { visible = value; OnChanged(); } }
-        public string Name { get; set; }
 
         private void OnChanged()
         {
@@ -39,13 +37,12 @@ namespace DevExpress.XtraBars.Ribbon
         }
     }
 
-    public partial class RibbonPageCollection : CollectionBase
+    public class RibbonPageCollection : CollectionBase
     {
         internal event EventHandler Changed;
         public RibbonPage this[int index] { get { return (RibbonPage)List[index]; } }
         public RibbonPage Add(RibbonPage page) { List.Add(page); return page; }
-        public void Remove(RibbonPage page) { List.Remove(page); }
-        public bool Contains(RibbonPage page) { return List.Contains(page); }
+        internal bool Contains(RibbonPage page) { return List.Contains(page); }
         protected override void OnInsertComplete(int index, object value) { ((RibbonPage)value).Changed += OnPageChanged; OnPageChanged(this, EventArgs.Empty); }
         protected override void OnRemoveComplete(int index, object value) { ((RibbonPage)value).Changed -= OnPageChanged; OnPageChanged(this, EventArgs.Empty); }
         protected override void OnClearComplete() { OnPageChanged(this, EventArgs.Empty); }
@@ -53,16 +50,13 @@ namespace DevExpress.XtraBars.Ribbon
     }
 
     /// <summary>All items of a ribbon; adding one gives it the ribbon's manager.</summary>
-    public partial class RibbonBarItems : IEnumerable
+    public class RibbonBarItems
     {
         private readonly RibbonControl ribbon;
         private readonly List<BarItem> items = new List<BarItem>();
         internal RibbonBarItems(RibbonControl ribbon) { this.ribbon = ribbon; }
 
-        public int Count { get { return items.Count; } }
-        public BarItem this[int index] { get { return items[index]; } }
-
-        public void Add(BarItem item)
+        internal void Add(BarItem item)
         {
             items.Add(item);
             item.Manager = ribbon.Manager;
@@ -71,30 +65,19 @@ namespace DevExpress.XtraBars.Ribbon
         }
 
         public void AddRange(BarItem[] newItems) { foreach (BarItem i in newItems) Add(i); }
-
-        public void Remove(BarItem item)
-        {
-            if (items.Remove(item))
-            {
-                item.Changed -= ribbon.OnContentChanged;
-                ribbon.OnContentChanged(this, EventArgs.Empty);
-            }
-        }
-
-        public bool Contains(BarItem item) { return items.Contains(item); }
-        public IEnumerator GetEnumerator() { return items.ToArray().GetEnumerator(); }
+        internal BarItem[] ToArray() { return items.ToArray(); }
     }
 
-    public partial class RibbonQuickAccessToolbar
+    public class RibbonQuickAccessToolbar
     {
         public bool ShowCustomizeItem { get; set; }
     }
 
     public delegate void RibbonMergeEventHandler(object sender, RibbonMergeEventArgs e);
 
-    public partial class RibbonMergeEventArgs : EventArgs
+    public class RibbonMergeEventArgs : EventArgs
     {
-        public RibbonMergeEventArgs(RibbonControl mergedChild) { MergedChild = mergedChild; }
+        internal RibbonMergeEventArgs(RibbonControl mergedChild) { MergedChild = mergedChild; }
         public RibbonControl MergedChild { get; private set; }
     }
 
@@ -103,7 +86,7 @@ namespace DevExpress.XtraBars.Ribbon
     /// buttons of the ribbon's items (caption and glyph), in one group for the ribbon's own items and one for the items
     /// of a merged child ribbon. MergeRibbon/UnMergeRibbon show and remove a child's pages and items.
     /// </summary>
-    public partial class RibbonControl : Control, ISupportInitialize
+    public class RibbonControl : Control, ISupportInitialize
     {
         private const int TopRowHeight = 28, AppButtonWidth = 56, GroupCaptionHeight = 16;
 
@@ -119,7 +102,7 @@ namespace DevExpress.XtraBars.Ribbon
         private HitArea hot;
         private bool pressedAppButton;
 
-        private sealed partial class HitArea
+        private sealed class HitArea
         {
             public Rectangle Bounds;
             public BarItem Item;
@@ -133,7 +116,6 @@ namespace DevExpress.XtraBars.Ribbon
         public event RibbonMergeEventHandler Merge;
         public event RibbonMergeEventHandler UnMerge;
         public event EventHandler ApplicationButtonClick;
-        public event EventHandler SelectedPageChanged;
 
         public RibbonControl()
         {
@@ -165,7 +147,6 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonMdiMergeStyle MdiMergeStyle { get; set; }
         public bool ShowToolbarCustomizeItem { get; set; }
         public RibbonStatusBar StatusBar { get; set; }
-        public RibbonControl MergedRibbon { get { return mergedChild; } }
 
         private Bitmap applicationIcon;
         public Bitmap ApplicationIcon { get { return applicationIcon; } set { applicationIcon = value; Invalidate(); } }
@@ -179,8 +160,6 @@ namespace DevExpress.XtraBars.Ribbon
                     return;
                 selectedPage = value;
                 Invalidate();
-                if (SelectedPageChanged != null)
-                    SelectedPageChanged(this, EventArgs.Empty);
             }
         }
 
@@ -246,9 +225,9 @@ namespace DevExpress.XtraBars.Ribbon
         private List<BarItem> PageItems(RibbonControl r)
         {
             List<BarItem> list = new List<BarItem>();
-            foreach (BarItem i in r.items)
+            foreach (BarItem i in r.items.ToArray())
             {
-                if (!(i is BarButtonItem) || i.Visibility == BarItemVisibility.Never)
+                if (!(i is BarButtonItem))
                     continue;
                 bool header = false;
                 foreach (BarItemLink l in r.pageHeaderItemLinks)
@@ -322,8 +301,6 @@ namespace DevExpress.XtraBars.Ribbon
             for (int i = headerLinks.Count - 1; i >= 0; i--)
             {
                 BarItem item = headerLinks[i].Item;
-                if (item.Visibility == BarItemVisibility.Never)
-                    continue;
                 Image img = item.Glyph ?? item.LargeGlyph;
                 int w = TextRenderer.MeasureText(item.Caption, Font).Width + 10 + (img != null ? 20 : 0);
                 hx -= w;
@@ -375,22 +352,20 @@ namespace DevExpress.XtraBars.Ribbon
         private void DrawItem(Graphics g, HitArea a, bool large)
         {
             BarItem item = a.Item;
-            if (hot == a && item.Enabled)
+            if (hot == a)
             {
                 using (Brush b = new SolidBrush(Color.FromArgb(255, 231, 162)))
                     g.FillRectangle(b, a.Bounds);
                 g.DrawRectangle(Pens.Goldenrod, a.Bounds.X, a.Bounds.Y, a.Bounds.Width - 1, a.Bounds.Height - 1);
             }
-            Color text = item.Enabled ? Color.Black : Color.Gray;
+            Color text = Color.Black;
             Image img = large ? (item.LargeGlyph ?? item.Glyph) : (item.Glyph ?? item.LargeGlyph);
-            if (!item.Enabled && large && item.LargeGlyphDisabled != null)
-                img = item.LargeGlyphDisabled;
             if (large)
             {
                 if (img != null)
                 {
                     Rectangle ir = new Rectangle(a.Bounds.X + (a.Bounds.Width - 32) / 2, a.Bounds.Y + 4, 32, 32);
-                    if (item.Enabled) g.DrawImage(img, ir); else ControlPaint.DrawImageDisabled(g, new Bitmap(img, 32, 32), ir.X, ir.Y, Color.Transparent);
+                    g.DrawImage(img, ir);
                 }
                 TextRenderer.DrawText(g, item.Caption, Font, new Rectangle(a.Bounds.X, a.Bounds.Y + 38, a.Bounds.Width, a.Bounds.Height - 38), text,
                     TextFormatFlags.HorizontalCenter | TextFormatFlags.WordBreak);
@@ -428,7 +403,7 @@ namespace DevExpress.XtraBars.Ribbon
             if (a == hot)
                 return;
             hot = a;
-            string tip = a != null && a.Item != null ? (a.Item.Hint ?? (a.Large ? null : a.Item.Caption)) : null;
+            string tip = a != null && a.Item != null && !a.Large ? a.Item.Caption : null;
             toolTip.Hide(this);
             if (!string.IsNullOrEmpty(tip))
                 toolTip.Show(tip, this, e.X + 12, e.Y + 20, 5000);
@@ -455,12 +430,12 @@ namespace DevExpress.XtraBars.Ribbon
                 ShowApplicationMenu();
             else if (a.Page != null)
                 SelectedPage = a.Page;
-            else if (a.Item != null && a.Item.Enabled)
-                a.Item.PerformClick(new BarItemLink(a.Item));
+            else if (a.Item != null)
+                a.Item.PerformClick();
         }
 
         /// <summary>Raises ApplicationButtonClick and opens the application menu under the application button.</summary>
-        public void ShowApplicationMenu()
+        private void ShowApplicationMenu()
         {
             if (ApplicationButtonClick != null)
                 ApplicationButtonClick(this, EventArgs.Empty);
@@ -477,7 +452,7 @@ namespace DevExpress.XtraBars.Ribbon
     }
 
     /// <summary>The status bar: shows its item links (static texts, buttons) and those of a merged child status bar.</summary>
-    public partial class RibbonStatusBar : StatusStrip
+    public class RibbonStatusBar : StatusStrip
     {
         private readonly BarItemLinkCollection itemLinks = new BarItemLinkCollection();
         private RibbonStatusBar mergedChild;
@@ -497,7 +472,6 @@ namespace DevExpress.XtraBars.Ribbon
 
         public RibbonControl Ribbon { get; set; }
         public BarItemLinkCollection ItemLinks { get { return itemLinks; } }
-        public RibbonStatusBar MergedStatusBar { get { return mergedChild; } }
 
         public void MergeStatusBar(RibbonStatusBar child)
         {
@@ -541,8 +515,6 @@ namespace DevExpress.XtraBars.Ribbon
                 foreach (BarItemLink l in c)
                 {
                     BarStaticItem s = l.Item as BarStaticItem;
-                    if (l.Item.Visibility == BarItemVisibility.Never)
-                        continue;
                     (s != null && s.TextAlignment == StringAlignment.Far ? far : near).Add(l);
                 }
             SuspendLayout();
@@ -564,47 +536,23 @@ namespace DevExpress.XtraBars.Ribbon
             if (item is BarButtonItem)
             {
                 ti = new ToolStripButton(item.Caption, item.Glyph);
-                ti.Click += delegate { item.PerformClick(link); };
+                ti.Click += delegate { item.PerformClick(); };
             }
             else
                 ti = new ToolStripStatusLabel(item.Caption, item.Glyph);
-            ti.Enabled = item.Enabled;
-            ti.ToolTipText = item.Hint;
             return ti;
         }
     }
 
     /// <summary>The menu of the application button: its item links, then the bottom pane (and a right pane).</summary>
-    public partial class ApplicationMenu : Component, ISupportInitialize
+    public class ApplicationMenu : Component, ISupportInitialize
     {
         private readonly BarItemLinkCollection itemLinks = new BarItemLinkCollection();
         private Form dropDown;
-        private OutsideClickCloser closer;
 
-        /// <summary>Closes the popup when a mouse button goes down outside it.</summary>
-        private sealed partial class OutsideClickCloser : IMessageFilter
-        {
-            private readonly Form popup;
-            private readonly MethodInvoker close;
-            public OutsideClickCloser(Form popup, MethodInvoker close) { this.popup = popup; this.close = close; }
-
-            public bool PreFilterMessage(ref Message m)
-            {
-                // WM_LBUTTONDOWN, WM_RBUTTONDOWN, WM_MBUTTONDOWN, WM_NCLBUTTONDOWN
-                if (m.Msg != 0x201 && m.Msg != 0x204 && m.Msg != 0x207 && m.Msg != 0xA1)
-                    return false;
-                Control c = Control.FromHandle(m.HWnd);
-                if (c == null || c.FindForm() != popup)
-                    close();
-                return false;
-            }
-        }
-
-        public ApplicationMenu() { }
         public ApplicationMenu(IContainer container) { if (container != null) container.Add(this); }
 
         public event EventHandler CloseUp;
-        public event EventHandler Popup;
 
         public BarItemLinkCollection ItemLinks { get { return itemLinks; } }
         public PopupControlContainer BottomPaneControlContainer { get; set; }
@@ -621,7 +569,7 @@ namespace DevExpress.XtraBars.Ribbon
             return itemLinks.Insert(index < 0 ? itemLinks.Count : index, item);
         }
 
-        public void ShowPopup(Point screenLocation)
+        internal void ShowPopup(Point screenLocation)
         {
             HidePopup();
             Form popup = new Form();
@@ -637,8 +585,6 @@ namespace DevExpress.XtraBars.Ribbon
             foreach (BarItemLink link in itemLinks)
             {
                 BarItem item = link.Item;
-                if (item.Visibility == BarItemVisibility.Never)
-                    continue;
                 Button b = new Button();
                 b.FlatStyle = FlatStyle.Flat;
                 b.FlatAppearance.BorderSize = 0;
@@ -647,13 +593,11 @@ namespace DevExpress.XtraBars.Ribbon
                 b.ImageAlign = ContentAlignment.MiddleLeft;
                 b.TextAlign = ContentAlignment.MiddleLeft;
                 b.TextImageRelation = TextImageRelation.ImageBeforeText;
-                b.Enabled = item.Enabled;
                 b.Bounds = new Rectangle(2, y, width - 4, 40);
-                BarItemLink clicked = link;
                 b.Click += delegate
                 {
                     HidePopup();
-                    clicked.Item.PerformClick(clicked);
+                    item.PerformClick();
                 };
                 popup.Controls.Add(b);
                 y += 42;
@@ -673,12 +617,8 @@ namespace DevExpress.XtraBars.Ribbon
             popup.Bounds = bounds;
             popup.Paint += delegate(object sender, PaintEventArgs e) { e.Graphics.DrawRectangle(SystemPens.ControlDark, 0, 0, popup.Width - 1, popup.Height - 1); };
             popup.Deactivate += delegate { if (dropDown == popup) HidePopup(); };
-            closer = new OutsideClickCloser(popup, HidePopup);
-            Application.AddMessageFilter(closer);
             popup.KeyDown += delegate(object sender, KeyEventArgs e) { if (e.KeyCode == Keys.Escape) HidePopup(); };
             dropDown = popup;
-            if (Popup != null)
-                Popup(this, EventArgs.Empty);
             Form owner = Ribbon != null ? Ribbon.FindForm() : null;
             if (owner != null)
                 popup.Show(owner);
@@ -694,7 +634,6 @@ namespace DevExpress.XtraBars.Ribbon
             if (popup == null)
                 return;
             dropDown = null;
-            Application.RemoveMessageFilter(closer);
             // keep the panes: take them out before the popup is disposed
             foreach (PopupControlContainer pane in new[] { RightPaneControlContainer, BottomPaneControlContainer })
                 if (pane != null && pane.Parent == popup)
@@ -712,5 +651,5 @@ namespace DevExpress.XtraBars.Ribbon
 
 namespace DevExpress.XtraBars.Ribbon.Handler
 {
-    internal static partial class NamespaceAnchor { }
+    internal static class NamespaceAnchor { }
 }

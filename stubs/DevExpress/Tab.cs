@@ -8,20 +8,18 @@ namespace DevExpress.XtraTab
 {
     public delegate void TabPageChangedEventHandler(object sender, TabPageChangedEventArgs e);
 
-    public partial class TabPageChangedEventArgs : EventArgs
+    public class TabPageChangedEventArgs : EventArgs
     {
-        public TabPageChangedEventArgs(XtraTabPage prevPage, XtraTabPage page) { PrevPage = prevPage; Page = page; }
-        public XtraTabPage PrevPage { get; private set; }
-        public XtraTabPage Page { get; private set; }
+        internal TabPageChangedEventArgs() { }
     }
 
-    public partial class XtraTabPage : TabPage
+    public class XtraTabPage : TabPage
     {
         public XtraTabPage() { UseVisualStyleBackColor = true; }
     }
 
-    /// <summary>A tab control: SelectedTabPage switches pages and SelectedPageChanged reports the old and new page.</summary>
-    public partial class XtraTabControl : TabControl, ISupportInitialize
+    /// <summary>A tab control: SelectedTabPage switches pages and SelectedPageChanged reports a change of page.</summary>
+    public class XtraTabControl : TabControl, ISupportInitialize
     {
         private XtraTabPage lastPage;
 
@@ -44,10 +42,9 @@ namespace DevExpress.XtraTab
             XtraTabPage page = SelectedTabPage;
             if (page == lastPage)
                 return;
-            XtraTabPage prev = lastPage;
             lastPage = page;
             if (SelectedPageChanged != null)
-                SelectedPageChanged(this, new TabPageChangedEventArgs(prev, page));
+                SelectedPageChanged(this, new TabPageChangedEventArgs());
         }
 
         protected override void OnControlAdded(ControlEventArgs e)
@@ -73,7 +70,7 @@ namespace DevExpress.XtraGrid
     using DevExpress.XtraGrid.Views.Grid;
 
     /// <summary>A grid showing its DataSource (e.g. a DataTable) through its main view's options.</summary>
-    public partial class GridControl : DataGridView
+    public class GridControl : DataGridView
     {
         private readonly List<BaseView> viewCollection = new List<BaseView>();
         private BaseView mainView;
@@ -100,7 +97,7 @@ namespace DevExpress.XtraGrid
 
 namespace DevExpress.XtraGrid.Views.Base
 {
-    public partial class BaseView : Component, ISupportInitialize
+    public class BaseView : Component, ISupportInitialize
     {
         private GridControl gridControl;
         public string Name { get; set; }
@@ -115,7 +112,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 {
     using DevExpress.XtraGrid.Views.Base;
 
-    public partial class GridOptionsBehavior
+    public class GridOptionsBehavior
     {
         private readonly GridView view;
         private bool editable = true;
@@ -123,13 +120,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool Editable { get { return editable; } set { editable = value; view.ApplyOptions(); } }
     }
 
-    public partial class GridOptionsView
+    public class GridOptionsView
     {
         public bool ShowGroupPanel { get; set; }
     }
 
     /// <summary>The table view of a grid: Editable false makes the grid read-only.</summary>
-    public partial class GridView : BaseView
+    public class GridView : BaseView
     {
         private readonly GridOptionsBehavior optionsBehavior;
         private readonly GridOptionsView optionsView = new GridOptionsView();

@@ -8,17 +8,15 @@ using System.Windows.Forms;
 namespace DevExpress.Utils
 {
     public enum WordWrap { Default, Wrap, NoWrap }
-    public enum HorzAlignment { Default, Near, Center, Far }
-    public enum VertAlignment { Default, Top, Center, Bottom }
 
     /// <summary>Colours and font of a control part; a set value is applied to the owner at once.</summary>
-    public partial class AppearanceObject
+    public class AppearanceObject
     {
-        private Color backColor = Color.Empty, backColor2 = Color.Empty, foreColor = Color.Empty;
+        private Color backColor = Color.Empty, backColor2 = Color.Empty;
         private Font font;
-        public event EventHandler Changed;
+        internal event EventHandler Changed;
 
-        public AppearanceObject()
+        internal AppearanceObject()
         {
             Options = new AppearanceOptions(this);
             TextOptions = new TextOptions(this);
@@ -26,7 +24,6 @@ namespace DevExpress.Utils
 
         public Color BackColor { get { return backColor; } set { backColor = value; Options.useBackColor = true; OnChanged(); } }
         public Color BackColor2 { get { return backColor2; } set { backColor2 = value; OnChanged(); } }
-        public Color ForeColor { get { return foreColor; } set { foreColor = value; Options.useForeColor = true; OnChanged(); } }
         public Font Font { get { return font; } set { font = value; Options.useFont = true; OnChanged(); } }
         public AppearanceOptions Options { get; private set; }
         public TextOptions TextOptions { get; private set; }
@@ -45,8 +42,6 @@ namespace DevExpress.Utils
                 try { c.BackColor = backColor; }
                 catch (ArgumentException) { }
             }
-            if (Options.UseForeColor && !foreColor.IsEmpty)
-                c.ForeColor = foreColor;
             if (Options.UseFont && font != null)
                 c.Font = font;
         }
@@ -58,32 +53,26 @@ namespace DevExpress.Utils
         }
     }
 
-    public partial class AppearanceOptions
+    public class AppearanceOptions
     {
         private readonly AppearanceObject owner;
-        internal bool useBackColor, useFont, useForeColor, useTextOptions, useImage;
+        internal bool useBackColor, useFont, useTextOptions;
         internal AppearanceOptions(AppearanceObject owner) { this.owner = owner; }
         public bool UseBackColor { get { return useBackColor; } set { useBackColor = value; owner.OnChanged(); } }
         public bool UseFont { get { return useFont; } set { useFont = value; owner.OnChanged(); } }
-        public bool UseForeColor { get { return useForeColor; } set { useForeColor = value; owner.OnChanged(); } }
         public bool UseTextOptions { get { return useTextOptions; } set { useTextOptions = value; owner.OnChanged(); } }
-        public bool UseImage { get { return useImage; } set { useImage = value; owner.OnChanged(); } }
     }
 
-    public partial class TextOptions
+    public class TextOptions
     {
         private readonly AppearanceObject owner;
         private WordWrap wordWrap;
-        private HorzAlignment hAlignment;
-        private VertAlignment vAlignment;
         internal TextOptions(AppearanceObject owner) { this.owner = owner; }
         public WordWrap WordWrap { get { return wordWrap; } set { wordWrap = value; owner.OnChanged(); } }
-        public HorzAlignment HAlignment { get { return hAlignment; } set { hAlignment = value; owner.OnChanged(); } }
-        public VertAlignment VAlignment { get { return vAlignment; } set { vAlignment = value; owner.OnChanged(); } }
     }
 
     /// <summary>A list of images.</summary>
-    public partial class ImageCollection
+    public class ImageCollection
     {
         private readonly List<Image> images = new List<Image>();
         public List<Image> Images { get { return images; } }
@@ -93,13 +82,13 @@ namespace DevExpress.Utils
 namespace DevExpress.LookAndFeel
 {
     /// <summary>Look-and-feel settings: the skin name is kept and gives the colours of the skin.</summary>
-    public partial class UserLookAndFeel
+    public class UserLookAndFeel
     {
         private static readonly UserLookAndFeel defaultLookAndFeel = new UserLookAndFeel();
         private string skinName = "Blue";
 
         public static UserLookAndFeel Default { get { return defaultLookAndFeel; } }
-        public event EventHandler StyleChanged;
+        internal event EventHandler StyleChanged;
 
         public string SkinName
         {
@@ -125,11 +114,10 @@ namespace DevExpress.LookAndFeel
                 {
                     case "black": return Color.FromArgb(83, 83, 83);
                     case "caramel": return Color.FromArgb(232, 213, 180);
-                    case "moneytwins": return Color.FromArgb(190, 215, 240);
-                    case "lilian":
-                    case "lillian": return Color.FromArgb(220, 215, 235);
+                    case "money twins": return Color.FromArgb(190, 215, 240);
+                    case "lilian": return Color.FromArgb(220, 215, 235);
                     case "imaginary": return Color.FromArgb(205, 225, 235);
-                    case "asphaltworld": return Color.FromArgb(170, 175, 185);
+                    case "the asphalt world": return Color.FromArgb(170, 175, 185);
                     default: return Color.FromArgb(191, 219, 255);
                 }
             }
@@ -146,7 +134,7 @@ namespace DevExpress.Skins
     using DevExpress.Utils;
 
     /// <summary>Element names of the common skin and access to a skin.</summary>
-    public static partial class CommonSkins
+    public static class CommonSkins
     {
         public const string SkinButton = "Button";
         public const string SkinHighlightedItem = "HighlightedItem";
@@ -158,7 +146,7 @@ namespace DevExpress.Skins
     }
 
     /// <summary>A skin: its elements are looked up by name.</summary>
-    public partial class Skin
+    public class Skin
     {
         private readonly Color color;
         internal Skin(Color color) { this.color = color; }
@@ -166,7 +154,7 @@ namespace DevExpress.Skins
         public SkinElement this[string name] { get { return new SkinElement(name, color); } }
     }
 
-    public partial class SkinElement
+    public class SkinElement
     {
         internal SkinElement(string name, Color color) { Image = new SkinImage(name, color); }
         public SkinImage Image { get; private set; }
@@ -174,7 +162,7 @@ namespace DevExpress.Skins
 
     /// <summary>The images of a skin element, drawn as gradients of the skin colour: for a button the normal face;
     /// for a highlighted item the hot and the pressed state.</summary>
-    public partial class SkinImage
+    public class SkinImage
     {
         private readonly string name;
         private readonly Color color;

@@ -91,8 +91,8 @@ namespace Workbench.Tests.Shell
                 RibbonControl ribbon = Field<RibbonControl>(form, "ribbon");
                 ApplicationMenu menu = Field<ApplicationMenu>(form, "applicationMenu1");
                 BarButtonItem childItem = new BarButtonItem();
-                ApplicationMenu childMenu = new ApplicationMenu();
-                applet.AppletRibbon.Items.Add(childItem);
+                ApplicationMenu childMenu = new ApplicationMenu(null);
+                applet.AppletRibbon.Items.AddRange(new BarItem[] { childItem });
                 childMenu.ItemLinks.Add(childItem);
                 applet.AppletRibbon.ApplicationButtonDropDownControl = childMenu;
 

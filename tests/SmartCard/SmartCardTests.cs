@@ -158,7 +158,7 @@ namespace Workbench.Tests.SmartCard
                 pcsc.Checked = false;
                 string[] ports = SerialPort.GetPortNames();
                 Assert.Equal(ports.Length == 0, pcsc.Checked);
-                Assert.Equal(ports, F<ComboBoxEdit>(applet, "cmbComPorts").Properties.Items.Cast<string>());
+                Assert.Equal(ports, F<ComboBoxEdit>(applet, "cmbComPorts").Items.Cast<string>());
             }
         }
 

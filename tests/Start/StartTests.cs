@@ -53,7 +53,7 @@ namespace Workbench.Tests.Start
                     return;
                 steps.Stop();
                 foreach (NavBarGroup g in ((NavBarControl)typeof(SuiteRibbonForm).GetProperty("NavBar", Any).GetValue(shell)).Groups)
-                    Console.WriteLine(g.Caption + ": " + string.Join(", ", g.ItemLinks.Cast<NavBarItemLink>().Select(l => l.Caption)));
+                    Console.WriteLine(typeof(NavBarGroup).GetProperty("Caption", Any).GetValue(g) + ": " + string.Join(", ", g.ItemLinks.Cast<NavBarItemLink>().Select(l => l.Caption)));
                 foreach (string name in new[] { "Mifare", "Password_Control" })
                 {
                     shell.SelectApplet(shell.FindApplet(a => a.AssemblyName == name));
