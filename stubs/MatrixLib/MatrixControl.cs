@@ -45,15 +45,13 @@ namespace MatrixLib
         public ScrollDirection Direction { get; set; }
         public MatrixSize TextSize { get; set; }
 
-        public string DisplayText { get { return text; } }
-
         public void SetText(string value) { text = value ?? string.Empty; dots = null; Invalidate(); }
         public void SetMatrixSize(MatrixSize size) { TextSize = size; Invalidate(); }
         public void SetNumberOfLines(int value) { lines = Math.Max(1, value); dots = null; Invalidate(); }
         public void SetXCharsPerLine(int value) { charsPerLine = Math.Max(1, value); dots = null; Invalidate(); }
 
         // The lit dots of the whole matrix: charsPerLine*6 by lines*8.
-        public bool[,] Dots
+        bool[,] Dots
         {
             get
             {

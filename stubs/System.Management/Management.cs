@@ -61,8 +61,6 @@ namespace System.Management
 
         public PropertyDataCollection Properties { get; private set; }
 
-        public object this[string propertyName] { get { return Properties[propertyName].Value; } }
-
         public void Dispose() { }
     }
 

@@ -16,7 +16,7 @@ namespace System.ServiceProcess
     {
         public ServiceController(string name) { ServiceName = name; }
 
-        public string ServiceName { get; private set; }
+        private string ServiceName { get; set; }
 
         public ServiceControllerStatus Status
         {

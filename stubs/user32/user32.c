@@ -1,8 +1,8 @@
 /* Stand-in (see README): the few Windows user32 calls the Workbench P/Invokes, for Mono on Linux.
  * RegisterWindowMessage hands out one id per string (0xC000 upwards, names compared without case,
  * as Windows does) for the life of the process. PostMessage/SendMessage reach no window here:
- * Mono's Windows Forms has no Win32 window handles, so they deliver nothing (PostMessage reports
- * success, SendMessage returns 0, what an unhandled message returns). */
+ * Mono's Windows Forms has no Win32 window handles, so they deliver nothing (PostMessage returns 0,
+ * as a failed post does; SendMessage returns 0, what an unhandled message returns). */
 #include <pthread.h>
 #include <stdlib.h>
 #include <string.h>
@@ -32,7 +32,7 @@ unsigned RegisterWindowMessage(const char *name)
 
 int PostMessage(void *hwnd, unsigned msg, void *wparam, void *lparam)
 {
-	return 1;
+	return 0;
 }
 
 long SendMessage(void *hwnd, int msg, void *wparam, void *lparam)
