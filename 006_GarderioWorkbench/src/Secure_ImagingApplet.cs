@@ -831,7 +831,7 @@ namespace Garderio.Workbench
             }
             else if (!xtraTabControl1.TabPages.Contains(xtraTabPageSecurityImagingBack))
             {
-                xtraTabControl1.TabPages.Add(xtraTabPageSecurityImagingBack);
+                xtraTabControl1.TabPages.Insert(1, xtraTabPageSecurityImagingBack);
             }
 
             string strFileXMLImageFront = String.Format(@"{0}Data\{1}_ImageFront.xml", AppDomain.CurrentDomain.BaseDirectory, m_strPrinterName.Replace("/", "_"));

@@ -146,7 +146,7 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A number box (NumericUpDown) limited by Properties.MinValue/MaxValue.</summary>
-    public partial class SpinEdit : NumericUpDown
+    public class SpinEdit : NumericUpDown
     {
         private readonly RepositoryItemSpinEdit properties = new RepositoryItemSpinEdit();
 
@@ -156,8 +156,6 @@ namespace DevExpress.XtraEditors
 
         /// <summary>The number, with text typed but not yet validated taken in first.</summary>
         public new decimal Value { get { ValidateEditText(); return base.Value; } set { base.Value = value; } }
-
-        public object EditValue { get { return Value; } set { Value = Convert.ToDecimal(value, CultureInfo.InvariantCulture); } }
 
         internal void ApplyProperties()
         {

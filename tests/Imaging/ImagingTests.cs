@@ -176,14 +176,14 @@ namespace Workbench.Tests.Imaging
                 Call(again, "LoadConfiguration");
                 Assert.True(F<CheckEdit>(again, "chkEnableSecureImagingFront").Checked);
                 Assert.Equal(4, Shapes(F<CardImageControl>(again, "cardImageControlFront")).Count);
-                // A front-only printer has no Back tab; a front-and-back one, chosen next, shows it again.
+                // A front-only printer has no Back tab; a front-and-back one, chosen next, shows it again after Front.
                 TabPage backTab = F<TabPage>(again, "xtraTabPageSecurityImagingBack");
                 foreach (string printer in new[] { "Garderio-CX310", LX })
                 {
                     again.GetType().GetField("m_strPrinterName", Any).SetValue(again, printer);
                     Call(again, "LoadConfiguration");
                 }
-                Assert.Contains(backTab, F<TabControl>(again, "xtraTabControl1").TabPages.Cast<TabPage>());
+                Assert.Equal(1, F<TabControl>(again, "xtraTabControl1").TabPages.IndexOf(backTab));
             }
         }
 
