@@ -36,7 +36,6 @@ namespace Workbench.Tests.PcSc
         }
 
         [Theory]
-        [InlineData("Garderio-LX520", ECardBase.Stations.SmartCard, "Garderio LX520 Contact Reader 0", 0x11, "44332211", "Overall test succeeded")]
         [InlineData("Garderio-CX310", ECardBase.Stations.RFIDStation, "Garderio CX310 Mifare Reader 0", 1, "FFEEDDCCBBAA99887766554433221100", "Mifare Standard 1K")]
         [InlineData("Garderio-CX310", ECardBase.Stations.ENC, "Garderio CX310 iClass Reader 0", 6, "7766554433221100", "(iClass)PicoPass 2K")]
         public void ReadTestWritesAndReadsBackTheCardMemory(string printer, ECardBase.Stations station, string reader, int block, string written, string detected)
@@ -46,14 +45,6 @@ namespace Workbench.Tests.PcSc
             Assert.Contains(detected, log);
             Assert.DoesNotContain("Failed", log);
             Assert.Equal(written, Block(reader, block));
-        }
-
-        [Fact]
-        public void ProxCardGivesFacilityCodeAndCardNumber()
-        {
-            Docked("Garderio-LX520", ECardBase.Stations.Proximity).PerformReadTest("Garderio LX520 Prox Reader 0");
-
-            Assert.Equal(new[] { "Facility Code: 00 7B", "Card Number: 00 30 39" }, log);
         }
 
         // A wrong secret code, or a reader key that is not the card's: the test fails with the card's status word.

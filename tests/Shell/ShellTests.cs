@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Management;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -105,6 +108,56 @@ namespace Workbench.Tests.Shell
                 Assert.Equal(2, menu.ItemLinks.Count);
                 Assert.Same(Field<BarButtonItem>(form, "barButtonItemSelectPrinter"), menu.ItemLinks[1].Item);
             }
+        }
+
+        // Upgrade Firmware as the shell's menu opens it: the printer's version is shown; a file that does not exist
+        // gives its message and leaves the dialog open; a firmware file is sent as the print job "Firmware Update", and
+        // the dialog closes once the printer has taken the job, after which the printer reports the file's version.
+        [Fact]
+        public void UpgradeFirmwareSendsTheFileAndThePrinterTakesItsVersion()
+        {
+            const string CX = "Garderio-CX310";
+            string file = Path.GetTempFileName(), missing = file + "-gone";
+            File.WriteAllText(file, "version=3.2.0");
+            List<string> seen = new List<string>();
+            DateTime giveUp = DateTime.Now.AddSeconds(60);
+            using (new FreshPrinters())
+            using (WorkbenchRibbonForm form = new WorkbenchRibbonForm())
+            using (System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                form.Globals["PrinterName"] = CX;
+                user.Tick += delegate
+                {
+                    List<Form> open = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
+                    Form box = open.FirstOrDefault(f => f.GetType().GetField("msgbox_text", Any) != null);
+                    UpgradeFirmware dialog = open.OfType<UpgradeFirmware>().FirstOrDefault();
+                    TextEdit path = dialog == null ? null : Field<TextEdit>(dialog, "txtFirmwareFile");
+                    string next = seen.Count == 0 ? missing : seen.Count == 2 ? file : null;
+                    if (box != null && box.DialogResult == DialogResult.None)
+                    {
+                        seen.Add(Field<string>(box, "msgbox_text"));
+                        box.DialogResult = DialogResult.OK;
+                    }
+                    else if (open.Any(f => f is DXBusyForm) && seen.Count == 2)
+                        using (ManagementObjectSearcher jobs = new ManagementObjectSearcher("SELECT * FROM Win32_PrintJob WHERE Document = 'Firmware Update'"))
+                            seen.Add("jobs: " + jobs.Get().Count);
+                    else if (box == null && dialog != null && next != null && path.Text != next)
+                    {
+                        if (seen.Count == 0) seen.Add(Field<LabelControl>(dialog, "lbFirmwareVersion").Text);
+                        path.Text = next;
+                        dialog.BeginInvoke((Action)(() => Field<SimpleButton>(dialog, "btnOK").PerformClick()));
+                    }
+                    else if (dialog != null && DateTime.Now > giveUp)
+                        dialog.DialogResult = DialogResult.Cancel;
+                };
+                user.Start();
+                Field<BarButtonItem>(form, "barButtonItemUpgradeFirmware").PerformClick();
+
+                Assert.Equal(new[] { "3.1.4", "Unable to find requested applet.", "jobs: 1" }, seen);
+                using (UpgradeFirmware again = new UpgradeFirmware(CX))
+                    Assert.Equal("3.2.0", Field<LabelControl>(again, "lbFirmwareVersion").Text);
+            }
+            File.Delete(file);
         }
 
         [Fact]
