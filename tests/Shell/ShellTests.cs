@@ -151,7 +151,7 @@ namespace Workbench.Tests.Shell
                         dialog.DialogResult = DialogResult.Cancel;
                 };
                 user.Start();
-                Field<BarButtonItem>(form, "barButtonItemUpgradeFirmware").PerformClick();
+                typeof(WorkbenchRibbonForm).GetMethod("barButtonItemUpgradeFirmware_ItemClick", Any).Invoke(form, new object[] { null, null });
 
                 Assert.Equal(new[] { "3.1.4", "Unable to find requested applet.", "jobs: 1" }, seen);
                 using (UpgradeFirmware again = new UpgradeFirmware(CX))
