@@ -69,25 +69,6 @@ namespace Workbench.Tests.Imaging
             c.DrawObject = DrawObject.SecureId; Drag(c, 100, 100, 200, 130);
         }
 
-        // Runs the action while a timer answers each message box it shows; returns their texts.
-        static List<string> Boxes(Action action, DialogResult answer)
-        {
-            List<string> shown = new List<string>();
-            using (Timer timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += delegate
-                {
-                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().GetField("msgbox_text", Any) != null && f.DialogResult == DialogResult.None);
-                    if (box == null) return;
-                    shown.Add(F<string>(box, "msgbox_text"));
-                    box.BeginInvoke((Action)(() => box.DialogResult = answer));
-                };
-                timer.Start();
-                action();
-            }
-            return shown;
-        }
-
         [Fact]
         public void ShapesAreDrawnMovedAndResizedWithTheMouse()
         {
@@ -224,14 +205,14 @@ namespace Workbench.Tests.Imaging
                 TextEdit input = F<TextEdit>(si, "txtSecureID");
                 Action decrypt = () => Call(si, "btnDecryptSecureID_Click", null, EventArgs.Empty);
                 input.Text = BitConverter.ToString(System.Text.Encoding.ASCII.GetBytes("LX520B000877;20261213101500")).Replace("-", "");
-                Assert.Empty(Boxes(decrypt, DialogResult.OK));
+                Assert.Empty(MessageBoxes.Answering(decrypt));
                 Assert.Equal("LX520B000877", F<TextEdit>(si, "txtPrinterSN").Text);
                 Assert.Equal(new DateTime(2026, 12, 13).ToShortDateString(), F<TextEdit>(si, "txtDate").Text);
                 Assert.Equal("10:15:00", F<TextEdit>(si, "txtTime").Text);
                 input.Text = "ZZ";
-                Assert.Equal(new[] { "The Secure ID entered is not valid." }, Boxes(decrypt, DialogResult.OK));
+                Assert.Equal(new[] { "The Secure ID entered is not valid." }, MessageBoxes.Answering(decrypt).Select(b => b.Text));
                 input.Text = "";
-                Assert.Equal(new[] { "Please enter a Secure ID." }, Boxes(decrypt, DialogResult.OK));
+                Assert.Equal(new[] { "Please enter a Secure ID." }, MessageBoxes.Answering(decrypt).Select(b => b.Text));
             }
         }
 
@@ -243,9 +224,9 @@ namespace Workbench.Tests.Imaging
                 {
                     applet.Show();
                     applet.GetType().GetField("dirty", Any).SetValue(applet, true);
-                    Assert.Single(Boxes(applet.Close, DialogResult.Cancel));
+                    Assert.Single(MessageBoxes.Answering(applet.Close, DialogResult.Cancel));
                     Assert.True(applet.Visible);
-                    Assert.Single(Boxes(applet.Close, DialogResult.No));
+                    Assert.Single(MessageBoxes.Answering(applet.Close, DialogResult.No));
                     Assert.False(applet.Visible);
                 }
         }

@@ -62,26 +62,6 @@ namespace Workbench.Tests.Info
             Assert.True(done());
         }
 
-        // Runs the action while a timer closes the message boxes it shows; returns the caption of the last one.
-        static string Closing(Action action)
-        {
-            string caption = null;
-            using (Timer close = new Timer { Interval = 200 })
-            {
-                close.Tick += delegate
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                    {
-                        caption = f.Text;
-                        f.Close();
-                    }
-                };
-                close.Start();
-                action();
-            }
-            return caption;
-        }
-
         [Fact]
         public void RunTestsListsThePrintersTestsAndRunsTheSelectedOne()
         {
@@ -97,7 +77,7 @@ namespace Workbench.Tests.Info
                 Assert.Equal("1B73744C616D696E61746F720D", (string)HostDescription.Printer(LX).Attribute("lastCommand"));
                 // A printer that does not answer: the user is told, and the applet goes on.
                 HostDescription.Printer(LX).SetAttributeValue("present", false);
-                Assert.Equal("Error", Closing(() => F<SimpleButton>(applet, "btnRunTest").PerformClick()));
+                Assert.Equal("Error", MessageBoxes.Answering(() => F<SimpleButton>(applet, "btnRunTest").PerformClick()).Single().Caption);
             }
         }
 
@@ -161,7 +141,7 @@ namespace Workbench.Tests.Info
                 Control serial = F<Control>(applet, "lblPrinterSerial"), tabs = F<Control>(applet, "tabControlInfo");
                 Assert.Equal("CX310A004512", serial.Text);
                 suite.Globals["PrinterName"] = LX;
-                Assert.Equal("Printer Information", Closing(() => applet.AppletSelectionNotification(true)));
+                Assert.Equal("Printer Information", MessageBoxes.Answering(() => applet.AppletSelectionNotification(true)).Single().Caption);
                 Assert.False(tabs.Enabled);
                 HostDescription.Printer(LX).SetAttributeValue("present", true);
                 applet.AppletSelectionNotification(true);

@@ -41,34 +41,13 @@ namespace Workbench.Tests.SmartCard
 
         static List<string> Log(ECardBaseApplet applet) { return F<ListBoxControl>(applet, "lstData").Items.Cast<string>().ToList(); }
 
-        // Runs the action while a timer closes the message boxes it shows; returns their texts.
-        static List<string> Boxes(Action action)
-        {
-            List<string> shown = new List<string>();
-            using (Timer timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += delegate
-                {
-                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().GetField("msgbox_text", Any) != null);
-                    if (box != null && box.DialogResult == DialogResult.None)
-                    {
-                        shown.Add(F<string>(box, "msgbox_text"));
-                        box.DialogResult = DialogResult.OK;
-                    }
-                };
-                timer.Start();
-                action();
-            }
-            return shown;
-        }
-
         // The user picks the printer and clicks the applet in the nav bar; returns the message boxes shown.
         List<string> Open(ECardBaseApplet applet, string printer)
         {
             shell.Globals["PrinterName"] = printer;
             typeof(WorkbenchRibbonForm).GetField("PrinterSelected", Any).SetValue(shell, true);
             applet.AppletParentForm = shell;
-            return Boxes(() => shell.SelectApplet(applet));
+            return MessageBoxes.Answering(() => shell.SelectApplet(applet)).Select(b => b.Text).ToList();
         }
 
         // Chooses the action in the list of the mode shown and clicks Run; waits for a background read test.
@@ -137,7 +116,7 @@ namespace Workbench.Tests.SmartCard
                 Assert.Null(shell.CurrentApplet);
                 prox.AppletParentForm = shell;
                 shell.Globals["PrinterName"] = CX;
-                Assert.Equal(new[] { "WARNING: No encoder for this printer was found!" }, Boxes(() => prox.AppletSelectionNotification(true)));
+                Assert.Equal(new[] { "WARNING: No encoder for this printer was found!" }, MessageBoxes.Answering(() => prox.AppletSelectionNotification(true)).Select(b => b.Text));
             }
         }
 
