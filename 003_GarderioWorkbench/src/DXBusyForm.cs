@@ -6,7 +6,8 @@ namespace Garderio.Workbench
 {
    /// <summary>
    /// Modal "please wait" box shown with ShowDialog while the caller's BackgroundWorker runs; only
-   /// the caller's Close() ends it (the user cannot close it).
+   /// the caller's Close() ends it (the user cannot close it). Close() ends ShowDialog through
+   /// DialogResult: Mono drops a form's close message while another modal form is the active one.
    /// </summary>
    public class DXBusyForm : XtraForm
    {
@@ -33,7 +34,10 @@ namespace Garderio.Workbench
       public new void Close()
       {
          closing = true;
-         base.Close();
+         if (Modal)
+            DialogResult = DialogResult.OK;
+         else
+            base.Close();
       }
 
       protected override void OnFormClosing(FormClosingEventArgs e)
