@@ -116,15 +116,20 @@ namespace Garderio.Workbench
 	            // Open the file containing the data that you want to deserialize.
             Stream stream = new FileStream( strFile, FileMode.Open, FileAccess.Read, FileShare.None);
             IFormatter formatter = new SoapFormatter();
+            formatter.Binder = new LayoutBinder();
 
             try
             {
-                m_objList = formatter.Deserialize( stream )   as ArrayList;
-                m_background= (DrawObj)(m_objList[0]);
-                m_objList.RemoveAt(0);
-                if( m_objList == null )
+                ArrayList list = formatter.Deserialize( stream )   as ArrayList;
+                if( list == null )
                 {
                     Trace.WriteLine( "Error The deserialized object graph is not a ArrayList." );
+                }
+                else
+                {
+                    m_background= (DrawObj)(list[0]);
+                    list.RemoveAt(0);
+                    m_objList = list;
                 }
             }
             catch(SerializationException)
@@ -140,6 +145,27 @@ namespace Garderio.Workbench
 	        //Close the file.
 	        stream.Close();
 
+        }
+
+        /// <summary>
+        /// Lets a layout file create only the types a layout holds: the list, the shapes, their fonts,
+        /// colours, positions and pictures. Any other type stops the load.
+        /// </summary>
+        private sealed class LayoutBinder : SerializationBinder
+        {
+            private static readonly Type[] s_layoutTypes = { typeof(ArrayList), typeof(DrawRect), typeof(DrawText), typeof(DrawPicture),
+                typeof(DrawSecureId), typeof(CardFont), typeof(Bitmap), typeof(Color), typeof(Rectangle), typeof(Point),
+                typeof(StringAlignment), typeof(FontStyle), typeof(GraphicsUnit) };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                foreach (Type type in s_layoutTypes)
+                {
+                    if (type.FullName == typeName && type.Assembly.GetName().Name == new System.Reflection.AssemblyName(assemblyName).Name)
+                        return type;
+                }
+                throw new SerializationException(String.Format("{0} is not part of a layout.", typeName));
+            }
         }
 
         public DrawSecureId[] GetSecureID()
@@ -867,7 +893,6 @@ namespace Garderio.Workbench
 
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
-                    m_objList.RemoveAt(SelectedItem);
 
                     DrawPicture pNew = new DrawPicture(obj.DrawRect);
 
@@ -884,6 +909,8 @@ namespace Garderio.Workbench
 
                     Graphics gr = Graphics.FromImage(pNew.Image);
                     gr.DrawImage(pNew.Image, obj.DrawRect, 0, 0, obj.DrawRect.Width, obj.DrawRect.Height, GraphicsUnit.Pixel);
+                    // Removed only now: a file that is no picture leaves the old object in place.
+                    m_objList.RemoveAt(SelectedItem);
                     obj = pNew;
                     obj.Name = pNew.Name     ;
 
@@ -992,6 +1019,10 @@ namespace Garderio.Workbench
             }
         }
 
+        /// <summary>
+        /// Leaving the control drops a tool that was picked but not used. It is no press: it draws
+        /// nothing and neither selects nor starts dragging a shape.
+        /// </summary>
         private void On_Leave(object sender, EventArgs e)
         {
             if (m_drawObject != DrawObject.none)
@@ -1001,35 +1032,8 @@ namespace Garderio.Workbench
                 while (inx-- > 0)
                     ((DrawObj)m_objList[inx]).IsSelected = false;
 
-                DrawObj draw = CreateDrawObject(new Rectangle(1, 1, 1, 1));
-
-                if (draw != null)
-                {
-                    m_track = new Tracker(draw, 1);
-                    Cursor = Cursors.Cross;
-                }
                 m_drawObject = DrawObject.none;
                 return;
-            }
-
-                // check to see if the point is on the handle
-            else
-            {
-                int inx1 = m_objList.Count;
-                while (inx1-- > 0)
-                {
-                    DrawObj draw = (DrawObj)m_objList[inx1];
-                    int inx = draw.HitTest(new Point(1, 1));
-                    if (inx > -1 && m_track == null)
-                    {
-                        draw.IsSelected = true;
-                        m_track = new Tracker(draw, inx);
-                        Cursor = Cursors.Cross;
-                    }
-
-                    else
-                        draw.IsSelected = false;
-                }
             }
 
             Invalidate();

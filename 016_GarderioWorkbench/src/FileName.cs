@@ -39,8 +39,15 @@ namespace Garderio.Workbench
 		{
 			if(value is FileName)
 			{
-				OpenFileDialog dlg = new OpenFileDialog();
-				dlg.ShowDialog();
+				using(OpenFileDialog dlg = new OpenFileDialog())
+				{
+					if(dlg.ShowDialog() == DialogResult.OK)
+					{
+						FileName so = new FileName();
+						so.Name = dlg.FileName;
+						value = so;
+					}
+				}
 			}
 			return value;
 		}
@@ -107,6 +114,7 @@ namespace Garderio.Workbench
 				try
 				{
 					FileName so = new FileName();
+					so.Name = (string)value;
 					return so;
 				}
 				catch

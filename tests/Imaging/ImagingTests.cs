@@ -6,6 +6,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using DevExpress.XtraEditors;
@@ -120,8 +121,82 @@ namespace Workbench.Tests.Imaging
                         Assert.True(((DrawPicture)loaded[2]).FitToFrame);
                         Assert.Equal(90, loaded[3].RotateAngle);
                         Assert.True(((DrawSecureId)loaded[3]).FPanel);
+                        // A file that holds a shape but no list, or a list with something no layout holds, leaves the
+                        // shapes as they are.
+                        IFormatter soap = (IFormatter)Activator.CreateInstance(Type.GetType("System.Runtime.Serialization.Formatters.Soap.SoapFormatter, System.Runtime.Serialization.Formatters.Soap, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a"));
+                        using (FileStream stream = File.Create(file))
+                            soap.Serialize(stream, new DrawRect(new Rectangle(1, 2, 30, 40)));
+                        back.Deserialize(file);
+                        F<ArrayList>(c, "m_objList").Add(new FileName());
+                        c.Serialize(file);
+                        back.Deserialize(file);
+                        Assert.Equal(shapes.Select(s => s.DrawRect), Shapes(back).Select(s => s.DrawRect));
                     }
                 }
+            }
+            finally { File.Delete(file); }
+        }
+
+        // Select Logo... on a logo frame: a file that is no picture is refused and the frame stays; a picture takes
+        // the frame's place.
+        [Fact]
+        public void SelectLogoPutsThePictureInTheFrameAndKeepsTheFrameForAFileThatIsNoPicture()
+        {
+            string text = Path.GetTempFileName() + ".png", picture = Path.GetTempFileName() + ".png";
+            File.WriteAllText(text, "no picture");
+            using (Bitmap bmp = new Bitmap(8, 5))
+                bmp.Save(picture, ImageFormat.Png);
+            try
+            {
+                using (CardImageControl c = new CardImageControl { EditMode = true })
+                {
+                    c.DrawObject = DrawObject.Logo; Drag(c, 10, 100, 60, 150);
+                    DrawObj frame = Shapes(c).Single();
+                    frame.IsSelected = true;
+                    Action select = () => Call(c, "m_menuSelectLogo_Click", null, EventArgs.Empty);
+                    Assert.Equal(new[] { "Invalid Image" }, MessageBoxes.Answering(() => FileDialogs.Choosing(text, select)).Select(b => b.Caption));
+                    Assert.Same(frame, Shapes(c).Single());
+                    Assert.Empty(MessageBoxes.Answering(() => FileDialogs.Choosing(picture, select)));
+                    DrawPicture logo = (DrawPicture)Shapes(c).Single();
+                    Assert.Equal(frame.DrawRect, logo.DrawRect);
+                    Assert.Equal(new Size(8, 5), logo.Image.Size);
+                }
+            }
+            finally { File.Delete(text); File.Delete(picture); }
+        }
+
+        // Focus leaving the card (to a button, say) is no press: it draws nothing and takes hold of no shape, not even
+        // one at the card's corner, so the next drag moves the shape it starts on.
+        [Fact]
+        public void LeavingTheCardDrawsNothingAndTakesHoldOfNoShape()
+        {
+            using (CardImageControl c = new CardImageControl { EditMode = true })
+            {
+                c.DrawObject = DrawObject.Rectangle; Drag(c, 60, 40, 0, 0);
+                c.DrawObject = DrawObject.Rectangle; Drag(c, 100, 100, 200, 150);
+                List<DrawObj> shapes = Shapes(c);
+                Rectangle corner = shapes[0].DrawRect, other = shapes[1].DrawRect;
+                Call(c, "On_Leave", null, EventArgs.Empty);
+                Drag(c, 150, 120, 160, 130);
+                other.Offset(10, 10);
+                Assert.Equal(new[] { corner, other }, shapes.Select(s => s.DrawRect));
+                c.DrawObject = DrawObject.Text;
+                Call(c, "On_Leave", null, EventArgs.Empty);
+                Assert.Equal(shapes, Shapes(c));
+                Assert.Equal(DrawObject.None, c.DrawObject);
+            }
+        }
+
+        [Fact]
+        public void AFileNameIsTakenAsTypedOrAsPickedInTheDialog()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                Assert.Equal("logo.bmp", ((FileName)new FileNameConverter().ConvertFrom("logo.bmp")).Name);
+                object picked = null;
+                FileDialogs.Choosing(file, () => picked = new FileEditor().EditValue(null, null, new FileName()));
+                Assert.Equal(file, ((FileName)picked).Name);
             }
             finally { File.Delete(file); }
         }
