@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -106,6 +107,20 @@ namespace Workbench.Tests.Prn
                 Assert.False(Field<Control>(applet, "btnSaveAsJpg").Enabled);
                 Assert.Equal("", Label(applet, "lblRibbonType"));
             }
+        }
+
+        [Fact]
+        public void AJobFileThatCannotBeReadIsRefusedWithTheErrorBox()
+        {
+            string file = Path.GetTempFileName() + ".prn";
+            File.WriteAllBytes(file, Job('P', 3, 1, 1, 1, 0xa1, 0));
+            using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+            using (PRNViewerApplet applet = Load(Job('P', 3, 1, 1, 1, 0xa1, 0)))
+            {
+                Assert.Equal(new[] { "PRN Viewer" }, MessageBoxes.Answering(() => FileDialogs.Choosing(file, () => Call(applet, "btnLoad_Click", null, EventArgs.Empty))).Select(b => b.Caption));
+                Assert.False(Field<Control>(applet, "dorbeNex1").Enabled);
+            }
+            File.Delete(file);
         }
 
         [Fact]
