@@ -34,7 +34,7 @@ namespace Garderio.Workbench
             }
         }
 
-        private string m_activeSkinName = "";
+        private string m_activeSkinName = UserLookAndFeel.Default.SkinName;
 
         public OptionsThemesControl()
         {
@@ -47,7 +47,7 @@ namespace Garderio.Workbench
 
                 radioGroup1.Properties.Items.Add(new RadioGroupItem(description, SkinNameDescriptionXRef.Keys[i]));
                 // Preselects the item whose skin is current; if none matches, nothing is selected
-                // and m_activeSkinName stays empty.
+                // and m_activeSkinName keeps the current skin's name.
                 if (description.Equals(UserLookAndFeel.Default.SkinName))
                 {
                     m_activeSkinName = String.Copy(description);
@@ -82,7 +82,7 @@ namespace Garderio.Workbench
             System.Windows.Forms.DialogResult dialogResult)
         {
             // Any result other than OK reselects the skin that was active at open or at the last
-            // OK; the index change reverts the live preview.
+            // OK and applies it again, which reverts the live preview even when it is not listed.
             if (dialogResult != System.Windows.Forms.DialogResult.OK)
             {
                 string desc;
@@ -95,6 +95,7 @@ namespace Garderio.Workbench
                         break;
                     }
                 }
+                SetDevExpressSkinTheme(m_activeSkinName);
                 return;
             }
 

@@ -67,7 +67,7 @@ namespace Garderio.Workbench
             {
                 // The worker must start before ShowDialog, which blocks. Its completion is raised
                 // on this UI thread, so busyForm is already assigned when the handler closes it.
-                backgroundWorker1.RunWorkerAsync();
+                backgroundWorker1.RunWorkerAsync(txtFirmwareFile.Text);
                 busyForm = new DXBusyForm(Resources.LoadingFirmware);
                 busyForm.ShowDialog();
             }
@@ -77,16 +77,16 @@ namespace Garderio.Workbench
                 XtraMessageBox.Show(msg, Resources.UnabletoVerifyHeader, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 // Without a reachable printer, the upgrade is sent here on the UI thread and the
                 // print queue is not watched.
-                LoadFirmwareFile(IsPrinterPresent);
+                LoadFirmwareFile(txtFirmwareFile.Text, IsPrinterPresent);
             }
             Cursor = Cursors.Default;
         }
 
-        private void LoadFirmwareFile(bool performcheck)
+        private void LoadFirmwareFile(string fileName, bool performcheck)
         {
           
             Printer.SDKInfo SDK = new Printer.SDKInfo(m_strPrinterName);
-            SDK.upgradePrinterFW(txtFirmwareFile.Text);
+            SDK.upgradePrinterFW(fileName);
 
 
             if (performcheck)
@@ -144,6 +144,7 @@ namespace Garderio.Workbench
                 System.Management.ManagementObjectCollection results = MSearch.Get();
                 if (results.Count < 1)
                     IsComplete = true;
+                results.Dispose();
             }
            return IsComplete;
         }
@@ -155,7 +156,8 @@ namespace Garderio.Workbench
 
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
         {
-            LoadFirmwareFile(IsPrinterPresent);
+            // The file name comes from the UI thread; this worker thread reads no control.
+            LoadFirmwareFile((string)e.Argument, IsPrinterPresent);
         }
 
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)

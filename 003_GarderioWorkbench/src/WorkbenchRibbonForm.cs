@@ -454,7 +454,7 @@ namespace Garderio.Workbench
       private bool checkSupport(string appName)
       {
          bool theGood = false;
-         if (appName.ToUpper().Contains("PRNVIEWER"))
+         if (appName.ToUpperInvariant().Contains("PRNVIEWER"))
          {
             return true;
          }

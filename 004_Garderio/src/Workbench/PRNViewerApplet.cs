@@ -258,9 +258,16 @@ namespace Garderio.Workbench
                  m_pages = new ArrayList();
                  this.PageNumber = 0;
                  m_strFileName = dialog.FileName;
-                 // readFile runs outside the try below, so an unreadable file throws out of this
-                 // handler.
-                 m_fileData = readFile(m_strFileName);
+                 // A file that cannot be read (locked, no access, gone) is previewed as an empty one,
+                 // so ProcessPRN reports it and clears the viewer.
+                 try
+                 {
+                    m_fileData = readFile(m_strFileName);
+                 }
+                 catch (Exception)
+                 {
+                    m_fileData = new byte[0];
+                 }
 
                  // ProcessPRN already reports its own failures. This catch swallows whatever
                  // escapes it, so nothing reaches the UI thread.
