@@ -22,6 +22,7 @@ namespace Garderio.Workbench
 		{
 			FontFamily defaultFamily = new FontFamily(GenericFontFamilies.SansSerif);
 			m_familyName = defaultFamily.Name;
+			defaultFamily.Dispose();
 			m_emSize = 12;
 			m_style = FontStyle.Regular;
 			m_unit = GraphicsUnit.Point;

@@ -133,6 +133,7 @@ namespace Garderio.Workbench
 		{
 			Matrix matrix = GetRotatedMatrix();
 			matrix.TransformPoints(ptArray);
+			matrix.Dispose();
 		}
 		/// <summary>
 		/// Turning by 360 minus the angle about the same pivot undoes RotatePoints. It maps screen
@@ -143,6 +144,7 @@ namespace Garderio.Workbench
 			Matrix matrix = new Matrix();
 			matrix.RotateAt((float)(360-RotateAngle),CenterPoint,MatrixOrder.Append);
 			matrix.TransformPoints(ptArray);
+			matrix.Dispose();
 		}
 		/// <summary>
 		/// Returns a handle number 1-8 if the shape is selected and the point is on that handle,
@@ -180,10 +182,12 @@ namespace Garderio.Workbench
 					path.AddPolygon(ptArray);
 					if(path.IsVisible(point))
 					{
+						path.Dispose();
 						return i;
 					}
 				}
 			}
+			path.Dispose();
 			return nRetVal;
 		}
 		private bool Intersects(Rectangle rect)
