@@ -1019,10 +1019,6 @@ namespace Garderio.Workbench
             }
         }
 
-        /// <summary>
-        /// Leaving the control drops a tool that was picked but not used. It is no press: it draws
-        /// nothing and neither selects nor starts dragging a shape.
-        /// </summary>
         private void On_Leave(object sender, EventArgs e)
         {
             if (m_drawObject != DrawObject.none)
@@ -1032,8 +1028,35 @@ namespace Garderio.Workbench
                 while (inx-- > 0)
                     ((DrawObj)m_objList[inx]).IsSelected = false;
 
+                DrawObj draw = CreateDrawObject(new Rectangle(1, 1, 1, 1));
+
+                if (draw != null)
+                {
+                    m_track = new Tracker(draw, 1);
+                    Cursor = Cursors.Cross;
+                }
                 m_drawObject = DrawObject.none;
                 return;
+            }
+
+                // check to see if the point is on the handle
+            else
+            {
+                int inx1 = m_objList.Count;
+                while (inx1-- > 0)
+                {
+                    DrawObj draw = (DrawObj)m_objList[inx1];
+                    int inx = draw.HitTest(new Point(1, 1));
+                    if (inx > -1 && m_track == null)
+                    {
+                        draw.IsSelected = true;
+                        m_track = new Tracker(draw, inx);
+                        Cursor = Cursors.Cross;
+                    }
+
+                    else
+                        draw.IsSelected = false;
+                }
             }
 
             Invalidate();

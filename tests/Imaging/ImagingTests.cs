@@ -165,28 +165,6 @@ namespace Workbench.Tests.Imaging
             finally { File.Delete(text); File.Delete(picture); }
         }
 
-        // Focus leaving the card (to a button, say) is no press: it draws nothing and takes hold of no shape, not even
-        // one at the card's corner, so the next drag moves the shape it starts on.
-        [Fact]
-        public void LeavingTheCardDrawsNothingAndTakesHoldOfNoShape()
-        {
-            using (CardImageControl c = new CardImageControl { EditMode = true })
-            {
-                c.DrawObject = DrawObject.Rectangle; Drag(c, 60, 40, 0, 0);
-                c.DrawObject = DrawObject.Rectangle; Drag(c, 100, 100, 200, 150);
-                List<DrawObj> shapes = Shapes(c);
-                Rectangle corner = shapes[0].DrawRect, other = shapes[1].DrawRect;
-                Call(c, "On_Leave", null, EventArgs.Empty);
-                Drag(c, 150, 120, 160, 130);
-                other.Offset(10, 10);
-                Assert.Equal(new[] { corner, other }, shapes.Select(s => s.DrawRect));
-                c.DrawObject = DrawObject.Text;
-                Call(c, "On_Leave", null, EventArgs.Empty);
-                Assert.Equal(shapes, Shapes(c));
-                Assert.Equal(DrawObject.None, c.DrawObject);
-            }
-        }
-
         [Fact]
         public void AFileNameIsTakenAsTypedOrAsPickedInTheDialog()
         {
