@@ -224,9 +224,9 @@ namespace Garderio.Workbench
                 System.Console.WriteLine(ex.Message);
             }
 
-            // A serial containing "Unknown" counts as a failed read; any other serial is shown as
-            // the card's serial number.
-            if (serialNumber.IndexOf("Unknown") == -1)
+            // An empty serial (the dock or the read failed) or one containing "Unknown" counts as a
+            // failed read; any other serial is shown as the card's serial number.
+            if (serialNumber != string.Empty && serialNumber.IndexOf("Unknown") == -1)
             {
                 message = string.Format(Resources.CardSerialNumber, serialNumber);
             }
@@ -289,7 +289,7 @@ namespace Garderio.Workbench
                 string serial = string.Empty;
                 mifare.SelectFirstCard(ref serial);
 
-                if (serial.IndexOf("Unknown") == -1)
+                if (serial != string.Empty && serial.IndexOf("Unknown") == -1)
                 {
                     message = string.Format(Resources.CardSerialNumber, serial);
                     base.UpdateStatusText(message);
@@ -297,6 +297,7 @@ namespace Garderio.Workbench
                 else
                 {
                     base.UpdateStatusText(Resources.UnableToReadCard);
+                    base.EjectCard();
                     return;
                 }
 

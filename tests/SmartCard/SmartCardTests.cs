@@ -87,6 +87,24 @@ namespace Workbench.Tests.SmartCard
             }
         }
 
+        [Fact]
+        public void MifareReadWriteTestWithoutACardEjectsIt()
+        {
+            HostDescription.Printer(CX).Elements("encoder").Single(e => (string)e.Attribute("type") == "Mifare").Element("card").Remove();
+            using (MifareForm applet = new MifareForm())
+            {
+                Open(applet, CX);
+                ComboBoxEdit ports = F<ComboBoxEdit>(applet, "cmbComPorts");
+                ports.Properties.Items.Clear();
+                ports.Properties.Items.Add("COM3");
+                ports.SelectedIndex = 0;
+
+                List<string> log = Run(applet, false, 2);
+                Assert.Equal(new[] { "Unable to read card", "Ejecting card.", "Completed" }, log.Skip(log.Count - 3));
+                Assert.Equal("", (string)HostDescription.Printer(CX).Attribute("card"));
+            }
+        }
+
         [Theory]
         [InlineData(typeof(ContactSmartCardForm), "Garderio LX520 Contact Reader 0", "Overall test succeeded", "About to verify Secret Code")]
         [InlineData(typeof(ProxForm), "Garderio LX520 Prox Reader 0", "Facility Code: 00 7B", "Card Number: 00 30 39")]
