@@ -102,6 +102,9 @@ namespace ELBETO.RibbonApp
         private void optionButton_CheckStateChanged(object sender, EventArgs e)
         {
             TwoStateButton activeOptionButton = sender as TwoStateButton;
+            // Only the button that became pressed selects its page; the one it unpressed does not.
+            if (!activeOptionButton.Pressed)
+                return;
             
             SetOptionButtonStates(activeOptionButton);
             SelectActiveControl(activeOptionButton.Tag as IOptionsDialogControl);

@@ -32,8 +32,9 @@ namespace ELBETO.RibbonApp
 		{
 			m_name = name;
 			// The array is kept as passed, not copied, so the caller's later changes to it show
-			// through Applets.
+			// through Applets until the first Add, which appends after the passed applets.
 			m_applets = applets;
+			m_index = applets.Length;
 		}
 
 		/// <summary>

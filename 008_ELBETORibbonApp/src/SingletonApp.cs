@@ -138,8 +138,12 @@ namespace ELBETO.RibbonApp
             bool bOwns = false;
             // A zero timeout tests without waiting, and true means this thread now owns the mutex.
             // A mutex left by a process that exited without releasing it raises
-            // AbandonedMutexException here.
-            bOwns = s_mutex.WaitOne(TimeSpan.Zero, false);
+            // AbandonedMutexException here, and this thread then owns it.
+            try {
+                bOwns = s_mutex.WaitOne(TimeSpan.Zero, false);
+            } catch (AbandonedMutexException) {
+                bOwns = true;
+            }
             return bOwns;
         }
 

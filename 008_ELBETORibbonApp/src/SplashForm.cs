@@ -15,7 +15,7 @@ namespace ELBETO.RibbonApp
         private static SplashForm s_splashForm = null;
         /// <summary>
         /// Records a close request that arrived before the splash form had a window handle, so
-        /// ShowForm skips running the form.
+        /// ShowForm skips running the form, or the form closes as soon as it has loaded.
         /// </summary>
         private static bool s_formClosed = false;
         private static SplashScreenOptions s_options;
@@ -206,9 +206,9 @@ namespace ELBETO.RibbonApp
         /// </summary>
         /// <param name="status">Text to display.</param>
         public static void UpdateStatusText(string status) {
-            // Does nothing before ShowSplashScreen has created the form. Invoke still requires the
-            // form's handle to exist.
-            if (s_splashForm == null)
+            // Does nothing before the form has its window handle, which Invoke requires, or after
+            // the splash has closed and its handle is gone.
+            if (s_splashForm == null || !s_splashForm.IsHandleCreated)
                 return;
 
             s_splashForm.Invoke(new MethodInvoker(delegate {
@@ -309,6 +309,10 @@ namespace ELBETO.RibbonApp
             // the divisor above zero.
             s_fadeInOpacityIncrement = Convert.ToSingle(tmrFadeIn.Interval) / Convert.ToSingle(s_options.Background.FadeInDurationMilliseconds);
             tmrFadeIn.Start();
+            // A close request that came after ShowForm checked the flag but before the handle
+            // existed only set the flag; it is carried out now.
+            if (s_formClosed)
+                DelayedClose();
         }
 
         private void tmrFadeIn_Tick(object sender, EventArgs e)

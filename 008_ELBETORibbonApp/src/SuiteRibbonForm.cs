@@ -415,6 +415,10 @@ namespace ELBETO.RibbonApp
                 this.OpenedApplets.Add(applet);
             }
             {
+                // Its menu's CloseUp is detached again when another applet is selected.
+                if (applet.AppletApplicationMenu != null)
+                    applet.AppletApplicationMenu.CloseUp += new EventHandler(this.AppletApplicationMenu_CloseUp);
+
                 // If the selected applet has a Ribbon interface - add it
                 this.Ribbon.MergeRibbon(applet.AppletRibbon);
 

@@ -205,6 +205,7 @@ namespace ELBETO.RibbonApp
 
             // build virtual wall around entire button.
             e.Graphics.SetClip(roundedButtonOutline);
+            roundedButtonOutline.Dispose();
 
             // paint entire button.
             Color entireButtonColor = BackColor;
@@ -222,13 +223,14 @@ namespace ELBETO.RibbonApp
                 e.Graphics.DrawImage(Checked ? m_pressedImage : m_highlightImage, entireButton);
                 // Pressed takes precedence over hover. The border is inset on both sides: with
                 // Width 80 it spans x 1 to 79, inside the clip.
-                e.Graphics.DrawPath(Pens.Black, CreateRoundedRectPath(
+                using (GraphicsPath borderPath = CreateRoundedRectPath(
                     new Rectangle(
                         BUTTON_OUTLINE_BUFFER,
                         BUTTON_OUTLINE_BUFFER,
                         this.Width - (BUTTON_OUTLINE_BUFFER * 2),
                         this.Height - (BUTTON_OUTLINE_BUFFER * 2)),
-                    BUTTON_CORNER_RADIUS));
+                    BUTTON_CORNER_RADIUS))
+                    e.Graphics.DrawPath(Pens.Black, borderPath);
             }
 
             // add a focus rectangle, if necessary.
@@ -239,12 +241,13 @@ namespace ELBETO.RibbonApp
                     focusPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
                     // The focus outline is inset 4 pixels on every side, so an 80x40 button gets a
                     // dotted path in (4,4,72,32).
-                    e.Graphics.DrawPath(focusPen, CreateRoundedRectPath(new Rectangle(
+                    using (GraphicsPath focusPath = CreateRoundedRectPath(new Rectangle(
                             BUTTON_FOCUS_BUFFER,
                             BUTTON_FOCUS_BUFFER,
                             this.Width - (BUTTON_FOCUS_BUFFER * 2),
                             this.Height - (BUTTON_FOCUS_BUFFER * 2)),
-                        BUTTON_CORNER_RADIUS));
+                        BUTTON_CORNER_RADIUS))
+                        e.Graphics.DrawPath(focusPen, focusPath);
                 }
             }
 
@@ -272,7 +275,8 @@ namespace ELBETO.RibbonApp
                     PointF textUpperLeft;
 
                     // Without an image, the text sits 5 pixels from the left edge and is centred
-                    // vertically. With a centred image, it is centred horizontally instead.
+                    // vertically. With a centred image, it is centred horizontally instead, and
+                    // vertically in the space between the image and the bottom of the button.
                     if (Text != null && Text.Length > 0) {
                         textSize = e.Graphics.MeasureString(Text, Font);
                         textUpperLeft = new PointF(BUTTON_CONTENT_BUFFER,
@@ -282,7 +286,7 @@ namespace ELBETO.RibbonApp
                                 case DevExpress.XtraEditors.ImageLocation.MiddleLeft:
                                 case DevExpress.XtraEditors.ImageLocation.Default: {
                                     textUpperLeft = new PointF(Width / 2 - textSize.Width / 2,
-                                        (imageRect.Bottom - Bottom) / 2 - textSize.Height / 2);
+                                        (imageRect.Bottom + Height) / 2 - textSize.Height / 2);
                                     break;
                                 }
                             }

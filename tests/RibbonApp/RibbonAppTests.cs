@@ -1,6 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using ELBETO.RibbonApp;
 using Xunit;
@@ -140,6 +145,17 @@ namespace Workbench.Tests.RibbonApp
         }
 
         [Fact]
+        public void AddAppendsToTheAppletsTheGroupWasGiven()
+        {
+            using (TestApplet a = new TestApplet(), b = new TestApplet(), c = new TestApplet())
+            {
+                RibbonAppletGroup group = new RibbonAppletGroup("G", new IRibbonApplet[] { a, b });
+                group.Add(c);
+                Assert.Equal(new IRibbonApplet[] { a, b, c }, group.Applets);
+            }
+        }
+
+        [Fact]
         public void AfterCloseAllAppletsCanBeSelectedAgain()
         {
             using (Suite s = new Suite())
@@ -156,6 +172,120 @@ namespace Workbench.Tests.RibbonApp
                 Assert.Equal(new[] { "selected True", "selected False", "selected True" }, s.B.Log);
                 Assert.False(s.B.IsDisposed);
                 Assert.NotNull(s.B.AppletControl.Parent);
+            }
+        }
+    }
+
+    public class OptionsDialogTests
+    {
+        class Page : IOptionsDialogControl
+        {
+            readonly List<string> log;
+            readonly Control control = new Panel();
+            public Page(string name, List<string> log) { OptionName = name; this.log = log; }
+            public string OptionName { get; private set; }
+            public Control OptionControl { get { return control; } }
+            public void OnOptionControlSelected(bool selected) { log.Add(OptionName + " " + selected); }
+            public void OnOptionsDialogClosing(DialogResult dialogResult) { }
+        }
+
+        [Fact]
+        public void TheClickedButtonStaysPressedAndShowsItsPageAlone()
+        {
+            List<string> log = new List<string>();
+            Page language = new Page("Language", log), themes = new Page("Themes", log);
+            using (OptionsDialog dialog = new OptionsDialog())
+            {
+                dialog.Add(language);
+                dialog.Add(themes);
+                dialog.Show();
+                TwoStateButton[] buttons = ((Control)typeof(OptionsDialog).GetField("optionButtonControlList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Controls.Cast<TwoStateButton>().ToArray();
+                log.Clear();
+                buttons[1].PerformClick();
+                Assert.Equal(new[] { false, true }, buttons.Select(b => b.Pressed));
+                Assert.Equal(new[] { "Language False", "Themes True" }, log);
+                Assert.Equal(new[] { false, true }, new[] { language.OptionControl.Visible, themes.OptionControl.Visible });
+            }
+        }
+
+        [Fact]
+        public void AButtonWithACentredImageDrawsItsTextBelowIt()
+        {
+            using (Bitmap image = new Bitmap(16, 16))
+            using (TwoStateButton button = new TwoStateButton { Text = "Themes", Image = image, Size = new Size(100, 60) })
+            using (Bitmap drawn = new Bitmap(100, 60))
+            {
+                button.DrawToBitmap(drawn, new Rectangle(0, 0, 100, 60));
+                // the image takes rows 22 to 37; the black text is drawn under it
+                Assert.Contains(Enumerable.Range(38, 22).SelectMany(y => Enumerable.Range(0, 100).Select(x => drawn.GetPixel(x, y))), p => p.A == 255 && p.GetBrightness() < 0.3);
+            }
+        }
+    }
+
+    public class RibbonAppStartTests
+    {
+        /// <summary>
+        /// Runs in `mono bin/Workbench.Tests.exe`: a thread takes this program's single-instance mutex and ends without
+        /// releasing it; the check for another instance follows.
+        /// </summary>
+        public static void MutexLeftByAnEndedThread()
+        {
+            Thread owner = new Thread(() => new Mutex(false, "Local\\" + Assembly.GetEntryAssembly().FullName).WaitOne(TimeSpan.Zero, false));
+            owner.Start();
+            owner.Join();
+            Console.WriteLine("first instance: " + SingletonApp.CheckIfMultipleInstance(MultipleInstanceAction.Shutdown));
+        }
+
+        /// <summary>
+        /// Runs in `mono bin/Workbench.Tests.exe`: RibbonApp.Run with a splash screen, which the form closes when it is
+        /// shown; a status text comes after the splash has gone.
+        /// </summary>
+        public static void StatusTextAfterTheSplash()
+        {
+            ELBETO.RibbonApp.RibbonApp.Run(typeof(SplashedForm), new object[0], new MultipleInstanceOptions(MultipleInstanceAction.Allow),
+                new SplashScreenOptions(new SplashScreenBackground(new Bitmap(40, 20)), new SplashScreenStatusTextOptions(Point.Empty, Color.Black, SystemFonts.DefaultFont)));
+        }
+
+        public class SplashedForm : BaseRibbonForm
+        {
+            public SplashedForm(object[] args)
+            {
+                System.Windows.Forms.Timer later = new System.Windows.Forms.Timer { Interval = 1500 };
+                later.Tick += delegate
+                {
+                    later.Stop();
+                    try
+                    {
+                        SplashForm.UpdateStatusText("Started");
+                        Console.WriteLine("status text after the splash: no error");
+                    }
+                    catch (Exception e)
+                    {
+                        Console.WriteLine("status text after the splash: " + e.GetType().Name);
+                    }
+                    Close();
+                };
+                Shown += delegate { SplashForm.CloseSplashScreen(); later.Start(); };
+            }
+        }
+
+        [Theory]
+        [InlineData("MutexLeftByAnEndedThread", "first instance: True")]
+        [InlineData("StatusTextAfterTheSplash", "status text after the splash: no error")]
+        public void InAProcessOfItsOwn(string method, string output)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("mono", string.Format("\"{0}\" {1} {2}", typeof(RibbonAppStartTests).Assembly.Location, typeof(RibbonAppStartTests).FullName, method))
+            {
+                UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
+            };
+            using (Process p = Process.Start(start))
+            {
+                string error = null;
+                p.ErrorDataReceived += (sender, e) => error += e.Data + "\n";
+                p.BeginErrorReadLine();
+                string shown = p.StandardOutput.ReadToEnd();
+                Assert.True(p.WaitForExit(60000) && p.ExitCode == 0, shown + error);
+                Assert.Contains(output, shown.Split('\n').Select(l => l.TrimEnd('\r')));
             }
         }
     }
