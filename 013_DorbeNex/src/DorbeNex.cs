@@ -489,6 +489,7 @@ namespace DorbeNex
 			{
 				image.WriteByte(byteArray[i]);
 			}
+			image.Position = 0;
 
 			CardImage = Image.FromStream(image);
 
@@ -530,8 +531,8 @@ namespace DorbeNex
             {
                 _toolBar.Visible = false;
             }
-
-            _toolBar.Visible = true;		
+            else
+                _toolBar.Visible = true;		
 		}
 
 		/// <summary> 
@@ -659,6 +660,11 @@ namespace DorbeNex
 
                 SolidBrush drawBrush2 = new SolidBrush(Color.FromArgb(110, 255, 255, 255));
                 g.DrawString(_watermarkText, DrawFont, drawBrush2, xPos, yPos, fmt);
+
+                drawBrush2.Dispose();
+                drawBrush.Dispose();
+                fmt.Dispose();
+                DrawFont.Dispose();
             }
         }
 
