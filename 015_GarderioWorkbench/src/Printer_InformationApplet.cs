@@ -127,9 +127,22 @@ namespace Garderio.Workbench
 
         #endregion
         /// <summary>
-        /// Created on the first LCD tab load and reused for every later load.
+        /// Created on the first LCD tab load for the chosen printer and reused for every later
+        /// load until another printer is chosen.
         /// </summary>
         DirectProxy ppProxy = null;
+        /// <summary>
+        /// The panel takes a proxy only once, so it is given this one, which passes its reads and
+        /// button presses on to ppProxy.
+        /// </summary>
+        PanelProxy panelProxy = new PanelProxy();
+
+        class PanelProxy : PrinterProxy
+        {
+            internal DirectProxy Proxy;
+            public override string PanelText { get { return Proxy.PanelText; } }
+            public override void PressButton(Garderio.PrinterSDK.SimulateButtonPress button) { Proxy.PressButton(button); }
+        }
         /// <summary>
         /// Modal wait dialog for the running worker. updateTabData sets it and each
         /// RunWorkerCompleted handler closes and clears it. Only one exists at a time because
@@ -1531,6 +1544,7 @@ namespace Garderio.Workbench
                     if (m_strPrinterName != AppletParentForm.Globals["PrinterName"].ToString())
                     {
                         bSensorsChecked = bRibbonInfoChecked = bEEChecked = bPrinterInfoChecked = bLCDInfoChecked = bFilmInfoChecked = bLamInfoChecked = false;
+                        ppProxy = null;
                     }
                     m_strPrinterName = AppletParentForm.Globals["PrinterName"].ToString();
                 }
@@ -1868,17 +1882,18 @@ namespace Garderio.Workbench
             {  
                 remotePrinterPanel2.PanelStyle = PanelStyle.CText;
             }
-            // The proxy is built once, with the printer name and newline of the first load, and
-            // reused afterwards.
+            // The proxy is built with the printer name and newline of the first load for the
+            // chosen printer, and reused afterwards.
             if (ppProxy == null)
             {
                 ppProxy = new DirectProxy(m_strPrinterName);
                 ppProxy._panelCharNewLine = Printer.LCDNewline;
             }
+            panelProxy.Proxy = ppProxy;
             // The panel keeps the first proxy it was given.
             if (remotePrinterPanel2.PrinterProxy == null)
             {
-                remotePrinterPanel2.PrinterProxy = ppProxy;
+                remotePrinterPanel2.PrinterProxy = panelProxy;
             }
             // Centers the panel in the tab. Example: a 600 px wide tab and a 400 px panel give
             // Left = 100. The check box sits 20 px below the panel, left-aligned with it.

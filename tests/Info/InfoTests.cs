@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraTab;
@@ -129,6 +130,28 @@ namespace Workbench.Tests.Info
                 WaitFor(() => panel.PanelText == "READY           CX310 3.1.4     ");
                 panel.PressButton(SimulateButtonPress.eButtonRight);
                 WaitFor(() => panel.PanelText == "CARDS PRINTED   1542            ");
+            }
+        }
+
+        [Fact]
+        public void TextLcdPanelFollowsAnotherPrinterChosen()
+        {
+            XElement other = new XElement(HostDescription.Printer(CX));
+            other.SetAttributeValue("name", "Garderio-CX310-2");
+            other.SetAttributeValue("firmware", "3.2.0");
+            other.SetAttributeValue("cardCount", 7);
+            HostDescription.Document.Root.Add(other);
+            using (Printer_InformationApplet applet = Select<Printer_InformationApplet>(CX))
+            {
+                RemotePrinterPanel panel = F<RemotePrinterPanel>(applet, "remotePrinterPanel2");
+                F<XtraTabControl>(applet, "tabControlInfo").SelectedTabPage = F<XtraTabPage>(applet, "xtraTabLCDInfo");
+                WaitFor(() => panel.PanelText == "READY           CX310 3.1.4     ");
+                suite.Globals["PrinterName"] = "Garderio-CX310-2";
+                applet.AppletSelectionNotification(true);
+                WaitFor(() => panel.PanelText == "READY           CX310 3.2.0     ");
+                panel.PressButton(SimulateButtonPress.eButtonRight);
+                WaitFor(() => panel.PanelText == "CARDS PRINTED   7               ");
+                Assert.Equal("0", (string)HostDescription.Printer(CX).Element("lcd").Attribute("screen"));
             }
         }
 
