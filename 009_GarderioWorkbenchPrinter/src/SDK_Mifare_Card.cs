@@ -97,10 +97,16 @@ namespace Garderio.Workbench.Printer
             {
                 card = new MIFARECard(strPrinterName, strComPort);
                 card.SendAPDU(APDUData);
-                card.Close();
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                if (card != null)
+                {
+                    card.Close();
+                }
             }
         }//runBuzzer
 
@@ -114,9 +120,16 @@ namespace Garderio.Workbench.Printer
             MIFARECard mifareCard = new MIFARECard(strPrinterName, strComPort);
             // Block 0x05 is the same block writeBlock writes, so a write followed by ReadBlock
             // reads that block back. cmdStatus only reaches the console.
-            byte[] bytesRead = mifareCard.ReadBlock(mifareCardType, mifareAuthenticateStateControl, 0x05, ref cmdStatus);
-            Console.WriteLine("Bytes read from Card: {0}, CmdStatus = {1}", ByteArrayToString(bytesRead), cmdStatus.ToString());
-            mifareCard.Close();
+            byte[] bytesRead;
+            try
+            {
+                bytesRead = mifareCard.ReadBlock(mifareCardType, mifareAuthenticateStateControl, 0x05, ref cmdStatus);
+                Console.WriteLine("Bytes read from Card: {0}, CmdStatus = {1}", ByteArrayToString(bytesRead), cmdStatus.ToString());
+            }
+            finally
+            {
+                mifareCard.Close();
+            }
 
             return ByteArrayToString(bytesRead);
         }//readBlock
@@ -134,23 +147,36 @@ namespace Garderio.Workbench.Printer
             MIFAREAuthenticateStateControl mifareAuthenticateStateControl = MIFAREAuthenticateStateControl.RKA;
             Int16 cmdStatus = 0;
 
-            byte[] MillFareData = StrToByteArray(input) ;
-            mifareCard.WriteBlock(mifareCardType, mifareAuthenticateStateControl, 0x05, MillFareData, ref cmdStatus);
-            mifareCard.Close();
+            try
+            {
+                byte[] MillFareData = StrToByteArray(input) ;
+                mifareCard.WriteBlock(mifareCardType, mifareAuthenticateStateControl, 0x05, MillFareData, ref cmdStatus);
+            }
+            finally
+            {
+                mifareCard.Close();
+            }
         }//writeBlock
 
         public void SelectFirstCard(ref string output)
         {
+            MIFARECard mifareCard = null;
             try
             {
-                MIFARECard mifareCard = new MIFARECard(strPrinterName, strComPort);
+                mifareCard = new MIFARECard(strPrinterName, strComPort);
                 // If opening or selecting throws, output keeps the value the caller passed in.
                 output = mifareCard.SelectFirstCard();
-                mifareCard.Close();
             }
             catch (Exception)
             {
 
+            }
+            finally
+            {
+                if (mifareCard != null)
+                {
+                    mifareCard.Close();
+                }
             }
         }//selectFirstCard
     }//SDK_Mifare_Card

@@ -117,8 +117,6 @@ namespace Garderio.Workbench.Printer
                 strCardContent = iClassCrd.SelectCard(Convert.ToInt32(sApplicationKey), Convert.ToInt32(sReaderKey));
                 byte[] cardContent = iClassCrd.ReadBlock(Convert.ToInt32(sBlockNumber));
                 strCardContent = ECardBase.ByteArrayToString(cardContent);
-                // Close is reached only on success; on an exception the connection stays open.
-                iClassCrd.Close();
                 
             }
             catch (Exception)
@@ -126,6 +124,13 @@ namespace Garderio.Workbench.Printer
                 // Returns the localized failure text instead of card data, so callers must compare
                 // against that text.
                 return Properties.Resources.SC_Failed;
+            }
+            finally
+            {
+                if (iClassCrd != null)
+                {
+                    iClassCrd.Close();
+                }
             }
             return strCardContent;
         }
@@ -147,11 +152,17 @@ namespace Garderio.Workbench.Printer
                 // Writes to block 8 directly rather than through sBlockNumber, so changing that
                 // field does not move the write.
                 iClassCrd.WriteBlock(8, writebytes);
-                iClassCrd.Close();
             }
             catch (Exception)
             {
 
+            }
+            finally
+            {
+                if (iClassCrd != null)
+                {
+                    iClassCrd.Close();
+                }
             }
         }
         #endregion

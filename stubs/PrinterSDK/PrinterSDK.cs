@@ -532,6 +532,7 @@ namespace Garderio.PrinterSDK
         readonly string printerName;
         readonly string port;
         bool selected;
+        XElement held;
 
         public iCLASSCard(string printerName, string comPort)
         {
@@ -539,12 +540,19 @@ namespace Garderio.PrinterSDK
             port = comPort;
         }
 
+        // The port is this object's from its first command until Close; another object finds it in use.
         XElement Encoder()
         {
             XElement p = Host.Printer(printerName);
             XElement e = Host.Encoder(p, "iClass");
             if (e == null || string.IsNullOrEmpty(port))
                 throw new PortErrorException("No iClass encoder answers on " + port + ".");
+            iCLASSCard holder = e.Annotation<iCLASSCard>();
+            if (holder != null && holder != this)
+                throw new PortErrorException(port + " is in use.");
+            if (holder == null)
+                e.AddAnnotation(this);
+            held = e;
             return e;
         }
 
@@ -557,7 +565,13 @@ namespace Garderio.PrinterSDK
             return card;
         }
 
-        public void Close() { selected = false; }
+        public void Close()
+        {
+            selected = false;
+            if (held != null)
+                held.RemoveAnnotations<iCLASSCard>();
+            held = null;
+        }
 
         // Feeds a card from the hopper to the encoder and returns its serial number.
         public string ReadCard(InputHopper hopper)

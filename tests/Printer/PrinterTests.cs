@@ -79,5 +79,16 @@ namespace Workbench.Tests.Printer
         {
             Assert.Equal("Failed", new SDK_iClass("COM4", CX).readBlock());
         }
+
+        // A block write or read that fails (no card at the encoder) gives the encoder's port back.
+        [Fact]
+        public void AFailedIClassWriteOrReadLeavesThePortFree()
+        {
+            SDK_iClass iClass = new SDK_iClass("COM4", CX);
+            iClass.writeCard();
+            Assert.NotEqual("????????", iClass.askRandom());
+            iClass.readBlock();
+            Assert.NotEqual("????????", iClass.askRandom());
+        }
     }
 }
