@@ -23,7 +23,7 @@ namespace Garderio.Workbench.Printer
         public override void Close()
         {
             // Unpower removes card power, so the next connect starts the card from a reset.
-            if (mSCReader.IsConnected)
+            if (mSCReader != null && mSCReader.IsConnected)
                 mSCReader.Disconnect(SCardDisposition.Unpower);
             // Reader names containing "LAN" get a vendor control command after the disconnect. It
             // needs its own exclusive connection with no protocol.

@@ -58,6 +58,7 @@ namespace Garderio.Workbench.Printer
 			var objContactEncoder = new PCSCContactEncoder();
 			objContactEncoder.Initialize(strReader);
 			string strText = objContactEncoder.GetReaderCapabilitiesString(SCardReaderCapability.SCARD_ATTR_VENDOR_NAME);
+			objContactEncoder.Close();
 			UpdateStatusText(string.Format(Properties.Resources.SC_VendorName, strText));
         }
 
@@ -66,6 +67,7 @@ namespace Garderio.Workbench.Printer
 			var objContactEncoder = new PCSCContactEncoder();
 			objContactEncoder.Initialize(strReader);
             var text = objContactEncoder.GetReaderCapabilitiesByteToString(SCardReaderCapability.SCARD_ATTR_VENDOR_IFD_SERIAL_NO);
+			objContactEncoder.Close();
 			UpdateStatusText(string.Format(Properties.Resources.SC_VendorIFDSerialNo, text));
 		}
 
@@ -74,6 +76,7 @@ namespace Garderio.Workbench.Printer
 			var objContactEncoder = new PCSCContactEncoder();
 			objContactEncoder.Initialize(strReader);
 			string strText = objContactEncoder.getVendorIFDVersion();
+			objContactEncoder.Close();
 			UpdateStatusText(string.Format(Properties.Resources.SC_VendorIFDVersion, strText));
 		}
 
@@ -82,6 +85,7 @@ namespace Garderio.Workbench.Printer
 			var objContactEncoder = new PCSCContactEncoder();
 			objContactEncoder.Initialize(strReader);
 			string strText = objContactEncoder.GetReaderCapabilitiesString(SCardReaderCapability.SCARD_ATTR_VENDOR_IFD_TYPE);
+			objContactEncoder.Close();
 			UpdateStatusText(string.Format(Properties.Resources.SC_VendorIFDType, strText));
 		}
 
@@ -90,6 +94,7 @@ namespace Garderio.Workbench.Printer
 			var objContactEncoder = new PCSCContactEncoder();
 			objContactEncoder.Initialize(strReader);
 			string strText = objContactEncoder.GetReaderCapabilitiesString(SCardReaderCapability.SCARD_ATTR_DEVICE_SYSTEM_NAME_A);
+			objContactEncoder.Close();
 			UpdateStatusText(string.Format(Properties.Resources.SC_DeviceSystemName, strText));
 		}
 		
@@ -98,6 +103,7 @@ namespace Garderio.Workbench.Printer
 			var objContactEncoder = new PCSCContactEncoder();
 			objContactEncoder.Initialize(strReader);
 			var strText = objContactEncoder.GetReaderCapabilitiesString(SCardReaderCapability.SCARD_ATTR_DEVICE_FRIENDLY_NAME_A);
+			objContactEncoder.Close();
 			UpdateStatusText(string.Format(Properties.Resources.SC_DeviceFriendlyName, strText));
 		}
 
@@ -106,6 +112,7 @@ namespace Garderio.Workbench.Printer
 			var objContactEncoder = new PCSCContactEncoder();
 			objContactEncoder.Initialize(strReader);
 			string strText = objContactEncoder.GetReaderCapabilitiesIntToString(SCardReaderCapability.SCARD_ATTR_MAX_DATA_RATE);
+			objContactEncoder.Close();
 			UpdateStatusText(string.Format(Properties.Resources.SC_ReaderMaxDataRate, strText));
 		}
 		private bool ParseProxATR(byte[] atr, out string formatName) 
@@ -162,6 +169,7 @@ namespace Garderio.Workbench.Printer
                 // used when the value does not exist yet.
                 var currentValue = (int)cardmanKey.GetValue("ProxFormat", 0);
 				cardmanKey.SetValue("ProxFormat", iValue);
+				cardmanKey.Close();
 				iOldValue = currentValue;
 			}
             catch (System.Security.SecurityException) {
@@ -915,15 +923,15 @@ namespace Garderio.Workbench.Printer
         private System.Resources.ResourceManager rm;
 
         /// <summary>
-        /// Only this constructor creates the resource manager; a Sensor built with the
-        /// three-argument constructor has no resource manager, so lookupDescription would fail on
-        /// it.
+        /// Creates the resource manager that lookupDescription reads; the three-argument
+        /// constructor runs this one first.
         /// </summary>
         public Sensor()
         {
             rm = new System.Resources.ResourceManager("Garderio.Workbench.Printer.Properties.Resources", GetType().Assembly);
         }
         public Sensor(string label, int ivalue, string value)
+            : this()
         {
             iValue = ivalue;
             strLabel = label;

@@ -113,10 +113,14 @@ namespace PC_SC_Lib
 
         // Protocol Undefined opens the reader alone (for control commands); otherwise a card must be
         // there, and the connection powers it up afresh (no code verified, nothing authenticated).
+        // The connection is exclusive: until it is disconnected, another connection to the reader is refused.
         public bool Connect(string readerName, SCardAccessMode mode, SCardProtocolIdentifiers protocols)
         {
             manager.CheckContext();
             SimulatedReader r = SimulatedReader.Open(readerName);
+            SCReader holder = r.Element.Annotation<SCReader>();
+            if (holder != null && holder != this)
+                throw new SCardException("The reader " + readerName + " is in use by another connection (sharing violation).");
             if (protocols != SCardProtocolIdentifiers.Undefined)
             {
                 card = r.PowerUp();
@@ -130,11 +134,15 @@ namespace PC_SC_Lib
                 protocol = SCardProtocolIdentifiers.Undefined;
             }
             reader = r;
+            if (holder == null)
+                r.Element.AddAnnotation(this);
             return true;
         }
 
         public void Disconnect(SCardDisposition disposition)
         {
+            if (reader != null)
+                reader.Element.RemoveAnnotations<SCReader>();
             reader = null;
             card = null;
         }

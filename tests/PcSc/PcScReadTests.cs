@@ -70,6 +70,10 @@ namespace Workbench.Tests.PcSc
 
             Assert.Equal(4, card.getReaderList().Count);
             Assert.Equal(new[] { "Vendor IFD version: 2.4.17", "Max data rate is 848000 baud" }, log);
+            // The reader is free again for the read test.
+            card.PerformReadTest("Garderio CX310 Mifare Reader 0");
+            Assert.Contains("Mifare Standard 1K", log);
+            Assert.DoesNotContain("Failed", log);
         }
     }
 }

@@ -72,6 +72,7 @@ namespace Workbench.Tests.Printer
             Assert.Equal("THE HOPPER IS AT THE LEFT", sensors.First(s => s.strLabel == "Hopper horizontal position").strValue);
             Assert.Equal("Closed", sensors.First(s => s.strLabel == "Laminator 1 cover").strValue);
             Assert.Equal("Open", sensors.First(s => s.strLabel == "Laminator 2 cover").strValue);
+            Assert.Equal("Closed", new Sensor("Card cover", 1, "").lookupDescription("CSC", 1));
         }
 
         [Fact]
