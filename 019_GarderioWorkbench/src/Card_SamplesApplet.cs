@@ -198,6 +198,10 @@ namespace Garderio.Workbench
                 return;
             }
             string path = (string)rk1.GetValue(@"CardSamples");
+            if (path == null || !Directory.Exists(path))
+            {
+                return;
+            }
 
             // Open up the directory for the images and stuff them all into the array list
             System.IO.DirectoryInfo dir = new System.IO.DirectoryInfo(path);
@@ -379,6 +383,7 @@ namespace Garderio.Workbench
                 }
 
                 g.DrawImage(image, rect);
+                image.Dispose();
 
                 //Include Text on the sample card if this box is checked...
                 if (this.chkIncludeText.Checked)

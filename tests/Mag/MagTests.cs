@@ -251,6 +251,22 @@ namespace Workbench.Tests.Mag
             }
         }
 
+        // A samples setting that names no folder there, or has no value: the applet loads with no samples.
+        [Fact]
+        public void WithoutItsSamplesFolderTheAppletLoadsWithNoSamples()
+        {
+            using (Card_SamplesApplet applet = new Card_SamplesApplet())
+            {
+                Setting("CardSamples", Path.Combine(Path.GetTempPath(), "no-samples-" + Guid.NewGuid().ToString("N")));
+                applet.AppletLoad();
+                using (RegistryKey rk = Registry.LocalMachine.CreateSubKey("Software\\Garderio\\Workbench"))
+                    rk.DeleteValue("CardSamples");
+                applet.AppletLoad();
+                Restore();
+                Assert.Null(F<object>(applet, "picList"));
+            }
+        }
+
         [Fact]
         public void ThePasswordIsTurnedOnAndOffAndChangedOnlyWithTheRightPasswords()
         {
