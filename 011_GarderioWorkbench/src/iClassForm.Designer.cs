@@ -235,9 +235,10 @@ namespace Garderio.Workbench
                 UpdateStatusText(string.Format(Garderio.Workbench.Properties.Resources.DataReadfromCard, res));
                 EjectCard();
             }
-            catch (Exception)
+            catch (Exception exp)
             {
-                
+                UpdateStatusText(exp.Message);
+                EjectCard();
             }
         }
     }
