@@ -44,9 +44,12 @@ namespace Garderio.Workbench.Printer
             foreach (ManagementObject deviceObject in managementObjectList)
             {
                 NameFromManagementObject = deviceObject.Properties["DriverName"].Value.ToString();
+                deviceObject.Dispose();
                 // Printer names are unique in Win32_Printer, so the first match is taken.
                 break;
             }
+            managementObjectList.Dispose();
+            searcherObject.Dispose();
             
             return NameFromManagementObject; 
         }
