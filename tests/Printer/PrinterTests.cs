@@ -72,12 +72,24 @@ namespace Workbench.Tests.Printer
             Assert.Equal("THE HOPPER IS AT THE LEFT", sensors.First(s => s.strLabel == "Hopper horizontal position").strValue);
             Assert.Equal("Closed", sensors.First(s => s.strLabel == "Laminator 1 cover").strValue);
             Assert.Equal("Open", sensors.First(s => s.strLabel == "Laminator 2 cover").strValue);
+            Assert.Equal("Closed", new Sensor("Card cover", 1, "").lookupDescription("CSC", 1));
         }
 
         [Fact]
         public void iClassReadBlockWithoutCardGivesFailedText()
         {
             Assert.Equal("Failed", new SDK_iClass("COM4", CX).readBlock());
+        }
+
+        // A block write or read that fails (no card at the encoder) gives the encoder's port back.
+        [Fact]
+        public void AFailedIClassWriteOrReadLeavesThePortFree()
+        {
+            SDK_iClass iClass = new SDK_iClass("COM4", CX);
+            iClass.writeCard();
+            Assert.NotEqual("????????", iClass.askRandom());
+            iClass.readBlock();
+            Assert.NotEqual("????????", iClass.askRandom());
         }
     }
 }
