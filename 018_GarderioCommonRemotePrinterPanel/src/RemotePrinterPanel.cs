@@ -306,8 +306,14 @@ namespace Garderio.Common.RemotePrinterPanel
 		{ 
 			get { return _refreshRate; }
 			// Read by the worker only at its next sync. Thread.Sleep throws for negative values
-			// other than -1, and that exception would occur on the worker thread.
-			set { _refreshRate = (int)value; }
+			// other than -1 and never returns for -1, so a negative rate is refused here rather
+			// than ending or stopping the worker.
+			set
+			{
+				if(value < 0)
+					throw new ArgumentOutOfRangeException("value", value, "The refresh rate cannot be negative.");
+				_refreshRate = (int)value;
+			}
 		}
 
 		[DefaultValue(TextSize.Medium),
@@ -604,9 +610,18 @@ namespace Garderio.Common.RemotePrinterPanel
 			// after it is requested. A single RefreshText update still makes that one read.
 			while (args.Cancel == false)
 			{
-				if(args.ButtonPushed)
-					_printerProxy.PressButton(_buttonPushed);
-				args.PanelText = _printerProxy.PanelText;
+				try
+				{
+					if(args.ButtonPushed)
+						_printerProxy.PressButton(_buttonPushed);
+					args.PanelText = _printerProxy.PanelText;
+				}
+				catch(Exception)
+				{
+					// A printer that does not answer shows ERROR, as DirectProxy shows its own
+					// read failures, and the worker goes on polling until it is stopped.
+					args.PanelText = "ERROR";
+				}
 				Thread.Sleep(args.RefreshRate);
 				UpdatePanel(currentThread, args);
 			}

@@ -129,6 +129,13 @@ namespace Workbench.Tests.Info
                 WaitFor(() => panel.PanelText == "READY           CX310 3.1.4     ");
                 panel.PressButton(SimulateButtonPress.eButtonRight);
                 WaitFor(() => panel.PanelText == "CARDS PRINTED   1542            ");
+                // Refreshing automatically, a printer that stops answering shows ERROR, and the panel goes on polling.
+                F<CheckEdit>(applet, "chkAutoLCDRefresh").Checked = true;
+                HostDescription.Printer(CX).SetAttributeValue("present", false);
+                WaitFor(() => panel.PanelText == "ERROR");
+                HostDescription.Printer(CX).SetAttributeValue("present", true);
+                WaitFor(() => panel.PanelText == "CARDS PRINTED   1542            ");
+                F<CheckEdit>(applet, "chkAutoLCDRefresh").Checked = false;
             }
         }
 
@@ -164,6 +171,13 @@ namespace Workbench.Tests.Info
                 Assert.Equal(Color.Aqua.ToArgb(), dots.GetPixel(2, 2).ToArgb());
                 Assert.Equal(Color.Blue.ToArgb(), dots.GetPixel(8, 2).ToArgb());
                 Assert.Equal(0, dots.GetPixel(5, 2).A);   // the gap is left to the panel's gap colour
+                // An image larger than the 128 x 32 graphic LCD is drawn whole.
+                using (Bitmap large = new Bitmap(130, 33))
+                {
+                    led.LCDImage = large;
+                    dots = (Bitmap)typeof(LED_Display.LEDDisplay).GetMethod("CreateLargeBitmap", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(led, null);
+                    Assert.Equal(new Size(780, 198), dots.Size);
+                }
             }
         }
     }
