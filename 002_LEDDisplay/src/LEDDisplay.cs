@@ -98,6 +98,9 @@ namespace LED_Display
                 _LCDImage = value;
                 if (_LCDImage != null)
                 {
+                    // One dot rectangle for each pixel of the image, whatever its size
+                    OLEDArray = new Rectangle[_LCDImage.Width, _LCDImage.Height];
+
                     // Calculate image size
                     panel1.Width = _LCDImage.Width * (_PixelSize + _GapSize);
                     panel1.Height = _LCDImage.Height * (_PixelSize + _GapSize);
@@ -159,7 +162,8 @@ namespace LED_Display
             // If bitmap is created
             if (createdBitmap != null)
             {
-                panel1.CreateGraphics().DrawImage(createdBitmap, new Point(0, 0));
+                e.Graphics.DrawImage(createdBitmap, new Point(0, 0));
+                createdBitmap.Dispose();
             }
         }
 
@@ -195,12 +199,15 @@ namespace LED_Display
 
                     if (bits[ii] == true)
                     {
-                        g.FillRectangle(new SolidBrush(_ForeColor), OLEDArray[i, j]);
+                        using (SolidBrush brush = new SolidBrush(_ForeColor))
+                            g.FillRectangle(brush, OLEDArray[i, j]);
                     }
                     else
                     {
-                        g.FillRectangle(new SolidBrush(_BackColor), OLEDArray[i, j]);
+                        using (SolidBrush brush = new SolidBrush(_BackColor))
+                            g.FillRectangle(brush, OLEDArray[i, j]);
                     } 
+                    g.Dispose();
 
                     ii++; // Increment bit counter
                     x += _PixelSize + _GapSize; // Increment x coordinate      
