@@ -178,6 +178,12 @@ namespace Garderio.Workbench
 
         private void chkUsePCSC_CheckedChanged(object sender, EventArgs e)
         {
+            // Controls disabled when no device was found are enabled again; the checks below
+            // disable them once more if there is still none.
+            foreach (Control c in this.clientPanel.Controls)
+            {
+                c.Enabled = true;
+            }
             if (this.chkUsePCSC.Checked)
             {
                 this.grpComPort.Visible = false;
@@ -360,7 +366,7 @@ namespace Garderio.Workbench
 
         /// <summary>
         /// This runs on a pool thread. An exception thrown here reaches RunWorkerCompleted through
-        /// e.Error, which is not read.
+        /// e.Error, which reports it.
         /// </summary>
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -373,6 +379,8 @@ namespace Garderio.Workbench
         /// </summary>
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+                UpdateStatusText(e.Error.Message);
             EjectCard();
         }
     }

@@ -157,5 +157,20 @@ namespace Workbench.Tests.SmartCard
                 Assert.Equal(new[] { !service, false, false, false }, new[] { "chkUsePCSC", "grpPCSC", "grpComPort", "groupBox1" }.Select(n => F<Control>(applet, n).Enabled));
             }
         }
+
+        // A reader that answers when the applet is selected again, after none did, makes the applet usable again.
+        [Fact]
+        public void AReaderFoundOnTheNextSelectionEnablesTheAppletAgain()
+        {
+            var readers = HostDescription.Document.Descendants("reader").Select(r => (Encoder: r.Parent, Reader: r)).ToList();
+            readers.ForEach(r => r.Reader.Remove());
+            using (ContactSmartCardForm applet = new ContactSmartCardForm())
+            {
+                Assert.Contains("No readers found.", Open(applet, LX));
+                readers.ForEach(r => r.Encoder.Add(r.Reader));
+                Assert.Empty(MessageBoxes.Answering(() => applet.AppletSelectionNotification(true)));
+                Assert.Equal(new[] { true, true, true }, new[] { "chkUsePCSC", "grpPCSC", "groupBox1" }.Select(n => F<Control>(applet, n).Enabled));
+            }
+        }
     }
 }
