@@ -102,9 +102,16 @@ namespace Garderio.Workbench
             // preserved.
             PointF[] destPoints = new PointF[] { new PointF(0f, 0f), new PointF((float)num, 0f), new PointF(0f, (float)num2) };
             graphics.DrawImage(image, destPoints);
+            graphics.Dispose();
+            g.Dispose();
+            image.Dispose();
+            document.Dispose();
+            Bitmap page = image2;
             image2 = this.ConvertTo1bbIndexed(image2);
+            page.Dispose();
             // GDI+ takes the name as it is (MONO_IOMAP maps only the runtime's own file calls).
             image2.Save(filename.Replace('\\', Path.DirectorySeparatorChar), System.Drawing.Imaging.ImageFormat.Bmp);
+            image2.Dispose();
         }
 
         /// <summary>

@@ -173,8 +173,10 @@ namespace Garderio.Workbench
         {
             if (this.MagTypeTrack2.Text == Resources.RawBinaryEncoding)
             {
-                RawModeSelectionForm form = new RawModeSelectionForm(2);
-                form.ShowDialog();
+                using (RawModeSelectionForm form = new RawModeSelectionForm(2))
+                {
+                    form.ShowDialog();
+                }
             }
             this.UpdateMagData();
         }
@@ -183,8 +185,10 @@ namespace Garderio.Workbench
         {
             if (this.MagTypeTrack3.Text == Resources.RawBinaryEncoding)
             {
-                RawModeSelectionForm form = new RawModeSelectionForm(3);
-                form.ShowDialog();
+                using (RawModeSelectionForm form = new RawModeSelectionForm(3))
+                {
+                    form.ShowDialog();
+                }
             }
             this.UpdateMagData();
         }

@@ -124,6 +124,10 @@ namespace Garderio.Common
             outlookBarPanel.SuspendLayout();
 
             m_bands.Clear();
+            // The bands' buttons and panels, with their shortcuts, are not used again: disposing
+            // one also takes it out of the table. The shortcuts' icons stay with their owners.
+            while (outlookBarPanel.Controls.Count > 0)
+                outlookBarPanel.Controls[0].Dispose();
             outlookBarPanel.Controls.Clear();
             outlookBarPanel.RowCount = 1;
             // Index 0 is kept and every later style is removed.

@@ -258,7 +258,8 @@ namespace Garderio.Common
                 Color outlineColor = m_mouseDown ? this.OutlookBar.ShortcutMouseDownOutlineColor : this.OutlookBar.ShortcutMouseOverOutlineColor;
                 // One less than the width and height keeps the 1-pixel outline's right and bottom
                 // edges inside the control.
-                e.Graphics.DrawRectangle(new Pen(outlineColor, 1), new Rectangle(0, 0, m_pictureBox.Width - 1, m_pictureBox.Height - 1));
+                using (Pen pen = new Pen(outlineColor, 1))
+                    e.Graphics.DrawRectangle(pen, new Rectangle(0, 0, m_pictureBox.Width - 1, m_pictureBox.Height - 1));
             }
         }
         /// <summary>
