@@ -206,7 +206,10 @@ namespace Garderio.Workbench
             }
             catch (Exception exp)
             {
-                Console.WriteLine(exp.Message);
+                // A failed read is reported as such, not as an empty serial number.
+                UpdateStatusText(exp.Message);
+                EjectCard();
+                return;
             }
 
             UpdateStatusText(string.Format(Garderio.Workbench.Properties.Resources.CardSerialNumber, cardSN));

@@ -58,7 +58,8 @@ namespace DevExpress.XtraTab
         protected override void OnControlRemoved(ControlEventArgs e)
         {
             base.OnControlRemoved(e);
-            if (e.Control == lastPage)
+            // Mono moves the selected index off a removed last page only after this call
+            if (e.Control == lastPage && SelectedIndex < TabCount)
                 OnSelectedIndexChanged(EventArgs.Empty);
         }
     }

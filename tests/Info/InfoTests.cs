@@ -170,12 +170,15 @@ namespace Workbench.Tests.Info
             {
                 Control serial = F<Control>(applet, "lblPrinterSerial"), tabs = F<Control>(applet, "tabControlInfo");
                 Assert.Equal("CX310A004512", serial.Text);
+                TabControl tabControl = (TabControl)tabs;
+                tabControl.SelectedIndex = tabControl.TabCount - 1;   // CX310's text LCD, a tab LX520 has not
                 suite.Globals["PrinterName"] = LX;
                 Assert.Equal("Printer Information", MessageBoxes.Answering(() => applet.AppletSelectionNotification(true)).Single().Caption);
                 Assert.False(tabs.Enabled);
                 HostDescription.Printer(LX).SetAttributeValue("present", true);
                 applet.AppletSelectionNotification(true);
                 Assert.True(tabs.Enabled);
+                tabControl.SelectedIndex = 0;
                 Assert.Equal("LX520B000877", serial.Text);
             }
         }

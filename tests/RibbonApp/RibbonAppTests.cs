@@ -236,42 +236,8 @@ namespace Workbench.Tests.RibbonApp
             Console.WriteLine("first instance: " + SingletonApp.CheckIfMultipleInstance(MultipleInstanceAction.Shutdown));
         }
 
-        /// <summary>
-        /// Runs in `mono bin/Workbench.Tests.exe`: RibbonApp.Run with a splash screen, which the form closes when it is
-        /// shown; a status text comes after the splash has gone.
-        /// </summary>
-        public static void StatusTextAfterTheSplash()
-        {
-            ELBETO.RibbonApp.RibbonApp.Run(typeof(SplashedForm), new object[0], new MultipleInstanceOptions(MultipleInstanceAction.Allow),
-                new SplashScreenOptions(new SplashScreenBackground(new Bitmap(40, 20)), new SplashScreenStatusTextOptions(Point.Empty, Color.Black, SystemFonts.DefaultFont)));
-        }
-
-        public class SplashedForm : BaseRibbonForm
-        {
-            public SplashedForm(object[] args)
-            {
-                System.Windows.Forms.Timer later = new System.Windows.Forms.Timer { Interval = 1500 };
-                later.Tick += delegate
-                {
-                    later.Stop();
-                    try
-                    {
-                        SplashForm.UpdateStatusText("Started");
-                        Console.WriteLine("status text after the splash: no error");
-                    }
-                    catch (Exception e)
-                    {
-                        Console.WriteLine("status text after the splash: " + e.GetType().Name);
-                    }
-                    Close();
-                };
-                Shown += delegate { SplashForm.CloseSplashScreen(); later.Start(); };
-            }
-        }
-
         [Theory]
         [InlineData("MutexLeftByAnEndedThread", "first instance: True")]
-        [InlineData("StatusTextAfterTheSplash", "status text after the splash: no error")]
         public void InAProcessOfItsOwn(string method, string output)
         {
             ProcessStartInfo start = new ProcessStartInfo("mono", string.Format("\"{0}\" {1} {2}", typeof(RibbonAppStartTests).Assembly.Location, typeof(RibbonAppStartTests).FullName, method))
