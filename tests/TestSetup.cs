@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
@@ -21,6 +24,27 @@ namespace Workbench.Tests
         {
             if (args.Length == 2)
                 typeof(TestSetup).Assembly.GetType(args[0]).GetMethod(args[1]).Invoke(null, null);
+        }
+
+        // Runs type.method in `mono bin/Workbench.Tests.exe` (see Main) and returns the lines it wrote; the test fails
+        // unless the process ends with 0.
+        internal static List<string> RunInAProcessOfItsOwn(Type type, string method)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("mono", string.Format("\"{0}\" {1} {2}", type.Assembly.Location, type.FullName, method))
+            {
+                UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
+            };
+            string output, error = null;
+            int exit;
+            using (Process p = Process.Start(start))
+            {
+                p.ErrorDataReceived += (s, e) => error += e.Data + "\n";
+                p.BeginErrorReadLine();
+                output = p.StandardOutput.ReadToEnd();
+                exit = p.WaitForExit(120000) ? p.ExitCode : -1;
+            }
+            Assert.True(exit == 0, output + error);
+            return output.Split('\n').Select(l => l.TrimEnd('\r')).ToList();
         }
 
         [System.Runtime.CompilerServices.ModuleInitializer]

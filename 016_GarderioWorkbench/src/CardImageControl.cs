@@ -159,9 +159,10 @@ namespace Garderio.Workbench
 
             public override Type BindToType(string assemblyName, string typeName)
             {
+                string assembly = new System.Reflection.AssemblyName(assemblyName).Name;
                 foreach (Type type in s_layoutTypes)
                 {
-                    if (type.FullName == typeName && type.Assembly.GetName().Name == new System.Reflection.AssemblyName(assemblyName).Name)
+                    if (type.FullName == typeName && type.Assembly.GetName().Name == assembly)
                         return type;
                 }
                 throw new SerializationException(String.Format("{0} is not part of a layout.", typeName));

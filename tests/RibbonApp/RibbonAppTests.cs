@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -236,23 +235,10 @@ namespace Workbench.Tests.RibbonApp
             Console.WriteLine("first instance: " + SingletonApp.CheckIfMultipleInstance(MultipleInstanceAction.Shutdown));
         }
 
-        [Theory]
-        [InlineData("MutexLeftByAnEndedThread", "first instance: True")]
-        public void InAProcessOfItsOwn(string method, string output)
+        [Fact]
+        public void AMutexLeftByAnEndedThreadIsTakenOver()
         {
-            ProcessStartInfo start = new ProcessStartInfo("mono", string.Format("\"{0}\" {1} {2}", typeof(RibbonAppStartTests).Assembly.Location, typeof(RibbonAppStartTests).FullName, method))
-            {
-                UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
-            };
-            using (Process p = Process.Start(start))
-            {
-                string error = null;
-                p.ErrorDataReceived += (sender, e) => error += e.Data + "\n";
-                p.BeginErrorReadLine();
-                string shown = p.StandardOutput.ReadToEnd();
-                Assert.True(p.WaitForExit(60000) && p.ExitCode == 0, shown + error);
-                Assert.Contains(output, shown.Split('\n').Select(l => l.TrimEnd('\r')));
-            }
+            Assert.Contains("first instance: True", TestSetup.RunInAProcessOfItsOwn(typeof(RibbonAppStartTests), "MutexLeftByAnEndedThread"));
         }
     }
 }

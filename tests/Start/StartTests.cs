@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -70,8 +69,7 @@ namespace Workbench.Tests.Start
         {
             if (s_shell != null)
                 return s_shell;
-            string output, error = null;
-            int exit;
+            List<string> shell;
             using (new FreshPrinters())
             using (RegistryKey installed = Registry.LocalMachine.CreateSubKey("Software\\Garderio\\Workbench"))
             {
@@ -79,21 +77,10 @@ namespace Workbench.Tests.Start
                 object samples = installed.GetValue("CardSamples");
                 installed.SetValue("CardSamples", Path.Combine(Path.GetDirectoryName(typeof(StartTests).Assembly.Location), "CardSamples"));
                 installed.Flush();
-                ProcessStartInfo start = new ProcessStartInfo("mono", string.Format("\"{0}\" {1} Shell", typeof(StartTests).Assembly.Location, typeof(StartTests).FullName))
-                {
-                    UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
-                };
-                using (Process p = Process.Start(start))
-                {
-                    p.ErrorDataReceived += (s, e) => error += e.Data + "\n";
-                    p.BeginErrorReadLine();
-                    output = p.StandardOutput.ReadToEnd();
-                    exit = p.WaitForExit(120000) ? p.ExitCode : -1;
-                }
-                if (samples == null) installed.DeleteValue("CardSamples"); else installed.SetValue("CardSamples", samples);
+                try { shell = TestSetup.RunInAProcessOfItsOwn(typeof(StartTests), "Shell"); }
+                finally { if (samples == null) installed.DeleteValue("CardSamples"); else installed.SetValue("CardSamples", samples); }
             }
-            Assert.True(exit == 0, output + error);
-            return s_shell = output.Split('\n').Select(l => l.TrimEnd('\r')).ToList();
+            return s_shell = shell;
         }
 
         [Fact]
