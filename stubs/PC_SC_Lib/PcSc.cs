@@ -1,4 +1,4 @@
-// Stand-in (see README): the PC/SC smart-card library the printer library (009) uses. Its readers are the
+// Stand-in (see README): the PC/SC smart-card library the printer library (Garderio.Workbench.Printer) uses. Its readers are the
 // <reader> elements of the encoders in the simulated host's description (SimulatedHost.HostDescription); a
 // reader holds the <card> described beside it, and the commands sent to it run against that card's memory
 // (SimulatedCard.cs). Only the members the project calls are here.
