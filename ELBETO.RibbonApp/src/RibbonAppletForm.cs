@@ -48,7 +48,7 @@ namespace ELBETO.RibbonApp
         [System.ComponentModel.Browsable(false)]
         public Form AppletForm
         {
-            get { return (Form)this; }
+            get { return this; }
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace ELBETO.RibbonApp
                 else
                     return new Version("1.0.0.0");
             }
-            set { this.m_AppletVersion = (System.Version)value; }
+            set { this.m_AppletVersion = value; }
         }
 
 
