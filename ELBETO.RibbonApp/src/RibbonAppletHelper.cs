@@ -12,7 +12,7 @@ namespace ELBETO.RibbonApp
     public class RibbonAppletHelper
     {
         private string m_assemblyName = null;
-        private Assembly m_assebly = null;
+        private Assembly m_assembly = null;
 
         public string AssemblyName
         {
@@ -22,8 +22,8 @@ namespace ELBETO.RibbonApp
 
         public Assembly AppletAssembly
         {
-            get { return m_assebly; }
-            set { m_assebly = value; }
+            get { return m_assembly; }
+            set { m_assembly = value; }
         }
 
         private string AssemblyFilePath
@@ -72,17 +72,16 @@ namespace ELBETO.RibbonApp
         public IRibbonApplet CreateApplet()
         {
             // Loads into the normal context, since the applet type has to be instantiated.
-            Assembly assebly = this.Load(false);            
+            Assembly assembly = this.Load(false);            
 
             // GetAppletTypeFromAssembly reads this property, so it has to be set first.
-            AppletAssembly = assebly;
+            AppletAssembly = assembly;
 
             Type type = GetAppletTypeFromAssembly();
 
             try
             {
-                IRibbonApplet applet = (IRibbonApplet)Activator.CreateInstance(type);
-                return applet;
+                return (IRibbonApplet)Activator.CreateInstance(type);
             }
             catch (System.Reflection.TargetInvocationException ex)
             {
