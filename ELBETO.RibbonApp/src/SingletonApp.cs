@@ -127,10 +127,10 @@ namespace ELBETO.RibbonApp
         private static bool IsFirstInstance()
         {
 
-            Assembly assemblyX = System.Reflection.Assembly.GetEntryAssembly();
+            Assembly entryAssembly = System.Reflection.Assembly.GetEntryAssembly();
             // The Local prefix limits the mutex to the current session. The full name includes the
             // version, so different versions do not block each other.
-            string mutexName = "Local\\" + assemblyX.FullName;
+            string mutexName = "Local\\" + entryAssembly.FullName;
 
 
             if (null == s_mutex)
