@@ -81,16 +81,13 @@ namespace ELBETO.RibbonApp
 
 			foreach (RibbonAppletGroup g in AppletGroups)
 			{
+				foreach (IRibbonApplet a in g.Applets)
 				{
-					foreach (IRibbonApplet a in g.Applets)
-					{
-						a.AppletLoad();
-					}
+					a.AppletLoad();
 				}
 			}
 
 			AddAppletsToOutlookBar();
-            return;
 		}
 
         /// <summary>
@@ -210,9 +207,9 @@ namespace ELBETO.RibbonApp
 
 		protected void UpdateAppletAvailabilityInNavBar()
 		{
-			foreach(NavBarGroup RAG in this.NavBar.Groups)
+			foreach(NavBarGroup navBarGroup in this.NavBar.Groups)
 			{
-				foreach (NavBarItemLink itemLink in RAG.ItemLinks)
+				foreach (NavBarItemLink itemLink in navBarGroup.ItemLinks)
 				{
 					// Captions are the applet names registered in AddAppletsToOutlookBar. The
 					// dictionary indexer throws KeyNotFoundException for a caption that was never
@@ -800,8 +797,7 @@ namespace ELBETO.RibbonApp
         /// <returns>A generic list of suite applet controls.</returns>
         protected virtual List<IOptionsDialogControl> SuiteGenerateOptionsDialogControls()
         {
-            List<IOptionsDialogControl> result = new List<IOptionsDialogControl>(0);
-            return result;
+            return new List<IOptionsDialogControl>(0);
         }
 
         protected virtual void ShowOptionsDialog()
