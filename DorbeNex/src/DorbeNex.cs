@@ -20,9 +20,9 @@ namespace DorbeNex
 		/// This is the step added or subtracted per zoom click. The next two fields are the bounds
 		/// tested before stepping.
 		/// </summary>
-		private float _zoomPercent = (float)0.1;
-		private float _zoomMinSize = (float)0.1;
-		private float _zoomMaxSize = (float)10.0;
+		private float _zoomPercent = 0.1f;
+		private float _zoomMinSize = 0.1f;
+		private float _zoomMaxSize = 10.0f;
 		private bool _sizeToFit = true;
         private bool _watermarkEnabled = false;
         private string _watermarkText = "";
@@ -557,7 +557,7 @@ namespace DorbeNex
 				if (!this._sizeToFit) 
 				{
 						//Image is small enough to fit into client area of the control.
-					if ((float)(_cardImage.Width * fScale) <= this._imagePanel.Width && (float)(_cardImage.Height * fScale) <= clientheight) 
+					if (_cardImage.Width * fScale <= this._imagePanel.Width && _cardImage.Height * fScale <= clientheight) 
 					{
 						_imagePanel.AutoScroll = false;
 						MyPoint.X = (this._imagePanel.Width - _cardImage.Width * fScale) / 2;
@@ -569,13 +569,13 @@ namespace DorbeNex
                         DrawWatermark(g, _imagePanel.Width / 2, _imagePanel.Height / 2);  
 					}
 						//Image width fits but height doesn't.
-					else if ((float)(_cardImage.Width * fScale) <= this._imagePanel.Width && (float)(_cardImage.Height * fScale) > clientheight) 
+					else if (_cardImage.Width * fScale <= this._imagePanel.Width && _cardImage.Height * fScale > clientheight) 
 					{
 						_imagePanel.AutoScroll = true;
 						MyPoint.X = (this._imagePanel.Width - _cardImage.Width * fScale) / 2;
 						// AutoScrollPosition is zero or negative once scrolled, so drawing at it
 						// shifts the image up by the scrolled amount.
-						MyPoint.Y = (float)((this._imagePanel.AutoScrollPosition.Y) == 0 ? 0 : this._imagePanel.AutoScrollPosition.Y);					
+						MyPoint.Y = this._imagePanel.AutoScrollPosition.Y == 0 ? 0 : this._imagePanel.AutoScrollPosition.Y;					
 
 						g.DrawImage(_cardImage, new RectangleF(MyPoint.X, MyPoint.Y, _cardImage.Width * fScale, _cardImage.Height * fScale));
 
@@ -583,10 +583,10 @@ namespace DorbeNex
                         DrawWatermark(g, _imagePanel.Width / 2, _imagePanel.AutoScrollPosition.Y + _cardImage.Height * fScale / 2);
 					}
 						//Image height fits but width doesn't
-					else if ((float)(_cardImage.Height * fScale) <= clientheight && (float)(_cardImage.Width * fScale) > this._imagePanel.Width) 
+					else if (_cardImage.Height * fScale <= clientheight && _cardImage.Width * fScale > this._imagePanel.Width) 
 					{
 						_imagePanel.AutoScroll = true;
-						MyPoint.X = (float)((this._imagePanel.AutoScrollPosition.X) == 0 ? 0 : this._imagePanel.AutoScrollPosition.X);
+						MyPoint.X = this._imagePanel.AutoScrollPosition.X == 0 ? 0 : this._imagePanel.AutoScrollPosition.X;
 						MyPoint.Y = (clientheight - _cardImage.Height * fScale) / 2;
 
 						g.DrawImage(_cardImage, new RectangleF(MyPoint.X, MyPoint.Y, _cardImage.Width * fScale, _cardImage.Height * fScale));
