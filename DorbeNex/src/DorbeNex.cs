@@ -642,10 +642,9 @@ namespace DorbeNex
         {
             if (_watermarkEnabled) 
             {
-                Font DrawFont = null;
                 // The watermark font scales with the image. At fScale 0.452 the size is 48 * 0.452
                 // = 21.7.
-                DrawFont = new Font("arial", 48 * fScale, FontStyle.Bold);
+                Font DrawFont = new Font("arial", 48 * fScale, FontStyle.Bold);
                 g.MeasureString(_watermarkText, DrawFont);
                 StringFormat fmt = new StringFormat();
                 // Only horizontal alignment is set, so xPos is the text's centre but yPos is its
