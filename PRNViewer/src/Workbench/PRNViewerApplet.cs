@@ -449,7 +449,7 @@ namespace Garderio.Workbench
 
 			this.Text = string.Format(Resources.PageXofY, m_pageNumber+1, m_pages.Count);
 
-			IParallelPrinterPagePublic page = (IParallelPrinterPagePublic)m_pages[(int)m_pageNumber];
+			IParallelPrinterPagePublic page = (IParallelPrinterPagePublic)m_pages[m_pageNumber];
 			dorbeNex1.CardImage = page.RasterBitmap;
 
 			lblImageSize.Text = "Image Size: " + page.RasterBitmap.Width.ToString() + " by " + page.RasterBitmap.Height.ToString();
@@ -495,7 +495,7 @@ namespace Garderio.Workbench
 		/// </summary>
 		private void btnSaveAsJpg_Click(object sender, EventArgs e)
 		{
-			IParallelPrinterPagePublic page = (IParallelPrinterPagePublic)m_pages[(int)m_pageNumber];
+			IParallelPrinterPagePublic page = (IParallelPrinterPagePublic)m_pages[m_pageNumber];
 			dorbeNex1.CardImage = page.RasterBitmap;
 			page.RasterBitmap.Save(@"Bitmap" + m_pageNumber.ToString() + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
 		}
