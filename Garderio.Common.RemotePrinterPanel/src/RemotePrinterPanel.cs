@@ -281,7 +281,7 @@ namespace Garderio.Common.RemotePrinterPanel
 		public Color LcdForeColor 
 		{ 
 			get { return _lcdForeColor; }
-			set { matrix1.OnColor = _lcdForeColor = (Color)value;}
+			set { matrix1.OnColor = _lcdForeColor = value;}
 		}
 		
 		[Description("The background color of the LCD.")]
@@ -289,7 +289,7 @@ namespace Garderio.Common.RemotePrinterPanel
 		public Color LcdBackColor 
 		{ 
 			get { return _lcdBackColor; }
-			set { matrix1.OffColor = _lcdBackColor = (Color)value; }
+			set { matrix1.OffColor = _lcdBackColor = value; }
 		}
 
 		[Description("The color of the space behind the LCD.")]
@@ -297,7 +297,7 @@ namespace Garderio.Common.RemotePrinterPanel
 		public Color LcdBehindColor 
 		{ 
 			get { return _lcdBehindColor; }
-			set { matrix1.BkColor = _lcdBehindColor = (Color)value; }
+			set { matrix1.BkColor = _lcdBehindColor = value; }
 		}
 
 		[DefaultValue(250), 
@@ -312,7 +312,7 @@ namespace Garderio.Common.RemotePrinterPanel
 			{
 				if(value < 0)
 					throw new ArgumentOutOfRangeException("value", value, "The refresh rate cannot be negative.");
-				_refreshRate = (int)value;
+				_refreshRate = value;
 			}
 		}
 
@@ -323,7 +323,7 @@ namespace Garderio.Common.RemotePrinterPanel
 			get { return _textSize;}
 			set 
 			{
-				_textSize = (TextSize)value;
+				_textSize = value;
 				ResizeControls();
 			}
 		}
