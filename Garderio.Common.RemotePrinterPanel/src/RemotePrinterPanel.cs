@@ -564,9 +564,8 @@ namespace Garderio.Common.RemotePrinterPanel
 		/// </summary>
 		private int ScaleToTextSize(int largeTextValue)
 		{
-			decimal value = _buttonSizeFactors[(int)_textSize];
-			decimal product = largeTextValue*value;
-			return (int)product;
+			decimal factor = _buttonSizeFactors[(int)_textSize];
+			return (int)(largeTextValue*factor);
 		}
 
 		#region Delegates and callbacks
