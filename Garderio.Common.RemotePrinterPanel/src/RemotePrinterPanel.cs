@@ -578,9 +578,9 @@ namespace Garderio.Common.RemotePrinterPanel
 			// Run the worker as a thread pool thread, so 
 			// that the thread will automatically be ended when
 			// the form is closed.
-			WatchForPanelUpdatesDelegate UpdateText =
+			WatchForPanelUpdatesDelegate watchForPanelUpdates =
 				new WatchForPanelUpdatesDelegate(WatchForPanelUpdates);
-			UpdateText.BeginInvoke(null, null);
+			watchForPanelUpdates.BeginInvoke(null, null);
 		}
 
 		private void StopWatchingPanel()
