@@ -398,7 +398,7 @@ namespace Garderio.PRNUtilities
             // last document to finish sets the ribbon type of all earlier pages too.
             m_printerDocuments.Add(e.PrinterDocument);
 
-            // Since we create all pages of say a magstripe job in the call to theParser.ParseIncomingDataBuffer() prior to obtaining the ribbon type,
+            // Since we create all pages of say a magstripe job in the call to parser.ParseIncomingDataBuffer() prior to obtaining the ribbon type,
             // then we need to set the Ribbon Type for all pages after we create them. We can't assume that they will be subsequent pages.
             foreach (IParallelPrinterPagePublic page in m_printerPages)
             {
