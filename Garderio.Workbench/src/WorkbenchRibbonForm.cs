@@ -199,7 +199,7 @@ namespace Garderio.Workbench
          IRibbonApplet testPrinter = new RibbonAppletHelper("Run_Tests.dll").CreateApplet();
          IRibbonApplet spooler = new RibbonAppletHelper("Spooler.dll").CreateApplet();
          IRibbonApplet inhibitLayout = new RibbonAppletHelper("InhibitLayout.dll").CreateApplet();
-         IRibbonApplet fileList = new RibbonAppletHelper("PRNViewer.dll").CreateApplet();
+         IRibbonApplet prnViewer = new RibbonAppletHelper("PRNViewer.dll").CreateApplet();
          IRibbonApplet printerInformation = new RibbonAppletHelper("Printer_Information.dll").CreateApplet();
          IRibbonApplet magEncApplet = new RibbonAppletHelper("Magnetic_Encoding.dll").CreateApplet();
          IRibbonApplet contactSmartCardApplet = new RibbonAppletHelper("Contact_Smart_Card.dll").CreateApplet();
@@ -210,7 +210,7 @@ namespace Garderio.Workbench
          IRibbonApplet passwordApplet = new RibbonAppletHelper("Password_Control.dll").CreateApplet();
          IRibbonApplet secureImagingApplet = new RibbonAppletHelper("Secure_Imaging.dll").CreateApplet();
 
-         groups.Add(new RibbonAppletGroup(Properties.Resources.GroupUtilites, new IRibbonApplet[] { cardEraser, testPrinter, printerInformation, spooler, inhibitLayout, sampleCards, fileList }));
+         groups.Add(new RibbonAppletGroup(Properties.Resources.GroupUtilites, new IRibbonApplet[] { cardEraser, testPrinter, printerInformation, spooler, inhibitLayout, sampleCards, prnViewer }));
          groups.Add(new RibbonAppletGroup(Properties.Resources.GroupEncoding, new IRibbonApplet[] { magEncApplet, proxApplet, contactSmartCardApplet, iClassApplet, mifareApplet }));
          groups.Add(new RibbonAppletGroup(Properties.Resources.GroupPrintSecurity, new IRibbonApplet[] { passwordApplet, secureImagingApplet, secureMarkApplet }));
 
@@ -377,7 +377,7 @@ namespace Garderio.Workbench
          ApplicationMenu applicationButtonDropDown = e.MergedChild.ApplicationButtonDropDownControl as ApplicationMenu;
          if (applicationButtonDropDown != null)
          {
-            BarItemLink peSelect = null;
+            BarItemLink selectPrinterLink = null;
 
             // Child items are inserted before the Select Printer link when it is in the menu,
             // otherwise appended at the end.
@@ -385,7 +385,7 @@ namespace Garderio.Workbench
             {
                if (blink.Item == barButtonItemSelectPrinter)
                {
-                  peSelect = blink;
+                  selectPrinterLink = blink;
                   break;
                }
             }
@@ -393,9 +393,9 @@ namespace Garderio.Workbench
 
             foreach (BarItemLink link in applicationButtonDropDown.ItemLinks)
             {
-               if (peSelect != null)
+               if (selectPrinterLink != null)
                {
-                  applicationMenu1.InsertItem(peSelect, link.Item);
+                  applicationMenu1.InsertItem(selectPrinterLink, link.Item);
                }
                else
                {
@@ -432,7 +432,7 @@ namespace Garderio.Workbench
             if (!SelectPrinter())
                return;
          }
-         using (UpgradeFirmware frmUpgrade = new UpgradeFirmware((Globals["PrinterName"].ToString())))
+         using (UpgradeFirmware frmUpgrade = new UpgradeFirmware(Globals["PrinterName"].ToString()))
          {
             frmUpgrade.ShowDialog();
          }
@@ -453,7 +453,7 @@ namespace Garderio.Workbench
       /// </summary>
       private bool checkSupport(string appName)
       {
-         bool theGood = false;
+         bool supported = false;
          if (appName.ToUpperInvariant().Contains("PRNVIEWER"))
          {
             return true;
@@ -462,10 +462,10 @@ namespace Garderio.Workbench
          if (Globals.ContainsKey("PrinterName"))
          {
             Workbench.Printer.Printers myPrinters = new Workbench.Printer.Printers(Globals["PrinterName"].ToString());
-            theGood = myPrinters.SupportsOption(appName);
+            supported = myPrinters.SupportsOption(appName);
          }
 
-         return theGood;
+         return supported;
       }
 
       /// <summary>
@@ -482,12 +482,12 @@ namespace Garderio.Workbench
       {
          // Tries the two-letter language file first, e.g. WorkbenchHLP_de.chm, then the full
          // culture name, e.g. WorkbenchHLP_de-AT.chm.
-         string m_helpFileName = string.Format("{0}_{1}.chm", "WorkbenchHLP", System.Threading.Thread.CurrentThread.CurrentCulture.TwoLetterISOLanguageName);
+         string helpFileName = string.Format("{0}_{1}.chm", "WorkbenchHLP", System.Threading.Thread.CurrentThread.CurrentCulture.TwoLetterISOLanguageName);
 
-         if (!File.Exists(AppDomain.CurrentDomain.BaseDirectory + "Help\\" +  m_helpFileName))
-            m_helpFileName = string.Format("{0}_{1}.chm", "WorkbenchHLP", System.Threading.Thread.CurrentThread.CurrentCulture.Name);
+         if (!File.Exists(AppDomain.CurrentDomain.BaseDirectory + "Help\\" +  helpFileName))
+            helpFileName = string.Format("{0}_{1}.chm", "WorkbenchHLP", System.Threading.Thread.CurrentThread.CurrentCulture.Name);
 
-         string fullHelpName = AppDomain.CurrentDomain.BaseDirectory + "Help\\" + m_helpFileName;
+         string fullHelpName = AppDomain.CurrentDomain.BaseDirectory + "Help\\" + helpFileName;
          if (File.Exists(fullHelpName))
          {
             Help.ShowHelp(this, fullHelpName);
