@@ -43,14 +43,14 @@ namespace Garderio.Workbench
             radioGroup1.Properties.Items.Clear();
             for (int i = 0; i < SkinNameDescriptionXRef.Count; i++)
             {
-                string description = SkinNameDescriptionXRef.Values[i];
+                string skinName = SkinNameDescriptionXRef.Values[i];
 
-                radioGroup1.Properties.Items.Add(new RadioGroupItem(description, SkinNameDescriptionXRef.Keys[i]));
+                radioGroup1.Properties.Items.Add(new RadioGroupItem(skinName, SkinNameDescriptionXRef.Keys[i]));
                 // Preselects the item whose skin is current; if none matches, nothing is selected
                 // and m_activeSkinName keeps the current skin's name.
-                if (description.Equals(UserLookAndFeel.Default.SkinName))
+                if (skinName.Equals(UserLookAndFeel.Default.SkinName))
                 {
-                    m_activeSkinName = String.Copy(description);
+                    m_activeSkinName = String.Copy(skinName);
                     // This raises SelectedIndexChanged, which reapplies the same skin.
                     radioGroup1.SelectedIndex = i;
                 }
@@ -85,11 +85,11 @@ namespace Garderio.Workbench
             // OK and applies it again, which reverts the live preview even when it is not listed.
             if (dialogResult != System.Windows.Forms.DialogResult.OK)
             {
-                string desc;
+                string skinName;
                 for (int i = 0; i < radioGroup1.Properties.Items.Count; i++)
                 {
-                    desc = radioGroup1.Properties.Items[i].Value as string;
-                    if (desc.Equals(m_activeSkinName))
+                    skinName = radioGroup1.Properties.Items[i].Value as string;
+                    if (skinName.Equals(m_activeSkinName))
                     {
                         radioGroup1.SelectedIndex = i;
                         break;
