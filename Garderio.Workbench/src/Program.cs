@@ -39,7 +39,7 @@ namespace Garderio.Workbench
          TextBox testBox = new TextBox();
          System.Drawing.Graphics g;
          g = testBox.CreateGraphics();
-         if (g.DpiX != 096)
+         if (g.DpiX != 96)
          {
             retVal = false;
          }
