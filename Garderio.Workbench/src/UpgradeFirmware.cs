@@ -26,8 +26,7 @@ namespace Garderio.Workbench
 
         private void btnBrowse_Click(object sender, EventArgs e)
         {
-            DialogResult dlgBrowse = new DialogResult();
-            dlgBrowse = ofd.ShowDialog();
+            DialogResult dlgBrowse = ofd.ShowDialog();
 
             if (dlgBrowse == DialogResult.OK)
             {
@@ -44,7 +43,7 @@ namespace Garderio.Workbench
             {
                 // An empty or malformed path makes FileInfo throw ArgumentException, which is
                 // handled the same way as a missing file below.
-                fileinfo = new FileInfo (txtFirmwareFile.Text.ToString ());
+                fileinfo = new FileInfo (txtFirmwareFile.Text);
 
                 if (!fileinfo.Exists)
                 {
@@ -93,7 +92,7 @@ namespace Garderio.Workbench
             {      
                 // Polls every 500 ms until no job named "Firmware Update" is left in the queue,
                 // then waits a further 5 seconds.
-                while (!checkforPrintJob("Firmware Update"))
+                while (!isPrintJobComplete("Firmware Update"))
                 {
                     System.Threading.Thread.Sleep(500);
                 }
@@ -131,7 +130,7 @@ namespace Garderio.Workbench
             return retValue;
         }
 
-        private bool checkforPrintJob(string Jobname)
+        private bool isPrintJobComplete(string Jobname)
         {
             bool IsComplete = false;
             // Escapes backslashes and quotes for the WQL string literal; a null name queries for
