@@ -25,7 +25,7 @@ namespace Garderio.Workbench
 		//-------------- business logic ---------------
 		//
 	    private string m_strPrinterName;
-	    private Garderio.Workbench.Printer.Printers p;
+	    private Garderio.Workbench.Printer.Printers m_printer;
 		
 		
 		#region Windows Form Designer generated code
@@ -228,29 +228,29 @@ namespace Garderio.Workbench
         {
             try
             {
-                // The Get call fills p.TestList, so it must run before the list is bound to it.
+                // The Get call fills m_printer.TestList, so it must run before the list is bound to it.
                 if (rdoMech.Checked)
                 {
-                    p.GetMechTests();
+                    m_printer.GetMechTests();
                 }
                 else
                 {
-                    p.GetSelfTests();
+                    m_printer.GetSelfTests();
                 }
 
                 listBoxTests.BeginUpdate();
                 // DataSource is cleared before rebinding so the list redraws even if TestList is
                 // the same collection object it was already bound to.
                 listBoxTests.DataSource = null;
-                listBoxTests.DataSource = p.TestList;
+                listBoxTests.DataSource = m_printer.TestList;
                 listBoxTests.DisplayMember = "Text";
 
                 listBoxTests.EndUpdate();
             }
             catch (Exception ex)
             {
-                string strNewLine = string.Format("Message: {0} \nSource: {1}", ex.Message, ex.Source); 
-                MessageBox.Show(strNewLine, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                string strMessage = string.Format("Message: {0} \nSource: {1}", ex.Message, ex.Source); 
+                MessageBox.Show(strMessage, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         } 
 
@@ -267,7 +267,7 @@ namespace Garderio.Workbench
         {
             try
             {
-                p.Runtest(listBoxTests.SelectedIndex);
+                m_printer.Runtest(listBoxTests.SelectedIndex);
             }
             catch (Exception ex)
             {
@@ -295,7 +295,7 @@ namespace Garderio.Workbench
                 // A new Printers object is built on every selection. If Globals has no
                 // PrinterName, the name kept from the previous selection is used, or null the
                 // first time.
-                p = new Printer.Printers(m_strPrinterName);
+                m_printer = new Printer.Printers(m_strPrinterName);
 
                 // Setting Checked raises CheckedChanged only when the value changes. The explicit
                 // GetTests call below makes sure the list still loads when Mech was already
