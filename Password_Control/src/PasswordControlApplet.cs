@@ -214,11 +214,11 @@ namespace Garderio.Workbench
             else
             {
                 //No config file path is known.  Write the file here and store its path.
-                string pppath = string.Format("{0}Data\\{1}_Config.xml",AppDomain.CurrentDomain.BaseDirectory, m_strPrinterName);
-                writeConfigFile(pppath);
+                string configPath = string.Format("{0}Data\\{1}_Config.xml",AppDomain.CurrentDomain.BaseDirectory, m_strPrinterName);
+                writeConfigFile(configPath);
                 // The path is stored only after the file was written, so a write that throws
                 // records no path.
-                pw.setConfigurationFile(pppath);
+                pw.setConfigurationFile(configPath);
             }
             // dirty is cleared only when no exception escaped the write.
             dirty = false;
@@ -226,7 +226,6 @@ namespace Garderio.Workbench
 
         public void writeConfigFile(string filename)
         {
-            string fname = filename;
             XmlDocument doc = new XmlDocument(); 
             // Setting no resolver means no external DTD or entity is fetched while loading.
             doc.XmlResolver = null;
@@ -234,15 +233,15 @@ namespace Garderio.Workbench
             { 
                 // Only a missing directory or file is handled. Any other load error, such as
                 // malformed XML, propagates out of Save.
-                doc.Load(fname);
+                doc.Load(filename);
             }
             catch (System.IO.DirectoryNotFoundException)
             {
                 //The directory does not exist!  This can happen if someone is using the drop down box to add a direcoty that doesn't exist.
                 //Create the directory and then create an XML file again.
-                System.IO.Directory.CreateDirectory(new System.IO.FileInfo(fname).DirectoryName);
+                System.IO.Directory.CreateDirectory(new System.IO.FileInfo(filename).DirectoryName);
                 //Create XML File
-                using (XmlTextWriter myXmlTextWriter = new XmlTextWriter(fname, System.Text.Encoding.UTF8))
+                using (XmlTextWriter myXmlTextWriter = new XmlTextWriter(filename, System.Text.Encoding.UTF8))
                 {
 
                     myXmlTextWriter.Formatting = Formatting.Indented;
@@ -252,12 +251,12 @@ namespace Garderio.Workbench
                     // doc.Load can read back.
                     myXmlTextWriter.Close();
                 }
-                doc.Load(fname);
+                doc.Load(filename);
             }
             catch(System.IO.FileNotFoundException)
             { 
                 //Create XML File
-                using (XmlTextWriter myXmlTextWriter = new XmlTextWriter(fname, System.Text.Encoding.UTF8))
+                using (XmlTextWriter myXmlTextWriter = new XmlTextWriter(filename, System.Text.Encoding.UTF8))
                 {
 
                     myXmlTextWriter.Formatting = Formatting.Indented;
@@ -265,7 +264,7 @@ namespace Garderio.Workbench
                     myXmlTextWriter.WriteStartElement("Configurations");
                     myXmlTextWriter.Close();
                 }
-                doc.Load(fname);
+                doc.Load(filename);
             } 
 
             string strTrue = "True";
@@ -281,17 +280,17 @@ namespace Garderio.Workbench
             string xpath = "/Configurations";            
 
             //Add Node
-            XmlNode newNode = doc.SelectSingleNode(xpath + "/Configuration[@ModuleName='Password Protection']");
+            XmlNode oldConfiguration = doc.SelectSingleNode(xpath + "/Configuration[@ModuleName='Password Protection']");
             // The ReplaceChild call needs the old node to be a direct child of the root, which the
             // selecting path ensures.
-            XmlNode newElement = doc.SelectSingleNode(xpath);
-            if (newNode != null)
+            XmlNode root = doc.SelectSingleNode(xpath);
+            if (oldConfiguration != null)
             {
-                newElement.ReplaceChild(configuration, newNode);
+                root.ReplaceChild(configuration, oldConfiguration);
             }
             else
             {
-                newElement.AppendChild(configuration);
+                root.AppendChild(configuration);
             }
 
 
@@ -331,7 +330,7 @@ namespace Garderio.Workbench
             configuration.AppendChild(xe3);
 
             // Save to File            
-            doc.Save(fname);
+            doc.Save(filename);
         }
 
         private void LoadConfiguration()
