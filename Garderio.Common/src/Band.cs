@@ -314,14 +314,14 @@ namespace Garderio.Common
                         // Offset that centres the control in the client area. For example, a
                         // 200-wide area, an 80-wide control and a left margin of 0 give 100 - 40 -
                         // 0 = 60.
-                        int number = (clientArea.Width / 2) - (control.Width / 2) - control.Margin.Left;
+                        int centerOffset = (clientArea.Width / 2) - (control.Width / 2) - control.Margin.Left;
 
                         // If the control is as wide as the area or wider, the offset is zero or
                         // negative, and the control is left-aligned at the margin instead of being
                         // pushed off the left edge.
-                        if (number > 0)
+                        if (centerOffset > 0)
                         {
-                            control.Location = new Point(nextControlLocation.X + number, nextControlLocation.Y);
+                            control.Location = new Point(nextControlLocation.X + centerOffset, nextControlLocation.Y);
                         }
                         else
                         {
