@@ -106,7 +106,7 @@ namespace Garderio.Common
             // starts with no share of the free space.
             float height = b.Selected ? 100f : 0.0f;
             outlookBarPanel.RowStyles.Add(new RowStyle(SizeType.Percent, height));
-            outlookBarPanel.Controls.Add((Control)b.Panel, 0, outlookBarPanel.RowCount - 1);
+            outlookBarPanel.Controls.Add(b.Panel, 0, outlookBarPanel.RowCount - 1);
             // The handler is attached only once the panel sits in the table, because
             // band_BandSelected finds each panel's row with GetPositionFromControl.
             b.BandSelected += new EventHandler(band_BandSelected);
