@@ -95,17 +95,17 @@ namespace Garderio.Workbench
             string mode1 = Settings.GetSetting(Settings.EncodeModeTrack1);
             string mode2 = Settings.GetSetting(Settings.EncodeModeTrack2);
             string mode3 = Settings.GetSetting(Settings.EncodeModeTrack3);
-            MagJob m_MagJob = new MagJob(string.IsNullOrEmpty(mode1) ? 1 : Convert.ToDecimal(mode1), txtTrack1.Text,
+            MagJob magJob = new MagJob(string.IsNullOrEmpty(mode1) ? 1 : Convert.ToDecimal(mode1), txtTrack1.Text,
                  string.IsNullOrEmpty(mode2) ? 1 : Convert.ToDecimal(mode2), txtTrack2.Text,
                  string.IsNullOrEmpty(mode3) ? 1 : Convert.ToDecimal(mode3), txtTrack3.Text);
 
-            m_MagJob.PrintTrackData = chkPrint.Checked;
+            magJob.PrintTrackData = chkPrint.Checked;
             // The device mode handle is passed only when it is non-zero. Otherwise MagJob keeps
             // whatever handle it already had.
             if (hDevInstance != IntPtr.Zero)
-                m_MagJob.hDevModeInst = hDevInstance;
+                magJob.hDevModeInst = hDevInstance;
 
-            m_MagJob.PrintMagJob(m_strPrinterName);
+            magJob.PrintMagJob(m_strPrinterName);
         }
 
         private void btnSentinelInfo_Click(object sender, EventArgs e)
