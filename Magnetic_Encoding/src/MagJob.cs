@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using System.Resources;
 using System.Drawing.Printing;
 
 
@@ -75,8 +74,7 @@ namespace Garderio.Workbench
                 thisdoc.PrinterSettings.Copies = 1;
                 // Replaces the Windows Forms default controller, which shows a printing-progress
                 // dialog.
-                StandardPrintController standardPrintController = new StandardPrintController();
-                thisdoc.PrintController = standardPrintController;
+                thisdoc.PrintController = new StandardPrintController();
                 thisdoc.Print();
             }
         }
@@ -127,9 +125,6 @@ namespace Garderio.Workbench
             // named Mag Tracks on tape.
             if (PrintTrackData)
             {
-                ResourceManager Rm;
-                Rm = new ResourceManager("Garderio.Workbench.Properties.Resources", this.GetType().Assembly);
-
                 // Labels sit at y 20, 80 and 140. Each readout box starts 15 below its label and
                 // is 40 high, ending at 75 before the next label at 80. Readouts are drawn even
                 // for empty tracks.
