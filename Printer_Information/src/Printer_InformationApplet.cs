@@ -1284,12 +1284,12 @@ namespace Garderio.Workbench
                 bSensorsChecked = true;
                 PrinterInformation.dtSensors = dt;
             }
-            catch (Exception args)
+            catch (Exception ex)
             {
                 // The exception goes to Result and the Checked flag stays false, so the next visit
                 // to the tab reads again. The completed handler still runs and rebinds whatever
                 // table PrinterInformation held before.
-                e.Result = args;
+                e.Result = ex;
             }
         }
 
@@ -1341,9 +1341,9 @@ namespace Garderio.Workbench
                 bEEChecked = true;
                 PrinterInformation.dtAdvancedSettings = dt;
             }
-            catch (Exception args)
+            catch (Exception ex)
             {
-                e.Result = args;
+                e.Result = ex;
             }
         }
 
@@ -1386,9 +1386,9 @@ namespace Garderio.Workbench
                 PrinterInformation.strFilmName = SDK.FilmType;
                 bFilmInfoChecked = true;
             }
-            catch (Exception args)
+            catch (Exception ex)
             {
-                e.Result = args;
+                e.Result = ex;
             }
         }
 
@@ -1426,9 +1426,9 @@ namespace Garderio.Workbench
                 PrinterInformation.iRibbonRemaining = SDK.RibbonRemaining;  
                 bRibbonInfoChecked = true;
             }
-            catch (Exception args)
+            catch (Exception ex)
             {
-                e.Result = args;
+                e.Result = ex;
             }
         }
        
@@ -1469,9 +1469,9 @@ namespace Garderio.Workbench
                 PrinterInformation.bHasPassword = SDK.PasswordStatus;
                 bPrinterInfoChecked = true;
             }
-            catch (Exception args)
+            catch (Exception ex)
             {
-                e.Result = args;
+                e.Result = ex;
             }
         }
 
