@@ -931,12 +931,12 @@ namespace Garderio.Workbench
             this.barButtonItemRefresh.Id = 0;
             this.barButtonItemRefresh.LargeGlyph = global::Garderio.Workbench.Properties.Resources.Refresh;
             this.barButtonItemRefresh.Name = "barButtonItemRefresh";
-            this.barButtonItemRefresh.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuRefresh_Click);
+            this.barButtonItemRefresh.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItemRefresh_ItemClick);
             // 
             // timerGraphicLCDUpdate
             // 
             this.timerGraphicLCDUpdate.Interval = 1000;
-            this.timerGraphicLCDUpdate.Tick += new System.EventHandler(this.timer1_Tick);
+            this.timerGraphicLCDUpdate.Tick += new System.EventHandler(this.timerGraphicLCDUpdate_Tick);
             // 
             // backgroundWorkerLaminationSettings
             // 
@@ -1963,7 +1963,7 @@ namespace Garderio.Workbench
 
         #endregion
 
-        private void mnuRefresh_Click(object sender, ItemClickEventArgs e)
+        private void barButtonItemRefresh_ItemClick(object sender, ItemClickEventArgs e)
         {
             updateTabData(true);
         }
@@ -1988,7 +1988,7 @@ namespace Garderio.Workbench
            
         }
 
-        private void timer1_Tick(object sender, EventArgs e)
+        private void timerGraphicLCDUpdate_Tick(object sender, EventArgs e)
         {
             LoadGraphicLCDInfo();
         }

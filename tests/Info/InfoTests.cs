@@ -113,7 +113,7 @@ namespace Workbench.Tests.Info
                 // The ribbon's Refresh reads the shown tab again.
                 show("xtraTabRibbonInfo");
                 HostDescription.Printer(LX).Element("ribbon").SetAttributeValue("remaining", 10);
-                typeof(Printer_InformationApplet).GetMethod("mnuRefresh_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(applet, new object[] { null, null });
+                typeof(Printer_InformationApplet).GetMethod("barButtonItemRefresh_ItemClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(applet, new object[] { null, null });
                 Assert.Equal("10%", text("lblPercentRemaining"));
             }
         }
