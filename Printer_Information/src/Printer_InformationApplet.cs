@@ -931,12 +931,12 @@ namespace Garderio.Workbench
             this.barButtonItemRefresh.Id = 0;
             this.barButtonItemRefresh.LargeGlyph = global::Garderio.Workbench.Properties.Resources.Refresh;
             this.barButtonItemRefresh.Name = "barButtonItemRefresh";
-            this.barButtonItemRefresh.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.mnuRefresh_Click);
+            this.barButtonItemRefresh.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItemRefresh_ItemClick);
             // 
             // timerGraphicLCDUpdate
             // 
             this.timerGraphicLCDUpdate.Interval = 1000;
-            this.timerGraphicLCDUpdate.Tick += new System.EventHandler(this.timer1_Tick);
+            this.timerGraphicLCDUpdate.Tick += new System.EventHandler(this.timerGraphicLCDUpdate_Tick);
             // 
             // backgroundWorkerLaminationSettings
             // 
@@ -1284,12 +1284,12 @@ namespace Garderio.Workbench
                 bSensorsChecked = true;
                 PrinterInformation.dtSensors = dt;
             }
-            catch (Exception args)
+            catch (Exception ex)
             {
                 // The exception goes to Result and the Checked flag stays false, so the next visit
                 // to the tab reads again. The completed handler still runs and rebinds whatever
                 // table PrinterInformation held before.
-                e.Result = args;
+                e.Result = ex;
             }
         }
 
@@ -1341,9 +1341,9 @@ namespace Garderio.Workbench
                 bEEChecked = true;
                 PrinterInformation.dtAdvancedSettings = dt;
             }
-            catch (Exception args)
+            catch (Exception ex)
             {
-                e.Result = args;
+                e.Result = ex;
             }
         }
 
@@ -1386,9 +1386,9 @@ namespace Garderio.Workbench
                 PrinterInformation.strFilmName = SDK.FilmType;
                 bFilmInfoChecked = true;
             }
-            catch (Exception args)
+            catch (Exception ex)
             {
-                e.Result = args;
+                e.Result = ex;
             }
         }
 
@@ -1426,9 +1426,9 @@ namespace Garderio.Workbench
                 PrinterInformation.iRibbonRemaining = SDK.RibbonRemaining;  
                 bRibbonInfoChecked = true;
             }
-            catch (Exception args)
+            catch (Exception ex)
             {
-                e.Result = args;
+                e.Result = ex;
             }
         }
        
@@ -1469,9 +1469,9 @@ namespace Garderio.Workbench
                 PrinterInformation.bHasPassword = SDK.PasswordStatus;
                 bPrinterInfoChecked = true;
             }
-            catch (Exception args)
+            catch (Exception ex)
             {
-                e.Result = args;
+                e.Result = ex;
             }
         }
 
@@ -1963,7 +1963,7 @@ namespace Garderio.Workbench
 
         #endregion
 
-        private void mnuRefresh_Click(object sender, ItemClickEventArgs e)
+        private void barButtonItemRefresh_ItemClick(object sender, ItemClickEventArgs e)
         {
             updateTabData(true);
         }
@@ -1988,7 +1988,7 @@ namespace Garderio.Workbench
            
         }
 
-        private void timer1_Tick(object sender, EventArgs e)
+        private void timerGraphicLCDUpdate_Tick(object sender, EventArgs e)
         {
             LoadGraphicLCDInfo();
         }
