@@ -57,8 +57,8 @@ namespace Garderio.Workbench
             // The front control's size is used as the source canvas for both sides, so the back
             // image is drawn onto a canvas of the front control's size.
             Size size = this.cardControlFront.Size;
-            Bitmap image = new Bitmap(size.Width, size.Height);
-            Graphics g = Graphics.FromImage(image);
+            Bitmap controlImage = new Bitmap(size.Width, size.Height);
+            Graphics g = Graphics.FromImage(controlImage);
             // The comparison ignores case, which is why Save can pass "Front", "Back" or "back".
             // Any value other than FRONT selects the back control.
             if (side.ToUpper() == "FRONT")
@@ -69,8 +69,8 @@ namespace Garderio.Workbench
             {
                 this.cardControlBack.DrawPrintImage(ref g);
             }
-            int num;
-            int num2;
+            int printWidth;
+            int printHeight;
             PrintDocument document = new PrintDocument();
             document.PrinterSettings = new PrinterSettings();
             document.PrinterSettings.PrinterName = this.m_strPrinterName;
@@ -84,34 +84,34 @@ namespace Garderio.Workbench
             // whatever orientation the driver reports.
             if (printableArea.Height > printableArea.Width)
             {
-                num = (int)(printableArea.Height * 3f + 0.5);
-                num2 = (int)(printableArea.Width * 3f + 0.5);
+                printWidth = (int)(printableArea.Height * 3f + 0.5);
+                printHeight = (int)(printableArea.Width * 3f + 0.5);
             }
             else
             {
-                num = (int)(printableArea.Width * 3f + 0.5);
-                num2 = (int)(printableArea.Height * 3f + 0.5);
+                printWidth = (int)(printableArea.Width * 3f + 0.5);
+                printHeight = (int)(printableArea.Height * 3f + 0.5);
             }
-            Bitmap image2 = new Bitmap(num, num2);
-            Graphics graphics = Graphics.FromImage(image2);
+            Bitmap printImage = new Bitmap(printWidth, printHeight);
+            Graphics graphics = Graphics.FromImage(printImage);
             // The white clear is needed because any area the scaled drawing does not cover must
             // stay above the brightness cutoff.
             graphics.Clear(Color.White);
             // The three points give the upper-left, upper-right and lower-left corners. This
             // stretches the control image to fill the whole page bitmap, so aspect ratio is not
             // preserved.
-            PointF[] destPoints = new PointF[] { new PointF(0f, 0f), new PointF((float)num, 0f), new PointF(0f, (float)num2) };
-            graphics.DrawImage(image, destPoints);
+            PointF[] destPoints = new PointF[] { new PointF(0f, 0f), new PointF((float)printWidth, 0f), new PointF(0f, (float)printHeight) };
+            graphics.DrawImage(controlImage, destPoints);
             graphics.Dispose();
             g.Dispose();
-            image.Dispose();
+            controlImage.Dispose();
             document.Dispose();
-            Bitmap page = image2;
-            image2 = this.ConvertTo1bbIndexed(image2);
+            Bitmap page = printImage;
+            printImage = this.ConvertTo1bbIndexed(printImage);
             page.Dispose();
             // GDI+ takes the name as it is (MONO_IOMAP maps only the runtime's own file calls).
-            image2.Save(filename.Replace('\\', Path.DirectorySeparatorChar), System.Drawing.Imaging.ImageFormat.Bmp);
-            image2.Dispose();
+            printImage.Save(filename.Replace('\\', Path.DirectorySeparatorChar), System.Drawing.Imaging.ImageFormat.Bmp);
+            printImage.Dispose();
         }
 
         /// <summary>
@@ -396,10 +396,10 @@ namespace Garderio.Workbench
         /// </summary>
         protected void LoadConfiguration()
         {
-            string filename = string.Format("{0}Data\\{1}_Front_I_Image.xml", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName.Replace("/", "_"));
+            string frontLayoutFile = string.Format("{0}Data\\{1}_Front_I_Image.xml", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName.Replace("/", "_"));
             // A printer name can contain '/', which would otherwise split the file name into
             // subdirectories, so every '/' in the printer name is replaced with '_'.
-            string str2 = string.Format("{0}Data\\{1}_Back_I_Image.xml", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName.Replace("/", "_"));
+            string backLayoutFile = string.Format("{0}Data\\{1}_Back_I_Image.xml", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName.Replace("/", "_"));
             Garderio.Workbench.Printer.SDK_Security security = new Garderio.Workbench.Printer.SDK_Security(this.m_strPrinterName);
             string configFile = security.ConfigFile;
             if ((configFile != null) && (configFile != ""))
@@ -435,18 +435,18 @@ namespace Garderio.Workbench
                     {
                         try
                         {
-                            bool flag = false;
+                            bool enable = false;
                             // The layout is deserialized before the flag is read. If it throws,
                             // the catch returns early, so the back side is then skipped entirely.
-                            this.serializeFront(filename, true);
+                            this.serializeFront(frontLayoutFile, true);
                             // Only the exact string "True" enables the side. Any other value, or a
                             // missing attribute, counts as disabled.
                             if (iterator.Current.GetAttribute("Enabled", iterator.Current.NamespaceURI) == "True")
                             {
-                                flag = true;
+                                enable = true;
                             }
-                            this.chkEnableFront.Checked = flag;
-                            this.EnableFrontUI(flag);
+                            this.chkEnableFront.Checked = enable;
+                            this.EnableFrontUI(enable);
                         }
                         catch (Exception exception)
                         {
@@ -464,7 +464,7 @@ namespace Garderio.Workbench
                         try
                         {
                             bool enable = false;
-                            this.serializeback(str2, true);
+                            this.serializeBack(backLayoutFile, true);
                             if (iterator.Current.GetAttribute("Enabled", iterator.Current.NamespaceURI) == "True")
                             {
                                 enable = true;
@@ -472,17 +472,17 @@ namespace Garderio.Workbench
                             this.chkEnableBack.Checked = enable;
                             this.EnableBackUI(enable);
                         }
-                        catch (Exception exception2)
+                        catch (Exception exception)
                         {
-                            Console.WriteLine("Error in control:{0}", exception2.ToString());
+                            Console.WriteLine("Error in control:{0}", exception.ToString());
                             return;
                         }
                     }
                 }
-                catch (Exception exception3)
+                catch (Exception exception)
                 {
                     // A file that cannot be read or parsed disables both sides' editing UI.
-                    Console.WriteLine("Error in LoadConfiguration: {0}", exception3.ToString());
+                    Console.WriteLine("Error in LoadConfiguration: {0}", exception.ToString());
                     this.EnableFrontUI(false);
                     this.EnableBackUI(false);
                 }
@@ -498,7 +498,7 @@ namespace Garderio.Workbench
             base.Dispose(disposing);
         }
 
-        private void serializeback(string filename, bool deserialize)
+        private void serializeBack(string filename, bool deserialize)
         {
             if (deserialize)
             {
@@ -534,19 +534,19 @@ namespace Garderio.Workbench
                 // Each row takes Stride bytes and each byte holds eight pixels, so x >> 3 picks
                 // the byte. For example, x = 10 with a stride of 128 on row 2 gives byte 2*128 + 1
                 // = 257.
-                int num = (y * bmd.Stride) + (x >> 3);
+                int index = (y * bmd.Stride) + (x >> 3);
                 // The leftmost pixel sits in the high bit. For x = 10, x & 7 = 2, so the mask is
                 // 0x80 >> 2 = 0x20.
-                byte num2 = (byte)(0x80 >> (x & 7));
+                byte mask = (byte)(0x80 >> (x & 7));
                 if (pixel)
                 {
-                    scan0[num] = (byte)(scan0[num] | num2);
+                    scan0[index] = (byte)(scan0[index] | mask);
                 }
                 else
                 {
                     // XOR with 0xff inverts the mask so that only this pixel's bit is cleared. For
                     // a mask of 0x20 the AND mask is 0xDF.
-                    scan0[num] = (byte)(scan0[num] & ((byte)(num2 ^ 0xff)));
+                    scan0[index] = (byte)(scan0[index] & ((byte)(mask ^ 0xff)));
                 }
             }
         }
@@ -591,53 +591,53 @@ namespace Garderio.Workbench
                 }
                 document.Load(path);
             }
-            const string str2 = "True";
-            const string str3 = "False";
-            XmlElement newChild = document.CreateElement("Configuration");
-            newChild.SetAttribute("ModuleName", "Inhibit Front");
+            const string enableVal = "True";
+            const string disableVal = "False";
+            XmlElement frontNode = document.CreateElement("Configuration");
+            frontNode.SetAttribute("ModuleName", "Inhibit Front");
             if (this.chkEnableFront.Checked)
             {
-                newChild.SetAttribute("Enabled", str2);
+                frontNode.SetAttribute("Enabled", enableVal);
             }
             else
             {
-                newChild.SetAttribute("Enabled", str3);
+                frontNode.SetAttribute("Enabled", disableVal);
             }
-            XmlElement element2 = document.CreateElement("Configuration");
-            element2.SetAttribute("ModuleName", "Inhibit Back");
+            XmlElement backNode = document.CreateElement("Configuration");
+            backNode.SetAttribute("ModuleName", "Inhibit Back");
             if (this.chkEnableBack.Checked)
             {
-                element2.SetAttribute("Enabled", str2);
+                backNode.SetAttribute("Enabled", enableVal);
             }
             else
             {
-                element2.SetAttribute("Enabled", str3);
+                backNode.SetAttribute("Enabled", disableVal);
             }
             // The concatenated path is "/Configurations/Configuration[@ModuleName='Inhibit
             // Front']".
             string[] paths = new string[] { "/Configurations", "/Configuration[@ModuleName='Inhibit Front']" };
             string xpath = string.Concat(paths);
-            XmlNode oldChild = document.SelectSingleNode(xpath);
-            XmlNode node3 = document.SelectSingleNode("/Configurations");
-            if (oldChild != null)
+            XmlNode oldFrontNode = document.SelectSingleNode(xpath);
+            XmlNode rootNode = document.SelectSingleNode("/Configurations");
+            if (oldFrontNode != null)
             {
-                node3.ReplaceChild(newChild, oldChild);
+                rootNode.ReplaceChild(frontNode, oldFrontNode);
             }
             else
             {
-                node3.AppendChild(newChild);
+                rootNode.AppendChild(frontNode);
             }
             paths = new string[] { "/Configurations", "/Configuration[@ModuleName='Inhibit Back']" };
             xpath = string.Concat(paths);
-            XmlNode node4 = document.SelectSingleNode(xpath);
-            XmlNode node5 = document.SelectSingleNode("/Configurations");
-            if (node4 != null)
+            XmlNode oldBackNode = document.SelectSingleNode(xpath);
+            rootNode = document.SelectSingleNode("/Configurations");
+            if (oldBackNode != null)
             {
-                node5.ReplaceChild(element2, node4);
+                rootNode.ReplaceChild(backNode, oldBackNode);
             }
             else
             {
-                node5.AppendChild(element2);
+                rootNode.AppendChild(backNode);
             }
             document.Save(path);
         }
@@ -711,7 +711,7 @@ namespace Garderio.Workbench
 
         private bool PromptToSaveBeforeProceeding()
         {
-            bool flag = true;
+            bool proceed = true;
             if (this.dirty)
             {
                 DialogResult result = XtraMessageBox.Show(Garderio.Workbench.Properties.Resources.strSaveChangesQuestion, Garderio.Workbench.Properties.Resources.strSaveChanges, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
@@ -721,10 +721,10 @@ namespace Garderio.Workbench
                 }
                 else if (result == DialogResult.Cancel)
                 {
-                    flag = false;
+                    proceed = false;
                 }
             }
-            return flag;
+            return proceed;
         }
 
         public override void AppletClose()
@@ -745,36 +745,36 @@ namespace Garderio.Workbench
         /// </summary>
         private void Save()
         {
-            string str;
+            string layoutFile;
             Garderio.Workbench.Printer.SDK_Security security = new Garderio.Workbench.Printer.SDK_Security(this.m_strPrinterName);
-            string path = security.ConfigFile;
-            if ((path != null) && (path != ""))
+            string configFile = security.ConfigFile;
+            if ((configFile != null) && (configFile != ""))
             {
-                this.writeConfigFile(path);
+                this.writeConfigFile(configFile);
             }
             else
             {
-                string str3 = string.Format("{0}Data\\{1}_Config.xml", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName.Replace("/", "_"));
-                this.writeConfigFile(str3);
+                string defaultConfigFile = string.Format("{0}Data\\{1}_Config.xml", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName.Replace("/", "_"));
+                this.writeConfigFile(defaultConfigFile);
                 // When no configuration path is registered, a per-printer default is created under
                 // Data and stored, so later loads find it.
-                security.ConfigFile = str3;
+                security.ConfigFile = defaultConfigFile;
             }
             if (this.chkEnableFront.Checked)
             {
                 string inhibitFileFront = security.InhibitFileFront;
-                str = string.Format("{0}Data\\{1}_Front_I_Image.xml", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName.Replace("/", "_"));
+                layoutFile = string.Format("{0}Data\\{1}_Front_I_Image.xml", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName.Replace("/", "_"));
                 // An existing registered image path is overwritten in place. Only when none is
                 // registered is a default path under Data created and recorded.
                 if ((inhibitFileFront != null) && (inhibitFileFront != ""))
                 {
-                    this.serializeFront(str, false);
+                    this.serializeFront(layoutFile, false);
                     this.CaptureControlImage(inhibitFileFront, "Front");
                 }
                 else
                 {
                     string filename = string.Format("{0}Data\\{1}_Front_I_Image.bmp", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName.Replace("/", "_"));
-                    this.serializeFront(str, false);
+                    this.serializeFront(layoutFile, false);
                     this.CaptureControlImage(filename, "Front");
                     security.InhibitFileFront = filename;
                 }
@@ -788,18 +788,18 @@ namespace Garderio.Workbench
             if (this.chkEnableBack.Checked)
             {
                 string inhibitFileBack = security.InhibitFileBack;
-                str = string.Format("{0}Data\\{1}_Back_I_Image.xml", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName.Replace("/", "_"));
+                layoutFile = string.Format("{0}Data\\{1}_Back_I_Image.xml", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName.Replace("/", "_"));
                 if ((inhibitFileBack != null) && (inhibitFileBack != ""))
                 {
-                    this.serializeback(str, false);
+                    this.serializeBack(layoutFile, false);
                     this.CaptureControlImage(inhibitFileBack, "Back");
                 }
                 else
                 {
-                    string str4 = string.Format("{0}Data\\{1}_Back_I_Image.bmp", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName.Replace("/", "_"));
-                    this.serializeback(str, false);
-                    this.CaptureControlImage(str4, "back");
-                    security.InhibitFileBack = str4;
+                    string filename = string.Format("{0}Data\\{1}_Back_I_Image.bmp", AppDomain.CurrentDomain.BaseDirectory, this.m_strPrinterName.Replace("/", "_"));
+                    this.serializeBack(layoutFile, false);
+                    this.CaptureControlImage(filename, "back");
+                    security.InhibitFileBack = filename;
                 }
             }
             else
@@ -849,19 +849,19 @@ namespace Garderio.Workbench
         /// </summary>
         public override bool AppletKeyUp(KeyEventArgs e)
         {
-            bool flag = false;
+            bool handled = false;
             if ((e.Modifiers & Keys.Control) != Keys.None)
             {
                 switch (e.KeyCode)
                 {
                     case Keys.S:
                         this.Save();
-                        flag = true;
+                        handled = true;
                         break;
                 }
-                return flag;
+                return handled;
             }
-            return flag;
+            return handled;
         }
     }
 }
