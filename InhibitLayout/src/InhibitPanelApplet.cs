@@ -100,7 +100,7 @@ namespace Garderio.Workbench
             // The three points give the upper-left, upper-right and lower-left corners. This
             // stretches the control image to fill the whole page bitmap, so aspect ratio is not
             // preserved.
-            PointF[] destPoints = new PointF[] { new PointF(0f, 0f), new PointF((float)printWidth, 0f), new PointF(0f, (float)printHeight) };
+            PointF[] destPoints = new PointF[] { new PointF(0f, 0f), new PointF(printWidth, 0f), new PointF(0f, printHeight) };
             graphics.DrawImage(controlImage, destPoints);
             graphics.Dispose();
             g.Dispose();
@@ -546,7 +546,7 @@ namespace Garderio.Workbench
                 {
                     // XOR with 0xff inverts the mask so that only this pixel's bit is cleared. For
                     // a mask of 0x20 the AND mask is 0xDF.
-                    scan0[index] = (byte)(scan0[index] & ((byte)(mask ^ 0xff)));
+                    scan0[index] = (byte)(scan0[index] & (mask ^ 0xff));
                 }
             }
         }
@@ -560,36 +560,35 @@ namespace Garderio.Workbench
         {
             XmlDocument document = new XmlDocument();
             document.XmlResolver = null;
-            string path = filename;
             try
             {
-                document.Load(path);
+                document.Load(filename);
             }
             catch (DirectoryNotFoundException)
             {
                 // The directory must exist before XmlTextWriter can create the file. After the
                 // skeleton is written the file is loaded again, so the code below always has a
                 // Configurations root.
-                Directory.CreateDirectory(new FileInfo(path).DirectoryName);
-                using (XmlTextWriter writer = new XmlTextWriter(path, Encoding.UTF8))
+                Directory.CreateDirectory(new FileInfo(filename).DirectoryName);
+                using (XmlTextWriter writer = new XmlTextWriter(filename, Encoding.UTF8))
                 {
                     writer.Formatting = Formatting.Indented;
                     writer.WriteProcessingInstruction("xml", "version='1.0' encoding='UTF-8'");
                     writer.WriteStartElement("Configurations");
                     writer.Close();
                 }
-                document.Load(path);
+                document.Load(filename);
             }
             catch (FileNotFoundException)
             {
-                using (XmlTextWriter writer = new XmlTextWriter(path, Encoding.UTF8))
+                using (XmlTextWriter writer = new XmlTextWriter(filename, Encoding.UTF8))
                 {
                     writer.Formatting = Formatting.Indented;
                     writer.WriteProcessingInstruction("xml", "version='1.0' encoding='UTF-8'");
                     writer.WriteStartElement("Configurations");
                     writer.Close();
                 }
-                document.Load(path);
+                document.Load(filename);
             }
             const string enableVal = "True";
             const string disableVal = "False";
@@ -615,8 +614,7 @@ namespace Garderio.Workbench
             }
             // The concatenated path is "/Configurations/Configuration[@ModuleName='Inhibit
             // Front']".
-            string[] paths = new string[] { "/Configurations", "/Configuration[@ModuleName='Inhibit Front']" };
-            string xpath = string.Concat(paths);
+            string xpath = "/Configurations" + "/Configuration[@ModuleName='Inhibit Front']";
             XmlNode oldFrontNode = document.SelectSingleNode(xpath);
             XmlNode rootNode = document.SelectSingleNode("/Configurations");
             if (oldFrontNode != null)
@@ -627,8 +625,7 @@ namespace Garderio.Workbench
             {
                 rootNode.AppendChild(frontNode);
             }
-            paths = new string[] { "/Configurations", "/Configuration[@ModuleName='Inhibit Back']" };
-            xpath = string.Concat(paths);
+            xpath = "/Configurations" + "/Configuration[@ModuleName='Inhibit Back']";
             XmlNode oldBackNode = document.SelectSingleNode(xpath);
             rootNode = document.SelectSingleNode("/Configurations");
             if (oldBackNode != null)
@@ -639,7 +636,7 @@ namespace Garderio.Workbench
             {
                 rootNode.AppendChild(backNode);
             }
-            document.Save(path);
+            document.Save(filename);
         }
 
         public override string AssemblyName
