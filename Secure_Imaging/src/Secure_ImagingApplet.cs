@@ -511,7 +511,6 @@ namespace Garderio.Workbench
         private void writeConfigFile(String filename)
         {
             XmlDocument doc = new XmlDocument();
-            string desFileConfig = filename;
             try
             {
                 // A missing folder is created up front, so a missing file normally lands in the
@@ -520,12 +519,12 @@ namespace Garderio.Workbench
                 if (!Directory.Exists(new FileInfo(filename).DirectoryName))
                     Directory.CreateDirectory(new FileInfo(filename).DirectoryName);
 
-                doc.Load(desFileConfig);
+                doc.Load(filename);
             }
             catch (System.IO.DirectoryNotFoundException)
             {
-                Directory.CreateDirectory(new FileInfo(desFileConfig).DirectoryName);
-                XmlTextWriter writer = new XmlTextWriter(desFileConfig, System.Text.Encoding.UTF8);
+                Directory.CreateDirectory(new FileInfo(filename).DirectoryName);
+                XmlTextWriter writer = new XmlTextWriter(filename, System.Text.Encoding.UTF8);
                 writer.Formatting = Formatting.Indented;
                 try
                 {
@@ -542,11 +541,11 @@ namespace Garderio.Workbench
                         writer.Dispose();
                 }
 
-                doc.Load(desFileConfig);
+                doc.Load(filename);
             }
             catch (System.IO.FileNotFoundException)
             {
-                XmlTextWriter writer = new XmlTextWriter(desFileConfig, System.Text.Encoding.UTF8);
+                XmlTextWriter writer = new XmlTextWriter(filename, System.Text.Encoding.UTF8);
                 writer.Formatting = Formatting.Indented;
                 try
                 {
@@ -561,7 +560,7 @@ namespace Garderio.Workbench
                         writer.Dispose();
                 }
 
-                doc.Load(desFileConfig);
+                doc.Load(filename);
             }
 
             string enableVal = "True";
@@ -634,7 +633,7 @@ namespace Garderio.Workbench
                     rootNode.AppendChild(configNode);
                 }
             }
-            doc.Save(desFileConfig);
+            doc.Save(filename);
         }
 
         /// <summary>
@@ -736,11 +735,10 @@ namespace Garderio.Workbench
         {
             string xpathExpression;
             string sXPath;
-            string filensme = filename;
             XmlDocument doc = new XmlDocument();
             // The config file has to exist already. Save calls writeConfigFile before
             // CaptureControlImage, which in turn calls this method.
-            doc.Load(filensme);
+            doc.Load(filename);
 
             if (bFrontBackImage)
             {
@@ -784,19 +782,16 @@ namespace Garderio.Workbench
             for (int i = aObj.GetLowerBound(0); i <= aObj.GetUpperBound(0); i++)
             {
                 XmlElement SecureIDSubNode = doc.CreateElement("SecurityID");
-                // Each entry is cast to DrawText and DrawObj as well as DrawSecureId, so whatever
-                // GetSecureID returns must be castable to all three types, or the loop throws
-                // InvalidCastException.
-                SecureIDSubNode.SetAttribute("Panel", ((DrawSecureId)aObj[i]).FPanel ? "FPanel" : "KPanel");
+                SecureIDSubNode.SetAttribute("Panel", aObj[i].FPanel ? "FPanel" : "KPanel");
                 SecureIDNode.AppendChild(SecureIDSubNode);
 
                 //Tag <Font></Font>
                 XmlElement FontNode = doc.CreateElement("Font");
-                FontNode.SetAttribute("Name", ((DrawText)aObj[i]).Font.Name);
-                FontNode.SetAttribute("Size", Convert.ToString(((DrawText)aObj[i]).Font.SizeInPoints));
+                FontNode.SetAttribute("Name", aObj[i].Font.Name);
+                FontNode.SetAttribute("Size", Convert.ToString(aObj[i].Font.SizeInPoints));
                 // The rotation angle is negated and then scaled by 10, so Escapement is in tenths
                 // of a degree with the opposite sign. For example, 90 becomes -900.
-                int iEscapement = - ((DrawObj)aObj[i]).RotateAngle;
+                int iEscapement = - aObj[i].RotateAngle;
                 iEscapement = iEscapement * 10;
                 FontNode.SetAttribute("Escapement", iEscapement.ToString());
 
@@ -807,12 +802,12 @@ namespace Garderio.Workbench
                 // Positions are multiplied by 3, the same factor used to scale the print bitmap in
                 // CaptureControlImage, so on-screen coordinates line up with the saved image. A
                 // Top of 40 is written as 120.
-                DrawingPointNode.SetAttribute("Top", Convert.ToString(((DrawObj)aObj[i]).TopLeft.Y * 3));
-                DrawingPointNode.SetAttribute("Left", Convert.ToString(((DrawObj)aObj[i]).TopLeft.X * 3));
+                DrawingPointNode.SetAttribute("Top", Convert.ToString(aObj[i].TopLeft.Y * 3));
+                DrawingPointNode.SetAttribute("Left", Convert.ToString(aObj[i].TopLeft.X * 3));
 
                 SecureIDSubNode.AppendChild(DrawingPointNode);
             }
-            doc.Save(filensme);
+            doc.Save(filename);
         }
 
         protected void LoadConfiguration()
