@@ -642,17 +642,17 @@ namespace Garderio.Workbench
         /// <param name="filename"></param>
         protected void CaptureControlImage(string filename, string side)
         {
-            DrawSecureId[] args;
+            DrawSecureId[] secureIds;
             Size bitmapSize;
 
             if (side.ToUpper() == "FRONT")
             {
-                args = this.cardImageControlFront.GetSecureID();
+                secureIds = this.cardImageControlFront.GetSecureID();
                 bitmapSize = cardImageControlFront.Size;
             }
             else
             {
-                args = this.cardImageControlBack.GetSecureID();
+                secureIds = this.cardImageControlBack.GetSecureID();
                 bitmapSize = cardImageControlBack.Size;
             }
 
@@ -660,12 +660,12 @@ namespace Garderio.Workbench
             string fileName = security.ConfigFile;
             if ((fileName != null) && (fileName != ""))
             {
-               SaveSecureID(ref args, fileName, side);
+               SaveSecureID(ref secureIds, fileName, side);
             }
             else
             {
                 String strConfigFile = String.Format(@"{0}Data\{1}_Config.xml", AppDomain.CurrentDomain.BaseDirectory, m_strPrinterName);
-                SaveSecureID(ref args, strConfigFile, side);
+                SaveSecureID(ref secureIds, strConfigFile, side);
                 security.ConfigFile = strConfigFile;
             }
 
