@@ -126,7 +126,7 @@ namespace Garderio.Workbench
 		{
 			Matrix matrix = new Matrix();
 			// Screen y grows downward, so a positive angle turns clockwise on screen.
-			matrix.RotateAt((float)RotateAngle,CenterPoint,MatrixOrder.Append);
+			matrix.RotateAt(RotateAngle,CenterPoint,MatrixOrder.Append);
 			return matrix;
 		}
 		protected void RotatePoints(Point[] ptArray)
@@ -142,7 +142,7 @@ namespace Garderio.Workbench
 		protected void UnRotatePoints(Point[] ptArray)
 		{
 			Matrix matrix = new Matrix();
-			matrix.RotateAt((float)(360-RotateAngle),CenterPoint,MatrixOrder.Append);
+			matrix.RotateAt(360-RotateAngle,CenterPoint,MatrixOrder.Append);
 			matrix.TransformPoints(ptArray);
 			matrix.Dispose();
 		}
