@@ -76,7 +76,7 @@ namespace Garderio.Workbench
 
             resources.ApplyResources(this.ribbon, "ribbon");
             this.AppletApplicationShortcut = System.Windows.Forms.Keys.L | System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Alt;
-            this.AppletIconImage = ( System.Drawing.Image ) (Garderio.Workbench.Properties.Resources.iclass);
+            this.AppletIconImage = Garderio.Workbench.Properties.Resources.iclass;
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Name = "iClassForm";
