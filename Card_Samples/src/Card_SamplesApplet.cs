@@ -29,29 +29,29 @@ namespace Garderio.Workbench
     {
         public int Add(Picture pic)
         {
-            return this.List.Add((object)pic);
+            return this.List.Add(pic);
         }
 
         public void Remove(Picture pic)
         {
-            this.List.Remove((object)pic);
+            this.List.Remove(pic);
         }
 
         public Picture this[int index]
         {
             get { return (Picture)(this.List[index]); }
 
-            set { this.List[index] = (object)value; }
+            set { this.List[index] = value; }
         }
 
         public bool Contains(Picture pic)
         {
-            return this.List.Contains((object)pic);
+            return this.List.Contains(pic);
         }
 
         public void Insert(int index, Picture pic)
         {
-            this.List.Insert(index, (object)pic);
+            this.List.Insert(index, pic);
         }
     }
 
@@ -162,7 +162,7 @@ namespace Garderio.Workbench
             printDocument.PrinterSettings.PrinterName = m_strPrinterName;
             // Copies stays at 1 because the loop below submits one job per requested copy. Setting
             // both would multiply, e.g. 3 × 3 = 9 cards.
-            printDocument.PrinterSettings.Copies = (short)1;
+            printDocument.PrinterSettings.Copies = 1;
             printDocument.PrintController = controller;
             for (int i = 0; i < Convert.ToInt32( numCopies.Value ); i++)
             {
@@ -431,7 +431,7 @@ namespace Garderio.Workbench
                 {
                     // Each time the applet is selected, the printer name is refreshed and the
                     // duplex option re-checked.
-                    m_strPrinterName = (string)AppletParentForm.Globals["PrinterName"].ToString();
+                    m_strPrinterName = AppletParentForm.Globals["PrinterName"].ToString();
                     EnableDualSided();
                 }
             }
