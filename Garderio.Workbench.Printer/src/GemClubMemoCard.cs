@@ -38,7 +38,7 @@ namespace Garderio.Workbench.Printer
             bool bStatus;
 
             // P2 is the enum value, e.g. CardSecretCode1 gives 57 (0x39).
-            bytSendBuffer[3] = (byte)eCSC;
+            bytSendBuffer[ncP2] = (byte)eCSC;
             // The code must be at most 4 bytes, or CopyTo throws. A shorter code leaves the
             // remaining bytes 0.
             bytCardSecretCode.CopyTo(bytSendBuffer, ncDataStart);
@@ -68,7 +68,7 @@ namespace Garderio.Workbench.Printer
             bool bStatus;
 
             // Only the low byte of the address is sent, so 260 wraps to 4.
-            bytSendBuffer[3] = (byte)nAddress;
+            bytSendBuffer[ncP2] = (byte)nAddress;
             mobjContactEncoder.Transmit(bytSendBuffer, out bytOutputBuffer);
 
             bStatus = mobjContactEncoder.UpdateCommandStatus(bytOutputBuffer);
@@ -93,7 +93,7 @@ namespace Garderio.Workbench.Printer
             Byte[] bytReceiveBuffer;
             bool bStatus;
 
-            bytSendBuffer[3] = (byte)nAddress;
+            bytSendBuffer[ncP2] = (byte)nAddress;
             // Same 4-byte limit as Verify. The data follows the 5-byte header.
             bytUpdateData.CopyTo(bytSendBuffer, ncDataStart);
             mobjContactEncoder.Transmit(bytSendBuffer, out bytReceiveBuffer);

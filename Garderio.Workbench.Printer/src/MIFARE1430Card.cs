@@ -59,21 +59,21 @@ namespace Garderio.Workbench.Printer
 
             /// Key type
             if (bCardOrReaderKey == false )
-                bytSendBuffer[2] |= 0x80;
+                bytSendBuffer[ncP1] |= 0x80;
 
             /// Permission to sent plain or secure ( encrypted ) 
             if ( bPlainOrSecureTransmission == false )
-                bytSendBuffer[2] |= 0x40;
+                bytSendBuffer[ncP1] |= 0x40;
 
             /// Load key to either to volatile or non volatile
             if ( bLoadVolatileOrNonVolatile == false )
-                bytSendBuffer[2] |= 0x20;
+                bytSendBuffer[ncP1] |= 0x20;
             
             /// Select the Reader key to use
-            bytSendBuffer[2] |= (byte)(nReaderKey & 0x0F);
+            bytSendBuffer[ncP1] |= (byte)(nReaderKey & 0x0F);
 
             /// There are 32 keys in the card, this field can select between 0 – 15 of them.
-            bytSendBuffer[3] = (byte)nKeyToLoadNumber;
+            bytSendBuffer[ncP2] = (byte)nKeyToLoadNumber;
 
             /// The length of the key to be loaded
             bytSendBuffer[4] = (byte)(bytKeyToLoad.Length);
@@ -108,8 +108,8 @@ namespace Garderio.Workbench.Printer
 
             // The block address is split big-endian into P1 and P2, e.g. 0x0104 gives P1 01 and P2
             // 04.
-            bytSendBuffer[2] = (byte)((nAddress >> 8) & 0xFF); //address high byte
-            bytSendBuffer[3] = (byte)((nAddress) & 0xFF); //address low byte
+            bytSendBuffer[ncP1] = (byte)((nAddress >> 8) & 0xFF); //address high byte
+            bytSendBuffer[ncP2] = (byte)((nAddress) & 0xFF); //address low byte
 
             if (bUseKeyAorKeyB)
                 bytSendBuffer[4] = 0x60; // Key A
@@ -138,8 +138,8 @@ namespace Garderio.Workbench.Printer
             Byte[] bytSendBuffer = new Byte[] { 0xFF, 0xB0, 0x00, 0x00, 0x00 };
             bool bStatus;
 
-            bytSendBuffer[2] = (byte)((nAddress >> 8) & 0xFF);//address high byte
-            bytSendBuffer[3] = (byte)((nAddress) & 0xFF);//address low byte
+            bytSendBuffer[ncP1] = (byte)((nAddress >> 8) & 0xFF);//address high byte
+            bytSendBuffer[ncP2] = (byte)((nAddress) & 0xFF);//address low byte
             // Length is kept to 8 bits, so 256 becomes 0.
             bytSendBuffer[4] = (byte)(nLength & 0xFF);//length
 
@@ -168,8 +168,8 @@ namespace Garderio.Workbench.Printer
             // whole array is appended.
             bytSendBuffer2 = new Byte[bytSendBuffer.Length + bytUpdateData.Length];
 
-            bytSendBuffer[2] = (byte)((nAddress >> 8) & 0xFF);//address high byte
-            bytSendBuffer[3] = (byte)((nAddress) & 0xFF);//address low byte
+            bytSendBuffer[ncP1] = (byte)((nAddress >> 8) & 0xFF);//address high byte
+            bytSendBuffer[ncP2] = (byte)((nAddress) & 0xFF);//address low byte
             bytSendBuffer[4] = (byte)(bytUpdateData.Length);//length
 
             bytSendBuffer.CopyTo(bytSendBuffer2, 0);

@@ -51,9 +51,9 @@ namespace Garderio.Workbench.Printer
             bool bStatus;
 
             if (bKeyTypeKdorKc == false)
-                bytSendBuffer[2] = 0x01;
+                bytSendBuffer[ncP1] = 0x01;
 
-            bytSendBuffer[3] = (byte)(nKeyNumber & 0xFF); //key
+            bytSendBuffer[ncP2] = (byte)(nKeyNumber & 0xFF); //key
 
             mobjContactEncoder.iClassTransmit(bytSendBuffer, out bytReceiveBuffer);
             bStatus = mobjContactEncoder.UpdateCommandStatus(bytReceiveBuffer);
@@ -78,8 +78,8 @@ namespace Garderio.Workbench.Printer
 
             // The block number is split into P1 and P2 as in the MIFARE commands, e.g. block 10
             // gives 00 0A.
-            bytSendBuffer[2] = (byte)((nBlock >> 8) & 0xFF);//address high byte
-            bytSendBuffer[3] = (byte)((nBlock) & 0xFF);//address low byte
+            bytSendBuffer[ncP1] = (byte)((nBlock >> 8) & 0xFF);//address high byte
+            bytSendBuffer[ncP2] = (byte)((nBlock) & 0xFF);//address low byte
             bytSendBuffer[4] = (byte)(nLength & 0xFF);//length
 
             mobjContactEncoder.iClassTransmit(bytSendBuffer, out bytOutputBuffer);
@@ -107,9 +107,9 @@ namespace Garderio.Workbench.Printer
             // length.
             bytSendBuffer2 = new Byte[bytSendBuffer.Length + bytUpdateData.Length];
 
-            bytSendBuffer[2] = (byte)((nBlock >> 8) & 0xFF);//address high byte
-            bytSendBuffer[3] = (byte)((nBlock) & 0xFF);//address low byte
-            bytSendBuffer[4] = (byte)(bytUpdateData.Length);//length
+            bytSendBuffer[ncP1] = (byte)((nBlock >> 8) & 0xFF);//address high byte
+            bytSendBuffer[ncP2] = (byte)((nBlock) & 0xFF);//address low byte
+            bytSendBuffer[ncLc] = (byte)(bytUpdateData.Length);//length
 
             bytSendBuffer.CopyTo(bytSendBuffer2, 0);
             bytUpdateData.CopyTo(bytSendBuffer2, bytSendBuffer.Length);
