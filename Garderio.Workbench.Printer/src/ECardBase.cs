@@ -61,7 +61,7 @@ namespace Garderio.Workbench.Printer
             bool retCode = false;
             Garderio.PrinterSDK.PrinterInfo pInfo = new Garderio.PrinterSDK.PrinterInfo(strPrinterName);
             // Only status value 1 counts as a card present. Every other status returns false.
-            if (pInfo.StationStatus(station) == (Garderio.PrinterSDK.StationStatus)1)
+            if (pInfo.StationStatus(station) == Garderio.PrinterSDK.StationStatus.CardPresent)
                 retCode = true;
             else
                 retCode = false;
@@ -77,10 +77,8 @@ namespace Garderio.Workbench.Printer
 
         internal static String ByteArrayToString(Byte[] dBytes)
         {
-            string strKey;
             ASCIIEncoding encoding = new ASCIIEncoding();
-            strKey = encoding.GetString(dBytes);
-            return strKey;
+            return encoding.GetString(dBytes);
         }
     }
 }

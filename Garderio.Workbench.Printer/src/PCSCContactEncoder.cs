@@ -155,8 +155,7 @@ namespace Garderio.Workbench.Printer
 
         public override SCardReaderState Status(out byte[] byteATR, out SCardReaderState eState, out SCardProtocolIdentifiers eProtocol)
         {
-            SCardReaderState RC = mSCReader.Status(out byteATR, out eState, out eProtocol);
-            return RC;
+            return mSCReader.Status(out byteATR, out eState, out eProtocol);
         }
 
         public String GetReaderCapabilitiesIntToString(SCardReaderCapability ReaderCapability)
@@ -166,8 +165,7 @@ namespace Garderio.Workbench.Printer
 
         public String GetReaderCapabilitiesByteToString(SCardReaderCapability ReaderCapability)
         {
-            int x = mSCReader.GetReaderCapabilitiesByte(ReaderCapability);
-            return Convert.ToString(x);
+            return Convert.ToString(mSCReader.GetReaderCapabilitiesByte(ReaderCapability));
         }
 
         public String getVendorIFDVersion()

@@ -447,7 +447,7 @@ namespace Garderio.Workbench.Printer
 
             UpdateStatusText(strOutputText);
             // High byte first: bytes 0x00 and 0x02 give 0x0002.
-            int nTypeInformation = (((int)bytATR[13]) << 8) + (int)bytATR[14];
+            int nTypeInformation = (bytATR[13] << 8) + bytATR[14];
             bool blMIFARE_DETECTED = false;
             bool blPICOPASS_DETECTED = false;
 
@@ -774,9 +774,7 @@ namespace Garderio.Workbench.Printer
 		/// parsing throws.
 		/// </summary>
 		public byte[] getCommandasBytes() {
-			var ss = System.Runtime.Remoting.Metadata.W3cXsd2001.SoapHexBinary.Parse(strCommand);
-			byte[] cmd = ss.Value;
-			return cmd;
+			return System.Runtime.Remoting.Metadata.W3cXsd2001.SoapHexBinary.Parse(strCommand).Value;
 		}
 
 		public string Text => strDescription;

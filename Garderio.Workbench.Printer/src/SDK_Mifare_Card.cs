@@ -86,9 +86,7 @@ namespace Garderio.Workbench.Printer
 
         public void runBuzzer()
         {
-            byte[] APDUData;
             byte[] apduData = new byte[] { 0x33, 0x05 };
-            APDUData = apduData;
 
             MIFARECard card = null;
             // Every exception, including one from opening the card, is discarded, and the method
@@ -96,7 +94,7 @@ namespace Garderio.Workbench.Printer
             try
             {
                 card = new MIFARECard(strPrinterName, strComPort);
-                card.SendAPDU(APDUData);
+                card.SendAPDU(apduData);
             }
             catch (Exception)
             {
