@@ -125,22 +125,22 @@ namespace Garderio.Workbench.Printer
 			string fc = String.Empty, cn = String.Empty;
 
 			// Sample ATRs: 3B 06 01 19 BD, 
-			var rule1 = new ProxFormat("H10301", new byte[] { 0x3B, 0x06, 0x01 }, 2, 3);
+			var h10301 = new ProxFormat("H10301", new byte[] { 0x3B, 0x06, 0x01 }, 2, 3);
 						
 			// AID1       SS RID HLen Prefix TC Fmt     PAC      ParityMask CheckMask
 			// 3B 07 02 0F 00 D4 20 02 A1 AA 60 22 06    123,8471 FE0DEC     FFFF
 			// 3B 07 02 19 01 22 AA 60 22 C2 BD B3 4B 6B 123,991  1E01241   FFFF
 			// 3B 07 02 11 00 D4 80 02 A2 AA E9 04 AA E0 12,34567 000000    03FF
-			var rule2 = new ProxFormat("H10302", new byte[] { 0x3B, 0x07, 0x02 }, 0, 6);
+			var h10302 = new ProxFormat("H10302", new byte[] { 0x3B, 0x07, 0x02 }, 0, 6);
 
 			// 3B 05 14 02 00 D8 5B 8A E1 A3
-			var rule3 = new ProxFormat("H10320", new byte[] { 0x3B, 0x05, 0x14 }, 0, 4);		
+			var h10320 = new ProxFormat("H10320", new byte[] { 0x3B, 0x05, 0x14 }, 0, 4);		
 
 			// 3B 07 64 03 00 90 3B 82 45 82 D0 CD FA A7 CA 82 68
 			var corp1k = new ProxFormat("Corp1K", new byte[] { 0x3B, 0x07, 0x64 }, 2, 4);
 			// Rules are tried in this order and the first that parses wins, so a format whose
 			// prefix overlaps another must come earlier.
-			var formats = new[] { rule1, rule2, rule3, corp1k };
+			var formats = new[] { h10301, h10302, h10320, corp1k };
 			foreach (var rule in formats)
 			{
 				if (rule.TryParse(atr, out fc, out cn))
@@ -220,15 +220,15 @@ namespace Garderio.Workbench.Printer
 				// Only ATRs of at least 4 bytes are classified; a shorter ATR falls through
 				// silently with no status text and the reader is still closed.
 				if (objSCState.vbATR.Length >= 4) {
-					var bytPayPass = new byte[] {0x3B, 0x02, 0x53};
+					var bytGemClubMemo = new byte[] {0x3B, 0x02, 0x53};
 					// A0 00 00 03 06 for Contactless cards
-					var bytFeliCa = new byte[] { 0xA0, 0x00, 0x00, 0x03, 0x06 };
+					var bytContactlessRID = new byte[] { 0xA0, 0x00, 0x00, 0x03, 0x06 };
 					// Order matters: the memory-card prefix is tested first, then the contactless
 					// signature, and only if both miss is the ATR tried against the prox formats.
-					if (verifyPattern(objSCState.vbATR, bytPayPass, 0)) {
+					if (verifyPattern(objSCState.vbATR, bytGemClubMemo, 0)) {
 						PerformGemClubMemoTest(objContactEncoder);
 					}
-					else if (objSCState.vbATR.Length == 20 && verifyPattern(objSCState.vbATR, bytFeliCa, 7)) {
+					else if (objSCState.vbATR.Length == 20 && verifyPattern(objSCState.vbATR, bytContactlessRID, 7)) {
 						PerformContactlessTest(objSCState.vbATR, objContactEncoder);
 					}
 					else if (!ParseProxATR(objSCState.vbATR, out strAuditDetails)) {
@@ -333,31 +333,31 @@ namespace Garderio.Workbench.Printer
 	
 			var strYes = Properties.Resources.SC_Succeeded;
 			UpdateStatusText(Properties.Resources.SC_AbouttoVerifySecretCode);
-			var strText = Properties.Resources.SC_VerifyingPattern;
-            var strText2 = Properties.Resources.SC_AttemptingtoReadBlock;
-            var strText3 = Properties.Resources.SC_AttemptingToWritePattern;
+			var strVerifyingPattern = Properties.Resources.SC_VerifyingPattern;
+            var strReadBlock = Properties.Resources.SC_AttemptingtoReadBlock;
+            var strWritePattern = Properties.Resources.SC_AttemptingToWritePattern;
 			var nBlock = 0x11;
 			// The card must accept secret code 0 before block updates are attempted.
 			if (objGemClubCard.Verify(GemClubMemoCard.CardSecretCode.CardSecretCode0, bytSecretCode)) {
 				UpdateStatusText(strYes);
-				UpdateStatusText(string.Format(strText3, 1, nBlock, bytPattern1[0],
+				UpdateStatusText(string.Format(strWritePattern, 1, nBlock, bytPattern1[0],
 				                                          bytPattern1[1], bytPattern1[2], bytPattern1[3]));
 				if (objGemClubCard.Update(nBlock, bytPattern1)) {
 					UpdateStatusText(strYes);
-					UpdateStatusText(string.Format(strText2, nBlock));
+					UpdateStatusText(string.Format(strReadBlock, nBlock));
 					if (objGemClubCard.Read(nBlock, out bytPattern)) {
 						UpdateStatusText(strYes);
-						UpdateStatusText(strText);
+						UpdateStatusText(strVerifyingPattern);
 						if (verifyPattern(bytPattern, bytPattern1, 0)) {
 							UpdateStatusText(strYes);
-                            UpdateStatusText(string.Format(strText3, 2, nBlock, bytPattern2[0],
+                            UpdateStatusText(string.Format(strWritePattern, 2, nBlock, bytPattern2[0],
 															   bytPattern2[1], bytPattern2[2], bytPattern2[3]));
 							if (objGemClubCard.Update(nBlock, bytPattern2)) {
 								UpdateStatusText(strYes);
-                                UpdateStatusText(string.Format(strText2, nBlock));
+                                UpdateStatusText(string.Format(strReadBlock, nBlock));
 								if (objGemClubCard.Read(nBlock, out bytPattern)) {
 									UpdateStatusText(strYes);
-									UpdateStatusText(strText);
+									UpdateStatusText(strVerifyingPattern);
 									if (verifyPattern(bytPattern, bytPattern2, 0)) {
 										UpdateStatusText(strYes);
 										UpdateStatusText(Properties.Resources.SC_OverallTestSucceeded);
@@ -388,55 +388,55 @@ namespace Garderio.Workbench.Printer
 
             UpdateStatusText(Properties.Resources.ContactlessStorageCardDetected);
             DumpHexString(bytATR);
-            string strFormatAC1430 = "ISO 14443 {0}, part {1}";
-            string strFormat15RFU = "ISO 15693, part {0}";          // RFU = Reserve For Future Use
-            string strFormatISO10 = "Contact (7816-10) {0}";
+            string strFormatISO14443 = "ISO 14443 {0}, part {1}";
+            string strFormatISO15693 = "ISO 15693, part {0}";
+            string strFormatISO7816_10 = "Contact (7816-10) {0}";
             
             UpdateStatusText(string.Format(Properties.Resources.SC_StandardByte, bytATR[12]));
 
             switch (bytATR[12])
             {
                 case 0x01:
-                    UpdateStatusText(string.Format(strFormatAC1430, "A", "1"));
+                    UpdateStatusText(string.Format(strFormatISO14443, "A", "1"));
                     break;
                 case 0x02:
-                    UpdateStatusText(string.Format(strFormatAC1430, "A", "2"));
+                    UpdateStatusText(string.Format(strFormatISO14443, "A", "2"));
                     break;
                 case 0x03:
-                    UpdateStatusText(string.Format(strFormatAC1430, "A", "3"));
+                    UpdateStatusText(string.Format(strFormatISO14443, "A", "3"));
                     break;
                 case 0x05:
-                    UpdateStatusText(string.Format(strFormatAC1430, "B", "1"));
+                    UpdateStatusText(string.Format(strFormatISO14443, "B", "1"));
                     break;
                 case 0x06:
-                    UpdateStatusText(string.Format(strFormatAC1430, "B", "2"));
+                    UpdateStatusText(string.Format(strFormatISO14443, "B", "2"));
                     break;
                 case 0x07:
-                    UpdateStatusText(string.Format(strFormatAC1430, "B", "3"));
+                    UpdateStatusText(string.Format(strFormatISO14443, "B", "3"));
                     break;
                 case 0x09:
-                    UpdateStatusText(string.Format(strFormat15RFU, "1"));
+                    UpdateStatusText(string.Format(strFormatISO15693, "1"));
                     break;
                 case 0x0A:
-                    UpdateStatusText(string.Format(strFormat15RFU, "2"));
+                    UpdateStatusText(string.Format(strFormatISO15693, "2"));
                     break;
                 case 0x0B:
-                    UpdateStatusText(string.Format(strFormat15RFU, "3"));
+                    UpdateStatusText(string.Format(strFormatISO15693, "3"));
                     break;
                 case 0x0C:
-                    UpdateStatusText(string.Format(strFormat15RFU, "4"));
+                    UpdateStatusText(string.Format(strFormatISO15693, "4"));
                     break;
                 case 0x0D:
-                    UpdateStatusText(string.Format(strFormatISO10, "I2C"));
+                    UpdateStatusText(string.Format(strFormatISO7816_10, "I2C"));
                     break;
                 case 0x0E:
-                    UpdateStatusText(string.Format(strFormatISO10, "Extended I2C"));
+                    UpdateStatusText(string.Format(strFormatISO7816_10, "Extended I2C"));
                     break;
                 case 0x0F:
-                    UpdateStatusText(string.Format(strFormatISO10, "2WBP"));
+                    UpdateStatusText(string.Format(strFormatISO7816_10, "2WBP"));
                     break;
                 case 0x10:
-                    UpdateStatusText(string.Format(strFormatISO10, "3WBP"));
+                    UpdateStatusText(string.Format(strFormatISO7816_10, "3WBP"));
                     break;
                 default:
                     UpdateStatusText("RFU(Reserved for Future Use)");
