@@ -38,8 +38,8 @@ namespace Garderio.Workbench.Printer
                 sQueryName = sQueryName.Replace("'", "\\'");
             }
             
-            string sFilter1 = string.Format("Select * FROM Win32_Printer Where Name = '{0}'",sQueryName);
-            ManagementObjectSearcher searcherObject = new ManagementObjectSearcher(sFilter1);
+            string sQuery = string.Format("Select * FROM Win32_Printer Where Name = '{0}'",sQueryName);
+            ManagementObjectSearcher searcherObject = new ManagementObjectSearcher(sQuery);
             ManagementObjectCollection managementObjectList = searcherObject.Get();
             foreach (ManagementObject deviceObject in managementObjectList)
             {

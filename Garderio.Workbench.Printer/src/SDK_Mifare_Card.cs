@@ -147,8 +147,8 @@ namespace Garderio.Workbench.Printer
 
             try
             {
-                byte[] MillFareData = StrToByteArray(input) ;
-                mifareCard.WriteBlock(mifareCardType, mifareAuthenticateStateControl, 0x05, MillFareData, ref cmdStatus);
+                byte[] mifareData = StrToByteArray(input) ;
+                mifareCard.WriteBlock(mifareCardType, mifareAuthenticateStateControl, 0x05, mifareData, ref cmdStatus);
             }
             finally
             {
