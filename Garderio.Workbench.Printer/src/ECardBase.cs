@@ -61,7 +61,7 @@ namespace Garderio.Workbench.Printer
             bool retCode = false;
             Garderio.PrinterSDK.PrinterInfo pInfo = new Garderio.PrinterSDK.PrinterInfo(strPrinterName);
             // Only status value 1 counts as a card present. Every other status returns false.
-            if (pInfo.StationStatus(station) == Garderio.PrinterSDK.StationStatus.CardPresent)
+            if (pInfo.StationStatus(station) == (Garderio.PrinterSDK.StationStatus)1)
                 retCode = true;
             else
                 retCode = false;
